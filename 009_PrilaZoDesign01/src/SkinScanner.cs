@@ -1,0 +1,95 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+using PrilaZo.Design01.ScDesigns;
+
+
+namespace PrilaZo.Design01
+{
+	public sealed class SkinDataDeserializationBinder : SerializationBinder 
+	{
+		public override Type BindToType( string assemblyName, string typeName)
+		{
+		   Type typeToDeserialize = null;
+
+			// For each assemblyName/typeName that you want to deserialize to
+			// a different type, set typeToDeserialize to the desired type.
+			String exeAssembly		=	Assembly.GetExecutingAssembly().FullName;			
+
+			string sAssembly01		=	"PrilaZo.Design01.ScDesigns.MainDesign01";
+			string sAssembly02		=	"PrilaZo.Design01.ScDesigns.CombindClockSkins";
+			string sAssembly03		=	"PrilaZo.Design01.ScDesigns.ScDesignCollection";
+
+			string dllCase			=	"PrilaZo.CaseComp01.VisualDatas.CaseVisualData";
+			string dllCase01		=	"PrilaZo.ColorSystem.ColorManipulator";
+
+			string sAssembly05		=	"PrilaZo.Design01.ScDesigns.ScDesign01";
+  			string sAssembly06		=	"PrilaZo.Design01.VisualDatas.ColorManiVisualData";
+			string sAssembly07		=	"PrilaZo.Design01.VisualDatas.TextVisualData";
+			string sAssembly08		=	"PrilaZo.Design01.VisualDatas.ColorVisualData";
+
+			if( typeName == sAssembly01 || typeName == sAssembly02 || typeName == sAssembly03
+				|| typeName == sAssembly05 || typeName == sAssembly06 || typeName == sAssembly07
+				|| typeName == sAssembly08)
+				assemblyName		= exeAssembly;
+			else if(typeName == dllCase)
+			{
+				string dllAssembly	=  AssemblyName.GetAssemblyName( "CaseComp01.dll" ).FullName;			
+				assemblyName		=	dllAssembly;
+			}
+			else if(typeName == dllCase01)
+			{
+				string dllAssembly	= AssemblyName.GetAssemblyName( "ColorSystem.dll" ).FullName;
+				assemblyName		=	dllAssembly;
+
+			}
+			typeToDeserialize		= Type.GetType( String.Format( "{0}, {1}", typeName, assemblyName ) );
+
+		   return typeToDeserialize;
+		}
+	}
+
+	public class SkinScanner
+	{
+		static string		dir		= @".\Skins";
+
+		public SkinScanner()
+		{
+		}
+
+		public static ArrayList GetMainDesignDescriptors(ArrayList allCombinedClockSkins)
+		{
+			string[] filenames	= Directory.GetFiles(dir, "*.sk1");
+			
+			ArrayList descOut	=new ArrayList();
+			
+			if(filenames.Length == 0)
+				return descOut;
+
+			foreach(string filename in filenames)
+			{
+				Stream stream			= File.Open(filename, FileMode.Open, FileAccess.Read);
+				BinaryFormatter bf		= new BinaryFormatter();
+				bf.Binder				= new SkinDataDeserializationBinder();			
+				CombindClockSkins ccs	= (CombindClockSkins)bf.Deserialize(stream);
+				MainDesign01 md			= ccs.MainDesign;
+				int position			= ccs.Position;
+				stream.Close();
+				
+				descOut.Add(new SkinDescr(md.SkinName, filename, position));
+				if(allCombinedClockSkins != null)
+					allCombinedClockSkins.Add(ccs);
+			}
+
+			descOut.Sort();
+
+			return descOut;
+		}
+
+	}
+}

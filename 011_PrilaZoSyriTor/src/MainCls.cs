@@ -1,0 +1,101 @@
+using System;
+using System.Text;
+
+namespace PrilaZo.SyriTor
+{
+    public class MainCls
+    {
+        private const uint GW_CHILD = 5;
+
+        private const uint GW_HWNDNEXT = 2;
+
+        private const int WM_USER = 1024;
+
+        private const int WM_USER_01 = 1025;
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetDesktopWindow")]
+        public static extern System.IntPtr GetDesktopWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetWindow")]
+        public static extern System.IntPtr GetWindow(System.IntPtr hWnd, uint uCmd);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetWindowText")]
+        public static extern int GetWindowText(System.IntPtr hwnd, System.Text.StringBuilder lpString, int nMaxCount);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
+        public static extern uint SendMessage(System.IntPtr hWnd, uint Msg, uint wParam, uint lParam);
+
+        static System.IntPtr GetWindowFromTitle(string title)
+        {
+            System.IntPtr hWnd_01 = GetDesktopWindow();
+            System.IntPtr hWnd_02 = GetWindow(hWnd_01, GW_CHILD);
+            if (hWnd_02 == System.IntPtr.Zero)
+            {
+                return System.IntPtr.Zero;
+            }
+            string buf = null;
+            System.Text.StringBuilder sb = new StringBuilder(999);
+            GetWindowText(hWnd_02, sb, sb.Capacity + 1);
+            buf = sb.ToString();
+            // Walks the desktop's top-level windows in order, comparing whole titles; the handle
+            // is Zero when the list ends with no match.
+            while (buf != title)
+            {
+                hWnd_02 = GetWindow(hWnd_02, GW_HWNDNEXT);
+                if (hWnd_02 == System.IntPtr.Zero)
+                {
+                    break;
+                }
+                GetWindowText(hWnd_02, sb, sb.Capacity + 1);
+                buf = sb.ToString();
+            }
+            return hWnd_02;
+        }
+
+        /// <summary>
+        /// Windows Forms needs a single-threaded apartment thread.
+        /// </summary>
+        [STAThread]
+        static void Main(params string[] para)
+        {
+            bool start = false;
+            // Only the first argument is checked; the exact, case-sensitive "-s" marks an
+            // automatic start, and anything else is ignored.
+            if (para.Length != 0)
+            {
+                if (para[0] == "-s")
+                {
+                    start = true;
+                }
+            }
+
+            // This must match the main window's title exactly, or the running copy is not found
+            // and a second one starts.
+            string windowName = "Caldevo Worldclock MainForm";
+            System.IntPtr mainHandle = GetWindowFromTitle(windowName);
+
+            if (mainHandle != System.IntPtr.Zero)
+            {
+                // A copy is already running: it gets WM_USER+1 and this process ends without
+                // opening a second window.
+                SendMessage(mainHandle, (uint)WM_USER_01, 0, 0);
+            }
+            else
+            {
+                // Saves the user's regional settings before the switch below overwrites them, so
+                // later code can still format values the user's way; swapping these steps would
+                // store en-US instead.
+                PrilaZo.Uni.Utils01.localCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+
+                System.Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+
+                PrilaZo.WorldClockMain.MainForm mainForm1 = new PrilaZo.WorldClockMain.MainForm();
+                mainForm1.Init(ver, start);
+
+                System.Windows.Forms.Application.Run(mainForm1);
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace PrilaZo.OptionsComp01.Helpers
+{
+    delegate void DelClockSelectionChanged(object sender, int index);
+    delegate void DelClockLbxChanged(object sender);
+}

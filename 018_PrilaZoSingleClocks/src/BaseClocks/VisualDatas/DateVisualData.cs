@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+
+using System.Runtime.Serialization;
+using System.Runtime.CompilerServices;
+
+using PrilaZo.Design01.VisualDatas;
+using PrilaZo.Uni;
+using PrilaZo.InterfVd;
+using PrilaZo.ClockFacesComp.ClockFaces;
+
+namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas { 
+
+	/// <summary>
+	/// Draws the date text with the settings held by TextVisualData2.
+	/// </summary>
+	[Serializable]
+	internal class DateVisualData: TextVisualData2, ISerializable {
+		internal DateVisualData(Control ctrl): base(ctrl) {}
+		internal DateVisualData(Control ctrl, TextVisualData tv): base(ctrl, tv) {}
+
+		// -----------------------------------------
+		internal void SetData(TextVisualData tv) { base.SetData(tv);									}
+		/// <summary>
+		/// Throws InvalidCastException when vd is not a TextVisualData.
+		/// </summary>
+		public override void SetData(IVisualData vd) { SetData((TextVisualData)vd);					}
+		public override void Reset() { base.Reset();													}
+
+		// -----------------------------------------
+		internal void Draw(Graphics g, string textDate) { g.DrawString(textDate, font, foreBrush, boundsDrawing, strFormat); }
+
+		// Interface Serialization -----------------------------------------------
+		public override void GetObjectData(SerializationInfo info, StreamingContext context) { base.GetObjectData(info, context); }
+		protected DateVisualData(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	}
+}

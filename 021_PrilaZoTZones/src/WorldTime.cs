@@ -1,0 +1,118 @@
+using System;
+
+namespace PrilaZo.TZones
+{
+
+	/// <summary>
+	/// Tick granularity. Only hour and all make Tick recheck daylight saving.
+	/// </summary>
+	public enum TickType
+	{
+		second,
+		minute,
+		hour,
+		all,
+		non
+	}
+
+	public class WorldTime
+	{
+		private TZone timeZone;
+		
+        private DateTime utcTime; // set property sets checked time also)
+		private DateTime time; // s.. property
+
+        private TimeSpan utcOffsetX; // unchecked result X for hours and minutes 
+        private string region;
+        private string country;
+        private string location;
+        private string shortLocationName;
+        private TimeSpan timeCorrectionOffset;
+
+        //-----------------
+        // PUBLIC METHODS
+        //-----------------
+
+		public void Tick(DateTime utcTime, TickType tickType)
+        {
+            this.utcTime=utcTime;
+            // Other tick types reuse the cached utcOffsetX, so a daylight switch shows only from
+            // the next hour or all tick. utcOffsetX is zero until SetCheckedTime has run.
+            if(tickType==TickType.hour || tickType==TickType.all) SetCheckedTime();
+			// On second and minute ticks this is the only update of time.
+			time = utcTime + utcOffsetX;
+		}
+
+        /// <summary>
+        /// Recomputes the offset from the zone, so timeZone must not be null.
+        /// </summary>
+        public void SetCheckedTime()
+        {
+            if(timeZone.IsDaylightSavingTime(utcTime, true))
+                utcOffsetX=timeZone.UtcOffset + timeZone.DaylightPeriod.Delta + timeCorrectionOffset;
+            else
+                utcOffsetX=timeZone.UtcOffset + timeCorrectionOffset;
+
+            time = utcTime + utcOffsetX;
+        }
+
+        //-----------------------------------
+        // PROPERTIES
+        //-----------------------------------
+        public DateTime UtcTime
+        {
+            get
+            {
+                return utcTime;
+            }
+            set
+            {
+                utcTime=value;
+                SetCheckedTime();
+            }
+        }
+
+		public TZone TimeZone 
+		{
+			get{return timeZone;}
+		}
+		
+		public DateTime Time 
+		{
+			get{return time;}
+		}
+
+        public bool IsDaylightSavingTime
+        {
+            get
+            {                
+                return timeZone.IsDaylightSavingTime(utcTime, true);
+            }
+        }
+
+        public string Region
+        {
+            get {return region;}
+        }
+
+        public string Country
+        {
+            get {return country;}
+        }
+
+        public string Location
+        {
+            get {return location;}
+        }
+
+        public string ShortLocationName
+        {
+            get
+            {
+                // An empty or null short name falls back to the full location name.
+                if(shortLocationName==null || shortLocationName.Length==0) return location;
+                else return shortLocationName;
+            }
+        }
+	}
+}
