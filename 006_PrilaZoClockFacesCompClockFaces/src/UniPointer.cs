@@ -46,10 +46,6 @@ namespace PrilaZo.ClockFacesComp.ClockFaces
 		#endregion
 		
 	}//class UniPointer
-	// die zwei Typen einer UniPointer
-	enum UniPointerTypes
-	{
-		hour, minute
-	}//enum
+	// die zwei Typen einer UniPointer: UniPointerTypes, declared in AnaScaler.cs
 	#endregion
 }
