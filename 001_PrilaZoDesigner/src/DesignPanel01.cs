@@ -593,8 +593,8 @@ namespace PrilaZo.Designer
             if(sender == this)
                 return;
 
-            if (updateId == UpdateIds.Digital ||
-                updateId == UpdateIds.Analog)
+            if (updateId == UpdateIds.DimensionChanged ||
+                updateId == UpdateIds.FontChanged)
             {
                 UpdateScaleAndClockType();
             }

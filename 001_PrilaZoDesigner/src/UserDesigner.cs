@@ -43,7 +43,7 @@ namespace PrilaZo.Designer {
 		private void dlg_Closed(object sender, System.EventArgs e) {
 			doc.ScDoc.UpdateDesign();
 			if ((tourClock && !clockDefine)) return;
-			string filePath = mainForm.GetWorkPath(currDsFileName, EnFileLoadSave.Save);
+			string filePath = mainForm.GetWorkPath(currDsFileName, EnFileLoadSave.EnSave);
 			Stream stream = File.Open(filePath, FileMode.Create); 
 			BinaryFormatter bf = new BinaryFormatter(); 
 			bf.Serialize(stream, doc); 
@@ -51,7 +51,7 @@ namespace PrilaZo.Designer {
 		}
 
 		public void LoadDesign() {
-			string filePath = mainForm.GetWorkPath(currDsFileName, EnFileLoadSave.Load);
+			string filePath = mainForm.GetWorkPath(currDsFileName, EnFileLoadSave.EnLoad);
 			if (filePath == null) return;
 			Stream stream = File.Open(filePath, FileMode.Open, FileAccess.Read); 
 			BinaryFormatter bf = new BinaryFormatter(); 

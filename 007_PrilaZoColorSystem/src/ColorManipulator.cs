@@ -315,10 +315,10 @@ namespace PrilaZo.ColorSystem
 			System.Reflection.MemberInfo[] mi =
 				FormatterServices.GetSerializableMembers(t, context);
 
-			// Skips the event and the cached matrix by name; the matrix is rebuilt from the
-			// settings instead of being serialized.
+			// Skips the event's listeners (field d) and the cached matrix by name; the matrix is
+			// rebuilt from the settings instead of being serialized.
 			for(int i = 0; i < mi.Length; i++)
-				if(mi[i].Name != "evUpdateGui" && mi[i].Name != "colorMatrix")
+				if(mi[i].Name != "d" && mi[i].Name != "colorMatrix")
 					info.AddValue(mi[i].Name, ((System.Reflection.FieldInfo)mi[i]).GetValue(this));
 		}
 
@@ -329,7 +329,7 @@ namespace PrilaZo.ColorSystem
 				FormatterServices.GetSerializableMembers(t, context);
 
 			for(int i = 0; i < mi.Length; i++) {
-				if(mi[i].Name != "evUpdateGui" && mi[i].Name != "colorMatrix") {
+				if(mi[i].Name != "d" && mi[i].Name != "colorMatrix") {
 					System.Reflection.FieldInfo f = (System.Reflection.FieldInfo) mi[i];
 					// Assumes every other serializable field was written by GetObjectData under
 					// the same name; a missing entry makes GetValue throw.

@@ -49,7 +49,7 @@ namespace PrilaZo.CombinedClocks
 		/// attached to it, and the layouter needs the scale manager that the visual data manager
 		/// creates.
 		/// </summary>
-		public CombinedClock():base(SingleClockTypes.WC)
+		public CombinedClock():base(SingleClockTypes.main)
 		{
 			Init(null);
 			visualDataManager = VisualDataManagerCreator.Create(this, false);

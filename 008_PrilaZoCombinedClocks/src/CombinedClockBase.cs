@@ -35,7 +35,7 @@ namespace PrilaZo.CombinedClocks
 	
 		protected bool showFrame = true;
 
-		public CombinedClockBase() : this(SingleClockTypes.WC)
+		public CombinedClockBase() : this(SingleClockTypes.main)
 		{ 
 		}
 
@@ -186,7 +186,7 @@ namespace PrilaZo.CombinedClocks
 		{
 			// A null date with the clock tick type asks the manager to advance every clock to the
 			// current time.
-			scManager.TickClocks(Utils01.dateTimeNull, TickType.clock);
+			scManager.TickClocks(Utils01.dateTimeNull, TickType.all);
 		}
 
 

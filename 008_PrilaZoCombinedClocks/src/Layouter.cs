@@ -14,11 +14,11 @@ namespace PrilaZo.CombinedClocks
 	public class Layouter
 	{
 		private int      clocksInLine	  = 3;
-		private DateSize dateSize		  = DateSize.midl;
+		private DateSize dateSize		  = DateSize.Big;
 		private IClockData clockData;
 		private int      clockCount		  = -1;
 		private int      clocksInRow;
-		private ClockType clockTyp		  = ClockType.analog;
+		private ClockType clockTyp		  = ClockType.Analog;
 
 		private int	    [] clocks;
 		private int			lineCount;

@@ -17,7 +17,7 @@ namespace PrilaZo.CombinedClocks
 		private System.ComponentModel.IContainer components;
 		protected ListClockCtrl listClockCtrl01; 
 
-		public ListCombinedClockBase() : base(SingleClockTypes.List)
+		public ListCombinedClockBase() : base(SingleClockTypes.text)
 		{
 			InitializeComponent();
 			listClockCtrl01.evRightClick += new ListClockCtrl.DelRightClick(listClockCtrl01_evRightClick);

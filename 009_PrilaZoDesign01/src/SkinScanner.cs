@@ -9,7 +9,7 @@ using System.Runtime.Serialization;
 using PrilaZo.Design01.ScDesigns;
 
 
-namespace PrilaZo.Design01
+namespace PrilaZo.Design01.ScDesigns
 {
 	public sealed class SkinDataDeserializationBinder : SerializationBinder 
 	{

@@ -70,16 +70,16 @@ namespace PrilaZo.ListClock.grid01	{
 				// The trailing space in the format keeps a gap before the date; the clock's own
 				// format info gives the weekday name.
 				dateDayOfWeekStr = dateValue.Time.ToString("ddd ", dateValue.GridData.SingleClock.DtFormatInfo);
-				if (dateValue.GridData.SingleClock.ScProp.DateFormat == DateFormat.Format02) {
+				if (dateValue.GridData.SingleClock.ScProp.DateFormat == DateFormat.Slash) {
 					dateText = dateValue.Time.ToString("dd / MM / yy", dateValue.GridData.SingleClock.DtFormatInfo);
-				} else if (dateValue.GridData.SingleClock.ScProp.DateFormat == DateFormat.Format03) {
+				} else if (dateValue.GridData.SingleClock.ScProp.DateFormat == DateFormat.Point) {
 					dateText = dateValue.Time.ToString("dd.MM yy", dateValue.GridData.SingleClock.DtFormatInfo);
 				} else {
 					dateText = dateValue.Time.ToString("MM / dd / yy", dateValue.GridData.SingleClock.DtFormatInfo);
 				}
 				dispDayOfWeek = dateValue.GridData.SingleClock.ScProp.ShowDayOfWeek;
-				// The date is hidden only for the VerySmall date size; every other size shows it.
-				dispDate = dateValue.GridData.SingleClock.ScProp.DateSize != DateSize.VerySmall;
+				// The date is hidden only for the None date size; every other size shows it.
+				dispDate = dateValue.GridData.SingleClock.ScProp.DateSize != DateSize.None;
 			}
 
 			Font font = DataGridTableStyle.DataGrid.Font;

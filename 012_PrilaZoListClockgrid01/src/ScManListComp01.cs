@@ -55,13 +55,13 @@ namespace PrilaZo.ListClock.grid01	{
 		/// design time.
 		/// </summary>
 		private void AddExampleData() {
-			ISingleClock nc = scManager.AddClock("Clock01x", SingleClockTypes.LocalAnalog);
+			ISingleClock nc = scManager.AddClock("Clock01x", SingleClockTypes.text);
 			nc.ScProp.ShowSecondsDigi = true;
-			nc = scManager.AddClock("Clock02x", SingleClockTypes.LocalAnalog);
+			nc = scManager.AddClock("Clock02x", SingleClockTypes.text);
 			nc.ScProp.ShowSecondsDigi = true;
-			nc = scManager.AddClock("Clock03x", SingleClockTypes.LocalAnalog);
+			nc = scManager.AddClock("Clock03x", SingleClockTypes.text);
 			nc.ScProp.ShowSecondsDigi = true;
-			nc = scManager.AddClock("Clock04x", SingleClockTypes.LocalAnalog);
+			nc = scManager.AddClock("Clock04x", SingleClockTypes.text);
 			nc.ScProp.ShowSecondsDigi = true;
 		}
 		#endregion

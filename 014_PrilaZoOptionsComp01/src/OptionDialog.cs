@@ -221,7 +221,7 @@ namespace PrilaZo.OptionsComp01
         }
         private void LoadLocationDb()
         {
-            string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.loading);
+            string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.EnLoad);
 
             Stream stream = File.Open(fPath, FileMode.Open, FileAccess.Read);
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter rfor = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
@@ -231,7 +231,7 @@ namespace PrilaZo.OptionsComp01
 
         private void SaveLocationDb()
         {
-            string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.saving);
+            string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.EnSave);
 
             Stream stream = File.Open(fPath, FileMode.Create);
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter rfor = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();

@@ -30,8 +30,8 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 
 	protected ClockType currentClockType = ClockType.Analog;	// neaded for other clock types !
 
-	protected DateSize dateSize = DateSize.MiddleSquare;         
-	protected DateFormat dateFormat = DateFormat.America;       
+	protected DateSize dateSize = DateSize.Big;         
+	protected DateFormat dateFormat = DateFormat.International;       
 	protected bool showDayOfWeek = true;                              
 
 
@@ -323,10 +323,10 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 				newSc.VisualDataManager = visualDataManager;
 				newSc.ChangeClockType(ClockType.Digital);
 				break;
-			case ClockType.Led:
+			case ClockType.AnalogDigital:
 				newSc = SingleClockCreator.NewSingleClock(singleClockType);
 				newSc.VisualDataManager = visualDataManager;
-				newSc.ChangeClockType(ClockType.Led);
+				newSc.ChangeClockType(ClockType.AnalogDigital);
 				break;
 		}
 
@@ -632,30 +632,30 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 				if (newDtUtc.Hour != oldDt.Hour)
 				{
 					foreach (ISingleClock isc in this)
-						isc.TickDateTime(newDtUtc, TickType.Hour);
+						isc.TickDateTime(newDtUtc, TickType.hour);
 					if (delTimeChanged != null)
-						delTimeChanged(TickType.Hour);
+						delTimeChanged(TickType.hour);
 				}
 				else
 				{
 					foreach (ISingleClock isc in this)
-						isc.TickDateTime(newDtUtc, TickType.Minute);
+						isc.TickDateTime(newDtUtc, TickType.minute);
 					if (delTimeChanged != null)
-						delTimeChanged(TickType.Minute);
+						delTimeChanged(TickType.minute);
 				}
 			}
 			else
 				if (newDtUtc.Second != oldDt.Second)
 				{
 					foreach (ISingleClock isc in this)
-						isc.TickDateTime(newDtUtc, TickType.Second);
+						isc.TickDateTime(newDtUtc, TickType.second);
 
 					// The Second event is held back when seconds updating is switched off or when
 					// no clock shows digital seconds, which saves a full redraw every second.
 					if (delTimeChanged != null &&
 						GlobalUpdateSeconds == true &&
 						!AllClocksNotSecDigi)
-						delTimeChanged(TickType.Second);
+						delTimeChanged(TickType.second);
 				}
 
 			// Alarm checks are paced by timer ticks: on the 7th tick the alarm delegate gets true,
@@ -707,11 +707,11 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 	{
 		switch (enPropChanged)
 		{
-			case EnPropChanged.AnalogAm:     
-			case EnPropChanged.AnalogDigiSec: 
-			case EnPropChanged.AnalogSec:     
-			case EnPropChanged.DayOfWeek:
-			case EnPropChanged.Date:
+			case EnPropChanged.clock24:     
+			case EnPropChanged.showSecondsDigi: 
+			case EnPropChanged.showSecondsAna:     
+			case EnPropChanged.showDayOfWeek:
+			case EnPropChanged.date:
 				break;
 
 			default:
@@ -759,7 +759,7 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 				isc.ScProp.ShowSecondsDigi == true) allClocksOnlySecDigiOrAm = false;
 			if (isc.ScProp.ShowSecondsAna == true) allClocksNotSecAna = false;
 			if (isc.ScProp.ShowDayOfWeek == true) allClocksNotShowDayOfWeek = false;
-			if (isc.ScProp.DateSize != DateSize.NoDateSize) allClocksNotShowDate = false;
+			if (isc.ScProp.DateSize != DateSize.None) allClocksNotShowDate = false;
 		}
 
 		if (evAllScPropChanged != null)

@@ -6,7 +6,6 @@ namespace PrilaZo.SingleClocks
 	using PrilaZo.InterfSc;
 	using PrilaZo.InterfVd;
 	using PrilaZo.Design01.ScDesigns;
-	using PrilaZo.ScaleManagerSC;
 	using PrilaZo.SingleClocks.BaseClocks;
 
 	public class VisualDataManagerCreator

@@ -68,7 +68,7 @@ namespace PrilaZo.Sound01
 			// When the other message is null, an empty string is compared with this message
 			// instead.
 			if(temp.Message != null)
-				message = this.message;
+				message = temp.Message;
 
 			return temp.alarmTime.Equals(this.alarmTime)
 				&& temp.clockIdent.Equals(this.clockIdent)

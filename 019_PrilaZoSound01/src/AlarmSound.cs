@@ -159,7 +159,7 @@ namespace PrilaZo.Sound01
 		#region stop alarm actions
 		private bool StopBeep()
 		{
-			if(soundDescriptor.BeepType == BeepTypes.normal)
+			if(soundDescriptor.BeepType == BeepTypes.simple)
 				return beepMain.Stop();
 			else if(soundDescriptor.BeepType == BeepTypes.file)
 				return mciMain.Stop();

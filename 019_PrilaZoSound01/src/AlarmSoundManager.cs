@@ -241,7 +241,7 @@ namespace PrilaZo.Sound01
 			bkPause = soundDescriptor.SingleAlarmPauseTime;
 			bkBeepType = soundDescriptor.BeepType;
 			soundDescriptor.BeepType = BeepTypes.no;
-			bkPause = soundDescriptor.SingleAlarmPauseTime;
+			soundDescriptor.SingleAlarmPauseTime = 0;
 			alarmSound.SingleTest = true;
 			AlarmDescriptor ad = new AlarmDescriptor(-1, 
 				new DateTime(1900, 1, 1, 9, 10, 1), 

@@ -32,145 +32,145 @@ namespace PrilaZo.TourWizardComp01
          // that skips a line will show stale text from the step before.
          switch (tourId)
          {
-            case TourIds.p001:
+            case TourIds.Start:
                tw.lblText01.Text = "Here the tour starts.";
                tw.lblText02.Text = "You will see many features of the clock.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p002:
+            case TourIds.GraphicClockOpensCentered:
                tw.lblText01.Text = "The clock with 4 single clocks";
                tw.lblText02.Text = "Design in gold metallic.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p003:
+            case TourIds.GraphicClockBigger:
                tw.lblText01.Text = "Here you see the clock larger.";
                tw.lblText02.Text = "It can be as large as your screen.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p004:
+            case TourIds.GraphicClocksinLine2AndSmall:
                tw.lblText01.Text = "And here the clock in smaller.";
                tw.lblText02.Text = "You can set it as small as you want.";
                tw.lblText03.Text = "The limit is the readability of the clock.";
                return tw;
 
-            case TourIds.p005:
+            case TourIds.GraphicClockFrameSmall:
                tw.lblText01.Text = "The clock as a column.";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p006:
+            case TourIds.GraphicClockinLine10:
                tw.lblText01.Text = "The clock as a row.";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p007:
+            case TourIds.GraphicClockAnaSmall:
                tw.lblText01.Text = "Smaller analog-clock";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p008:
+            case TourIds.GraphicClockAna8:
                tw.lblText01.Text = "And again - the analog clock smaller.";
                tw.lblText02.Text = "You can set the analog clock to any";
                tw.lblText03.Text = "suitable size.";
                return tw;
                   
-            case TourIds.p009:
+            case TourIds.GraphicClockToSpreads:
                tw.lblText01.Text = "Here as digital clock";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p010:
+            case TourIds.GraphicClockToComLight:
                tw.lblText01.Text = "The clock with another design";
                tw.lblText02.Text = "Blue metallic";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p011:
+            case TourIds.GraphicClockToComLightCityBlack:
                tw.lblText01.Text = "The same design.";
                tw.lblText02.Text = "But the single clocks darker.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p012:
+            case TourIds.GraphicClockToComLightCityBlue:
                tw.lblText01.Text = "Individual colors for the parts.";
                tw.lblText02.Text = "Here the location name in blue.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p013:
+            case TourIds.GraphicClockToIntrinsic:
                tw.lblText01.Text = "Just another design.";
                tw.lblText02.Text = "Plastic Gold";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p014:
+            case TourIds.GraphicClockDesignDigi1:
                tw.lblText01.Text = "Another design.";
                tw.lblText02.Text = "Here another case in metallic gold.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p015:
+            case TourIds.GraphicClockDesignDigi2:
                tw.lblText01.Text = "The same design.";
                tw.lblText02.Text = "But here as small digital clock.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p016:
+            case TourIds.GraphicClockDesignDigi3:
                tw.lblText01.Text = "Here you see a clockface with decoration";
                tw.lblText02.Text = "With simple hand form.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p017:
+            case TourIds.GraphicClockDesignDigi4:
                tw.lblText01.Text = "The same, but another hand form";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p018:
+            case TourIds.GraphicClockDesignDigi5:
                tw.lblText01.Text = "And with a further hand form.";
                tw.lblText02.Text = "";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p019:
+            case TourIds.GraphicClockDesignLed:
                tw.lblText01.Text = "12 single clocks.";
                tw.lblText02.Text = "Metallic silver design with decoration";
                tw.lblText03.Text = "Location name color blue.";
                return tw;
 
-            case TourIds.p020:
+            case TourIds.ListClockDesign:
                tw.lblText01.Text = "Here you see the list clock";
                tw.lblText02.Text = "You can see a large";
                tw.lblText03.Text = "number of locations simultanously.";
                return tw;
 
-            case TourIds.p021:
+            case TourIds.ListClockDesignStd:
                tw.lblText01.Text = "The list clock again.";
                tw.lblText02.Text = "Here you can see many details";
                tw.lblText03.Text = "for each location.";
                return tw;
 
-            case TourIds.p022:
+            case TourIds.ListClockDesignB:
                tw.lblText01.Text = "The list clock";
                tw.lblText02.Text = "in other colors.";
                tw.lblText03.Text = "";
                return tw;
 
-            case TourIds.p023:
+            case TourIds.ListClockDesignFont:
                tw.lblText01.Text = "The list clock larger.";
                tw.lblText02.Text = "You can set the list clock";
                tw.lblText03.Text = "as large as your screen.";
                return tw;
 
-            case TourIds.p024:
+            case TourIds.End:
                tw.lblText01.Text = "This is the end";
                tw.lblText02.Text = "of the tour.";
                tw.lblText03.Text = "";

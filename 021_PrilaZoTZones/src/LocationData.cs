@@ -32,6 +32,14 @@ namespace PrilaZo.TZones
         }
 
         /// <summary>
+        /// The machine's own place: region, country and location "Local", zone from
+        /// TimeBase.LocaleTimeZone(). Built afresh each time, so it follows a time-base correction.
+        /// </summary>
+        public LocationData() : this("Local", "Local", "Local", "", TimeBase.LocaleTimeZone(), false, new TimeSpan(0))
+        {
+        }
+
+        /// <summary>
         /// A zone with no daylight period and zero offsets, so conversions through this place leave
         /// times unchanged.
         /// </summary>

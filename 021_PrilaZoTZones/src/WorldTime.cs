@@ -29,6 +29,21 @@ namespace PrilaZo.TZones
         private string shortLocationName;
         private TimeSpan timeCorrectionOffset;
 
+        /// <summary>
+        /// Takes the place's fields and starts at the current time with the offset already checked.
+        /// </summary>
+        public WorldTime(LocationData locationData)
+        {
+            timeZone=locationData.TimeZone;
+            region=locationData.Region;
+            country=locationData.Country;
+            location=locationData.Location;
+            shortLocationName=locationData.ShortLocationName;
+            timeCorrectionOffset=locationData.TimeCorrectionOffset;
+
+            UtcTime=TimeBase.UtcNow;
+        }
+
         //-----------------
         // PUBLIC METHODS
         //-----------------
@@ -37,7 +52,7 @@ namespace PrilaZo.TZones
         {
             this.utcTime=utcTime;
             // Other tick types reuse the cached utcOffsetX, so a daylight switch shows only from
-            // the next hour or all tick. utcOffsetX is zero until SetCheckedTime has run.
+            // the next hour or all tick.
             if(tickType==TickType.hour || tickType==TickType.all) SetCheckedTime();
 			// On second and minute ticks this is the only update of time.
 			time = utcTime + utcOffsetX;

@@ -105,10 +105,9 @@ namespace PrilaZo.Uni02 {
     /// </summary>
     private void CalcPartFac(ClockType clockType, DateSize dateSize) {
       switch (clockType) {
-          case ClockType.EAnalog:
+          case ClockType.AnalogDigital:
               switch (dateSize) {
-                  case DateSize.ENone:
-                  case DateSize.ESmall:
+                  case DateSize.None:
                       partialFac = normAnaFullFac + normDigiFieldFac + normCityFieldFac + normNonAnaFac * 0.08f;
                       normDigiPosFac = normNonAnaFac * c_digiPosFac;
                       normCityPosFac = normNonAnaFac * 0.32999998f;
@@ -124,10 +123,9 @@ namespace PrilaZo.Uni02 {
 
               break;
 
-          case ClockType.EDigitalFlap:
+          case ClockType.Analog:
               switch (dateSize) {
-                  case DateSize.ENone:
-                  case DateSize.ESmall:
+                  case DateSize.None:
                       partialFac = normAnaFullFac + normCityFieldFac + normNonAnaFac * 0.08f;
                       normCityPosFac = normNonAnaFac * -2.9802322e-08f;
                       break;
@@ -141,10 +139,9 @@ namespace PrilaZo.Uni02 {
 
               break;
 
-          case ClockType.EDigital:
+          case ClockType.Digital:
               switch (dateSize) {
-                  case DateSize.ENone:
-                  case DateSize.ESmall:
+                  case DateSize.None:
                       partialFac = normDigiFieldFac + normCityFieldFac + normNonAnaFac * 0.08f;
                       normDigiPosFac = normNonAnaFac * c_digiPosFac;
                       normCityPosFac = normNonAnaFac * 0.32999998f;
@@ -212,7 +209,7 @@ namespace PrilaZo.Uni02 {
       cityPos = normCityPosFac * width;
       // A digital clock has no dial, so its full dial height is zero even though the dial factors
       // were computed.
-      if (clockType == ClockType.EDigital) 
+      if (clockType == ClockType.Digital) 
         anaFullHeight = 0;
 
       clockData.Scale( clockWidthScale, clockHeightScale, partialFac, unscaledWidth);

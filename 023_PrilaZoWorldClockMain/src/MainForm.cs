@@ -237,6 +237,9 @@ namespace PrilaZo.WorldClockMain
 			dtClockLast=DateTime.Now;
 			timerBuyPromote.Start();
 
+			// The form's handle exists here; the sound manager posts its completion messages to it.
+			mainDoc = new MainDoc();
+			AlarmSoundManager.InitSound(this, mainDoc.SoundDescriptor, out speech);
 			LoadData();
 
 			Utils01.localTryRegTime=rgD.LocalTryRegTime;
@@ -434,7 +437,7 @@ namespace PrilaZo.WorldClockMain
 		private void LoadMainData()
 		{
             string filePath = GetWorkPath(filePathMainDefault, EnFileLoadSave.EnLoad);
-            if (filePath == null) return;
+            if (filePath == null) { this.CheckForSpeech(); return; }
 			Stream source = File.Open(filePath, FileMode.Open,FileAccess.Read);
 			BinaryFormatter bf = new BinaryFormatter();	
             MainData mainDataExt=(MainData)bf.Deserialize(source);							
@@ -730,6 +733,7 @@ namespace PrilaZo.WorldClockMain
 					AlarmSoundManager.s_alarmSoundManager.EvMciReady();
 					return;
 				case WM_USER_01: //Start Message of Application from Other Application
+					if(this.multiClockManager==null) return;
 					this.multiClockManager.ShowClocks();
 					this.multiClockManager.ClocksToTop();
 					return;

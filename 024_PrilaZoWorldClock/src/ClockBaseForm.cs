@@ -87,6 +87,12 @@ namespace PrilaZo.WorldClock
 		protected AlarmDlg alarmDlg = null;
 		TourDlg tourDlg = null;
 
+		public ClockBaseForm()
+		{
+			InitializeComponent();
+			dlgPositioner = new DlgPositioner(this);
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -397,15 +403,15 @@ namespace PrilaZo.WorldClock
 
 			switch(mainDoc.ClockModel)
 			{
-				case ClockModels.GraphicClock :
+				case ClockModels.GraphicMode :
 					this.miShowClock.Text = "Show List Clock";
 					break;
 
-				case ClockModels.ListClock :
+				case ClockModels.ListMode :
 					this.miShowClock.Text = "Show Graphic Clock";
 					break;
 
-				case ClockModels.Both :
+				case ClockModels.GraphicAndListMode :
 					this.miShowClock.Text = "Close this Window";
 					break;
 			}
@@ -422,9 +428,9 @@ namespace PrilaZo.WorldClock
 			else
 			{
 				//*****ｺﾝﾃｷｽﾄﾒﾆｭｰに地域名を設定する
-				SetLocationContextMenu(miLocations01, LocationMenuId.l1);
-				SetLocationContextMenu(miLocations02, LocationMenuId.l2);
-				SetLocationContextMenu(miLocations03, LocationMenuId.l3);
+				SetLocationContextMenu(miLocations01, LocationMenuId.menu01);
+				SetLocationContextMenu(miLocations02, LocationMenuId.menu02);
+				SetLocationContextMenu(miLocations03, LocationMenuId.menu03);
 				//*****ｺﾝﾃｷｽﾄﾒﾆｭｰにアラームを設定する
 				SetContextMenuAlarm(miAlarms);
 				
@@ -962,13 +968,13 @@ namespace PrilaZo.WorldClock
 			// window and keeps the other one, which matches the "Close this Window" menu text.
 			switch (mainDoc.ClockModel)
 			{
-				case PrilaZo.InterfSc.ClockModels.GraphicClock:
+				case PrilaZo.InterfSc.ClockModels.GraphicMode:
 					ShowBoth();
 					break;
-				case PrilaZo.InterfSc.ClockModels.ListClock:
+				case PrilaZo.InterfSc.ClockModels.ListMode:
 					ShowBoth();
 					break;
-				case PrilaZo.InterfSc.ClockModels.Both:
+				case PrilaZo.InterfSc.ClockModels.GraphicAndListMode:
 					if (clockForm)
 						ShowListClock();
 					else
@@ -981,7 +987,7 @@ namespace PrilaZo.WorldClock
 
 		private void ShowBoth()
 		{
-			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.Both;
+			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.GraphicAndListMode;
 			if(this is WorldClockForm)
 			{
 				mainForm.ShowListClock(true);
@@ -996,7 +1002,7 @@ namespace PrilaZo.WorldClock
 
 		private void ShowListClock()
 		{
-			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.ListClock;
+			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.ListMode;
 			//Closingされるかどうかは自分でチェックすることにした
 			if (this is ListClockForm)
 				mainForm.CloseGraphicClock();
@@ -1012,7 +1018,7 @@ namespace PrilaZo.WorldClock
 		}
 		private void ShowGraphicClock()
 		{
-			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.GraphicClock;
+			mainDoc.ClockModel = PrilaZo.InterfSc.ClockModels.GraphicMode;
 
 
 			//Closingされるかどうかは自分でチェックすることにした

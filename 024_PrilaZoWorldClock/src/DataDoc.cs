@@ -21,6 +21,43 @@ namespace PrilaZo.WorldClock
     public class DataDoc : IDataDoc, ISerializable, IDeserializationCallback
     {
         /// <summary>
+        /// Settings of a new clock, where no saved document exists. Like a loaded document it gets
+        /// Init from the form afterwards, so nothing is subscribed here. The values lie within the
+        /// ranges of the option controls: scales are factors, opacity is a percentage, and -100
+        /// marks a dialog position as not placed yet.
+        /// </summary>
+        public DataDoc(IMain main, IMainDoc mainDoc)
+        {
+            this.main = main;
+            this.mainDoc = mainDoc;
+
+            scale = 1f;
+            anaScale = 1f;
+            clockWidth = 1f;
+            clockHeight = 1f;
+            timeScale = 1f;
+            dateScale = 1f;
+            cityScale = 1f;
+            frameScale = 1f;
+
+            clockType = ClockType.Analog;
+            dateSize = DateSize.Big;
+            dateFormat = DateFormat.International;
+            showDayOfWeek = true;
+            showFrame = true;
+            clocksInLine = 3;
+
+            opacity = 100;
+
+            optionStartPosition = new Point(-100, -100);
+            dsnStartPosition = new Point(-100, -100);
+            monthCalendarStartPosition = new Point(-100, -100);
+            yearCalendarStartPosition = new Point(-100, -100);
+            timeCalculatorStartPositon = new Point(-100, -100);
+            timerDlgStartPosition = new Point(-100, -100);
+        }
+
+        /// <summary>
         /// Must run before any setter, since they all use main, mainDoc or combinedClock. It also
         /// subscribes to the location menu manager, so a second call would deliver each item change
         /// twice.
@@ -603,8 +640,7 @@ namespace PrilaZo.WorldClock
         /// <summary>
         /// Writes the persisted settings by key; the keys must stay spelled as they are, including
         /// timeCalculatorStartPositon, or existing saved files stop matching. Values delegated to
-        /// mainDoc, the full screen state, the normal scale and rectangle, and the timer dialog
-        /// position are not written here.
+        /// mainDoc, the full screen state and the normal scale and rectangle are not written here.
         /// </summary>
         public virtual void GetObjectData(SerializationInfo info,  StreamingContext context)
         {
@@ -630,6 +666,7 @@ namespace PrilaZo.WorldClock
             info.AddValue("maxOpacityWithMouse", maxOpacityWithMouse);
 
             info.AddValue("timeCalculatorStartPositon", timeCalculatorStartPositon);
+            info.AddValue("timerDlgStartPosition", timerDlgStartPosition);
             
             info.AddValue("showDayOfWeek", showDayOfWeek);
             info.AddValue("anaScale", anaScale);
@@ -638,6 +675,45 @@ namespace PrilaZo.WorldClock
             info.AddValue("cityScale", cityScale);
             info.AddValue("clockWidth", clockWidth);
             info.AddValue("clockHeight", clockHeight);
+        }
+
+        /// <summary>
+        /// Reads the keys written by GetObjectData. main, mainDoc and combinedClock stay unset
+        /// until Init.
+        /// </summary>
+        protected DataDoc(SerializationInfo info, StreamingContext context)
+        {
+            primaryMonitorSize = (Size)info.GetValue("primaryMonitorSize", typeof(Size));
+            startPosition = (Point)info.GetValue("startPosition", typeof(Point));
+            startSize = (Size)info.GetValue("startSize", typeof(Size));
+
+            scale = info.GetSingle("scale");
+            frameScale = info.GetSingle("frameScale");
+
+            clockType = (ClockType)info.GetValue("clockType", typeof(ClockType));
+            dateSize = (DateSize)info.GetValue("dateSize", typeof(DateSize));
+            dateFormat = (DateFormat)info.GetValue("dateFormat", typeof(DateFormat));
+            showFrame = info.GetBoolean("showFrame");
+
+            optionStartPosition = (Point)info.GetValue("optionStartPosition", typeof(Point));
+            monthCalendarStartPosition = (Point)info.GetValue("monthCalendarStartPosition", typeof(Point));
+            yearCalendarStartPosition = (Point)info.GetValue("yearCalendarStartPosition", typeof(Point));
+            dsnStartPosition = (Point)info.GetValue("dsnStartPosition", typeof(Point));
+            clocksInLine = info.GetInt32("clocksInLine");
+            opacity = info.GetInt32("opacity");
+            topMost = info.GetBoolean("topMost");
+            maxOpacityWithMouse = info.GetBoolean("maxOpacityWithMouse");
+
+            timeCalculatorStartPositon = (Point)info.GetValue("timeCalculatorStartPositon", typeof(Point));
+            timerDlgStartPosition = (Point)info.GetValue("timerDlgStartPosition", typeof(Point));
+
+            showDayOfWeek = info.GetBoolean("showDayOfWeek");
+            anaScale = info.GetSingle("anaScale");
+            timeScale = info.GetSingle("timeScale");
+            dateScale = info.GetSingle("dateScale");
+            cityScale = info.GetSingle("cityScale");
+            clockWidth = info.GetSingle("clockWidth");
+            clockHeight = info.GetSingle("clockHeight");
         }
 
         public void OnDeserialization(object sender)

@@ -131,7 +131,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
         inInit = true;
             base.OnLoad (e);
             if( AddSingleClocksAfterLoad() == false )
-                listCombinedClock1.ScManager.AddClock( "Clock01", Uni.SingleClockTypes.List );
+                listCombinedClock1.ScManager.AddClock( "Clock01", Uni.SingleClockTypes.text );
             InitAfterLoadData();
             CombinedClockIntern.evClocksChanged += new EventHandler( CombinedClockIntern_evClocksChanged );
             this.TopMost = TopMost;
@@ -162,12 +162,12 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
         }
     private void SaveData()
     {
-            string path = mainForm.GetWorkPath( mainForm.FilePathList, EnFileLoadSave.Save );   
+            string path = mainForm.GetWorkPath( mainForm.FilePathList, EnFileLoadSave.EnSave );   
             if( dataFileName != null )            // gestartet als Clock im TourWizard
             {
                     if( clockDefine == false )          // nur gestartet für Tour oder laden Clock
                         return;
-                    path = mainForm.GetWorkPath( dataFileName, EnFileLoadSave.Save );   
+                    path = mainForm.GetWorkPath( dataFileName, EnFileLoadSave.EnSave );   
             }
 
             OptionData data = new OptionData();
@@ -185,12 +185,12 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
     private void SaveDsnData()
     {
             dsnDoc.UpdateGridColumns( CombinedClockIntern.GridClock );
-            string path1 = mainForm.GetWorkPath( "DsnDataX01.oda", EnFileLoadSave.Save );   
+            string path1 = mainForm.GetWorkPath( "DsnDataX01.oda", EnFileLoadSave.EnSave );   
             if( dsnFileName != null )            // gestartet als Clock im TourWizard
             {
                     if( clockDefine == false )          // nur gestartet für Tour oder laden Clock
                         return;
-                    path1 = mainForm.GetWorkPath( dsnFileName, EnFileLoadSave.Save );   
+                    path1 = mainForm.GetWorkPath( dsnFileName, EnFileLoadSave.EnSave );   
             }
                 Stream stream = File.Open( path1, FileMode.Create );    
                 BinaryFormatter bf = new BinaryFormatter();
@@ -200,9 +200,9 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
 
     private void LoadData()
     {
-            string path = mainForm.GetWorkPath( mainForm.FilePathList, EnFileLoadSave.Load );   
+            string path = mainForm.GetWorkPath( mainForm.FilePathList, EnFileLoadSave.EnLoad );   
             if( dataFileName != null )
-                    path = mainForm.GetWorkPath( dataFileName, EnFileLoadSave.Load );   
+                    path = mainForm.GetWorkPath( dataFileName, EnFileLoadSave.EnLoad );   
             if( path == null ) // die können unter Windows7 gelöscht und dann nicht neu angelegt werden
                     return;
 
@@ -215,9 +215,9 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
 
     private void LoadDsnData()
     {
-            string path = mainForm.GetWorkPath( "DsnDataX01.oda", EnFileLoadSave.Load );   
+            string path = mainForm.GetWorkPath( "DsnDataX01.oda", EnFileLoadSave.EnLoad );   
             if( dsnFileName != null )
-                path = mainForm.GetWorkPath( dsnFileName, EnFileLoadSave.Load );   
+                path = mainForm.GetWorkPath( dsnFileName, EnFileLoadSave.EnLoad );   
             if( path == null ) // die können unter Windows7 gelöscht und dann nicht neu angelegt werden
                     return;
 
@@ -238,7 +238,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
         foreach( PrilaZo.ClockData.ScData sc in optionData.scDatas )
         {
             int extraData;
-                addedClocks[i] = listCombinedClock1.ScManager.AddClock( sc.ClockName, Uni.SingleClockTypes.List, true, out extraData );
+                addedClocks[i] = listCombinedClock1.ScManager.AddClock( sc.ClockName, Uni.SingleClockTypes.text, true, out extraData );
             extraDataArray[i++] = extraData;
         }
         listCombinedClock1.ScManager.UpdateAddedClocks( addedClocks, extraDataArray );
@@ -249,8 +249,6 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
     {
         if( optionData == null )
             return;
-
-	dataDoc.Init( this, mainDoc );
 
         listCombinedClock1.ScManager.CurrentClockType = dataDoc.ClockType;
             listCombinedClock1.DateSize = dataDoc.DateSize;

@@ -101,7 +101,7 @@ namespace PrilaZo.WorldClock
 
 		protected override string MenuDesignString { get { return "Settings"; } } 
 
-		public override ClockModels ClockModel { get { return ClockModels.ListClock; } } 
+		public override ClockModels ClockModel { get { return ClockModels.ListMode; } } 
 
 		#region Clock
 

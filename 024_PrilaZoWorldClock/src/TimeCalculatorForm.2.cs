@@ -54,7 +54,7 @@ namespace PrilaZo.WorldClock {
 		public PrilaZo.InterfSc.IDataDoc Doc {get {throw new System.NotImplementedException("IDataDoc not implemented in TimeCalculator");}}
 		protected override void OnLoad(System.EventArgs e) {
 			base.OnLoad(e);
-			if (!this.AddSingleClocksAfterLoad()) this.timeCalculatorCtrl.ScManager.AddClock("Clock01", PrilaZo.Uni.SingleClockTypes.GraphicAna);
+			if (!this.AddSingleClocksAfterLoad()) this.timeCalculatorCtrl.ScManager.AddClock("Clock01", PrilaZo.Uni.SingleClockTypes.text);
 			this.timeCalculatorCtrl.SelectClock(selClockName);
 			this.CombinedClockIntern.evClocksChanged +=new EventHandler(this.CombinedClockIntern_evClocksChanged);
 			this.main.evClocksChanged +=new EventHandler(this.main_evClocksChanged);
@@ -69,14 +69,14 @@ namespace PrilaZo.WorldClock {
 		/// Daten speichern
 		/// </summary>
 		private void SaveData() {
-			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.save);
+			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnSave);
 			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Create);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
 			formatter.Serialize(stream, this.dataDoc);
 			stream.Close();
 		}
 		private void LoadData() {
-			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.load);
+			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnLoad);
 			if (path01 == null) return;
 			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
@@ -92,10 +92,10 @@ namespace PrilaZo.WorldClock {
 			int index01 = 0;
 			int id01 = -1;
 			foreach (PrilaZo.InterfSc.ISingleClock sc in this.clockScManager) {
-				sc01[index01] = this.timeCalculatorCtrl.ScManager.AddClock(sc.ScProp.ClockName, PrilaZo.Uni.SingleClockTypes.GraphicAna, true, ref id01);
+				sc01[index01] = this.timeCalculatorCtrl.ScManager.AddClock(sc.ScProp.ClockName, PrilaZo.Uni.SingleClockTypes.text, true, out id01);
 				sc01[index01].ScProp.Clock24 = sc.ScProp.Clock24;
 				sc01[index01].ScProp.DateFormat = sc.ScProp.DateFormat;
-				sc01[index01].ScProp.DateSize = PrilaZo.Uni.DateSize.Medium;
+				sc01[index01].ScProp.DateSize = PrilaZo.Uni.DateSize.Big;
 				sc01[index01].ScProp.ShowDayOfWeek = true;
 				sc01[index01].ScProp.ShowSecondsDigi = false;
 				sc01[index01].LocationData = sc.LocationData.Copy();
@@ -133,14 +133,14 @@ namespace PrilaZo.WorldClock {
 		/// </summary>
 		private void SaveDsnData() {
 			this.dsnDoc.UpdateGridColumns(this.CombinedClockIntern.GridClock);
-			string path01 = this.mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.save);
+			string path01 = this.mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnSave);
 			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Create);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
 			formatter.Serialize(stream, this.dsnDoc);
 			stream.Close();
 		}
 		private void LoadDsnData() {
-			string path01 = mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.load);
+			string path01 = mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnLoad);
 			if (path01 == null) return;
 			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();

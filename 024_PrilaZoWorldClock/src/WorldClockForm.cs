@@ -168,7 +168,7 @@ namespace PrilaZo.WorldClock
 			base.OnLoad (e);
 
 			if (!AddSingleClocksAfterLoad())
-				this.combinedClock.ScManager.AddClock("Clock01", Uni.SingleClockTypes.Digital);
+				this.combinedClock.ScManager.AddClock("Clock01", Uni.SingleClockTypes.main);
 			this.combinedClock.UseBackgroundPic = true;
 
 			InitBase();
@@ -384,13 +384,13 @@ namespace PrilaZo.WorldClock
 
 		private void SaveData()
 		{
-			string path = this.mainForm.GetWorkPath(mainForm.FilePathGraphic, EnFileLoadSave.Save);
+			string path = this.mainForm.GetWorkPath(mainForm.FilePathGraphic, EnFileLoadSave.EnSave);
 
 			if (this.dataFileName != null)
 			{
 				if (!this.clockDefine)
 					return;
-				path = this.mainForm.GetWorkPath(dataFileName, EnFileLoadSave.Save);
+				path = this.mainForm.GetWorkPath(dataFileName, EnFileLoadSave.EnSave);
 			}
 
 			WorldClockForm.OptionData od = new OptionData();
@@ -410,9 +410,9 @@ namespace PrilaZo.WorldClock
 
 		private void LoadData()
 		{
-			string path = this.mainForm.GetWorkPath(this.mainForm.FilePathGraphic, EnFileLoadSave.Load);
+			string path = this.mainForm.GetWorkPath(this.mainForm.FilePathGraphic, EnFileLoadSave.EnLoad);
 			if (this.dataFileName != null)
-				path = this.mainForm.GetWorkPath(dataFileName, EnFileLoadSave.Load);
+				path = this.mainForm.GetWorkPath(dataFileName, EnFileLoadSave.EnLoad);
 
 			if (path == null) return;
 			Stream s = File.Open(path, FileMode.Open, FileAccess.Read);
@@ -434,7 +434,7 @@ namespace PrilaZo.WorldClock
 			int id;
 			foreach (ScData sd in this.optionData.scDatas)
 			{
-				scA[i] = this.combinedClock.ScManager.AddClock(sd.ClockName, Uni.SingleClockTypes.Digital, true, out id);
+				scA[i] = this.combinedClock.ScManager.AddClock(sd.ClockName, Uni.SingleClockTypes.main, true, out id);
 				indices[i++] = id;
 			}
 

@@ -35,6 +35,11 @@ public class WorldClockFormBase : ClockBaseForm
     /// </summary>
     private System.ComponentModel.IContainer components;
 
+    public WorldClockFormBase()
+    {
+        InitializeComponent();
+    }
+
     /// <summary> 
     /// Clean up any resources being used.
     /// </summary>
@@ -97,7 +102,7 @@ public class WorldClockFormBase : ClockBaseForm
 
     public override ClockModels ClockModel 
     { 
-        get { return ClockModels.WorldClock;}
+        get { return ClockModels.GraphicMode;}
     }
     /// <summary>
     /// Derived forms must override both properties; SetCloseButton, OnMouseMove and the timer tick
@@ -150,7 +155,7 @@ public class WorldClockFormBase : ClockBaseForm
             withSerialization = true;
         }
 
-        userDesigner = new UserDesigner(this, dataDoc, mainForm, dsnFileNameIn, clockDefine, withSerialization);
+        userDesigner = new UserDesigner((IMain)this, dataDoc, mainForm, dsnFileNameIn, clockDefine, withSerialization);
         userDesigner.LoadDesign();
     }
     

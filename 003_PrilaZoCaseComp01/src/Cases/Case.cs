@@ -40,7 +40,7 @@ namespace PrilaZo.CaseComp01.Cases
 			Case caseObject = new Case();
 			caseObject.caseData 				= caseData;
 			if (caseObject.caseData.Name != "") {
-				Bitmap imgCase = new Bitmap("images\\" + caseData.Name + ".gif",false);
+				Bitmap imgCase = new Bitmap(System.IO.Path.Combine("images", caseData.Name + ".gif"),false);
 
 				caseObject.picBitmaps 			= new PicBitmaps(caseData, imgCase);
 				caseObject.picBitmapsScaled 	= new PicBitmapsScaled(caseData, caseObject.picBitmaps);

@@ -345,7 +345,7 @@ namespace PrilaZo.Design01.VisualDatas
 		protected Color secondForeColor			= Color.Red;
 
 		public ColorVisualData(){}
-		public ColorVisualData(ColorVisualData cv)
+		public ColorVisualData(ColorVisualData cv) : base(cv)
 		{
 			this.foreColor						= cv.foreColor;
 			this.secondForeColor				= cv.secondForeColor;

@@ -89,7 +89,7 @@ namespace PrilaZo.OptionsComp01.Alarm
                     lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
                     break;
 
-                case TimerTimeTypes.OnceAHour:
+                case TimerTimeTypes.HourLy:
                     lvd.timeTypeStr = "every hour";
                     lvd.localDateStr = " --- ";
                     // Only minutes and seconds are shown because the alarm repeats every hour; the
@@ -99,7 +99,7 @@ namespace PrilaZo.OptionsComp01.Alarm
                     lvd.userLocTimeStr = lvd.dt02.ToString("  : mm:ss", Utils01.localCultureInfo);
                     break;
 
-                case TimerTimeTypes.OnceADay:
+                case TimerTimeTypes.Dayly:
                     lvd.timeTypeStr = "every day";
                     lvd.localDateStr = " --- ";
                     lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
@@ -107,7 +107,7 @@ namespace PrilaZo.OptionsComp01.Alarm
                     lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
                     break;
 
-                case TimerTimeTypes.OnceAWeek:
+                case TimerTimeTypes.Weekly:
                     lvd.timeTypeStr = "every week";
                     lvd.localDateStr = lvd.dt01.ToString("ddd ", Utils01.localCultureInfo);
                     lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
@@ -115,7 +115,7 @@ namespace PrilaZo.OptionsComp01.Alarm
                     lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
                     break;
 
-                case TimerTimeTypes.OnceAMonth:
+                case TimerTimeTypes.Monthly:
                     lvd.timeTypeStr = "every month";
                     lvd.localDateStr = lvd.dt01.ToString("dd ", Utils01.localCultureInfo);
                     lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
@@ -123,7 +123,7 @@ namespace PrilaZo.OptionsComp01.Alarm
                     lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
                     break;
 
-                case TimerTimeTypes.OnceAYear:
+                case TimerTimeTypes.Yearly:
                     lvd.timeTypeStr = "every year";
                     // The backslash keeps the "f" from being read as a fraction-of-second
                     // specifier, so "of" prints literally between the day and the month name.

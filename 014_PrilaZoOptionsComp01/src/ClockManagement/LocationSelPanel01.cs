@@ -290,21 +290,21 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 
       locationSelector1.Init(main, locationDb, ddoc);
 
-      localClock.ChangeClockType(ClockType.ROUND_CLOCK);
-      localClock.ScProp.DateSize = DateSize.SEMIBIG;
+      localClock.ChangeClockType(ClockType.AnalogDigital);
+      localClock.ScProp.DateSize = DateSize.Big;
       localClock.ScProp.ShowSecondsAna = true;
       localClock.ScProp.ShowSecondsDigi = true;
       localClock.SpecialBackgroundColor = this.BackColor;
 
-      selectedTimeZoneClock.ChangeClockType(ClockType.ROUND_CLOCK);
-      selectedTimeZoneClock.ScProp.DateSize = DateSize.SEMIBIG;
+      selectedTimeZoneClock.ChangeClockType(ClockType.AnalogDigital);
+      selectedTimeZoneClock.ScProp.DateSize = DateSize.Big;
       selectedTimeZoneClock.ScProp.ShowSecondsAna = true;
       selectedTimeZoneClock.ScProp.ShowSecondsDigi = true;
       selectedTimeZoneClock.SpecialBackgroundColor = this.BackColor;
 
-      clockUniversalTime.ChangeClockType(ClockType.ROUND_CLOCK);
+      clockUniversalTime.ChangeClockType(ClockType.AnalogDigital);
       clockUniversalTime.LocationData = LocationData.UtcLocationData();
-      clockUniversalTime.ScProp.DateSize = DateSize.SEMIBIG;
+      clockUniversalTime.ScProp.DateSize = DateSize.Big;
       clockUniversalTime.ScProp.ShowSecondsAna = true;
       clockUniversalTime.ScProp.ShowSecondsDigi = true;
       clockUniversalTime.SpecialBackgroundColor = this.BackColor;
@@ -323,15 +323,15 @@ namespace PrilaZo.OptionsComp01.ClockManagement
       this.clockUniversalTime.Size = new System.Drawing.Size(this.clockUniversalTime.Size.Width - 1, this.clockUniversalTime.Size.Height - 1);
       switch (ddoc.LocationSelectorDateFormat)
       {
-        case DateFormat.INTERNATIONAL:
+        case DateFormat.International:
           // Any date format outside these three cases leaves the designer default, International,
           // checked.
           this.rdbDateFormatInternational.Checked = true;
           break;
-        case DateFormat.POINT:
+        case DateFormat.Point:
           this.rdbDateFormatPoint.Checked = true;
           break;
-        case DateFormat.SLASH:
+        case DateFormat.Slash:
           this.rdbDateFormatSlash.Checked = true;
           break;
       }
@@ -352,15 +352,15 @@ namespace PrilaZo.OptionsComp01.ClockManagement
         // HOUR.
         if (tm.Hour != dtOld.Hour)
         {
-          localClock.TickDateTime(tm, TickType.HOUR);
-          selectedTimeZoneClock.TickDateTime(tm, TickType.HOUR);
-          clockUniversalTime.TickDateTime(tm, TickType.HOUR);
+          localClock.TickDateTime(tm, TickType.hour);
+          selectedTimeZoneClock.TickDateTime(tm, TickType.hour);
+          clockUniversalTime.TickDateTime(tm, TickType.hour);
         }
         else
         {
-          localClock.TickDateTime(tm, TickType.MINUTE);
-          selectedTimeZoneClock.TickDateTime(tm, TickType.MINUTE);
-          clockUniversalTime.TickDateTime(tm, TickType.MINUTE);
+          localClock.TickDateTime(tm, TickType.minute);
+          selectedTimeZoneClock.TickDateTime(tm, TickType.minute);
+          clockUniversalTime.TickDateTime(tm, TickType.minute);
         }
       }
       else
@@ -369,9 +369,9 @@ namespace PrilaZo.OptionsComp01.ClockManagement
         // happens about once in every six or seven ticks.
         if (tm.Second != dtOld.Second)
         {
-          localClock.TickDateTime(tm, TickType.SECOND);
-          selectedTimeZoneClock.TickDateTime(tm, TickType.SECOND);
-          clockUniversalTime.TickDateTime(tm, TickType.SECOND);
+          localClock.TickDateTime(tm, TickType.second);
+          selectedTimeZoneClock.TickDateTime(tm, TickType.second);
+          clockUniversalTime.TickDateTime(tm, TickType.second);
         }
       }
     }
@@ -544,21 +544,21 @@ namespace PrilaZo.OptionsComp01.ClockManagement
       // the button that became checked. setClockDateFormat runs on both events, and the second
       // call sets the same value again.
       if (this.rdbDateFormatInternational.Checked)
-        ddoc.LocationSelectorDateFormat = DateFormat.INTERNATIONAL;
+        ddoc.LocationSelectorDateFormat = DateFormat.International;
       setClockDateFormat();
     }
 
     private void rdbDateFormatPoint_CheckedChanged(object sender, System.EventArgs e)
     {
       if (this.rdbDateFormatPoint.Checked)
-        ddoc.LocationSelectorDateFormat = DateFormat.POINT;
+        ddoc.LocationSelectorDateFormat = DateFormat.Point;
       setClockDateFormat();
     }
 
     private void rdbDateFormatSlash_CheckedChanged(object sender, System.EventArgs e)
     {
       if (this.rdbDateFormatSlash.Checked)
-        ddoc.LocationSelectorDateFormat = DateFormat.SLASH;
+        ddoc.LocationSelectorDateFormat = DateFormat.Slash;
       setClockDateFormat();
     }
 

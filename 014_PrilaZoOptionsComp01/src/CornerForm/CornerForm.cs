@@ -453,7 +453,7 @@ namespace PrilaZo.OptionsComp01.CornerForm
                         break;
                 }
 
-                if(ddoc.DateSize == Uni.DateSize.ShortAndTime)
+                if(ddoc.DateSize == Uni.DateSize.Big)
                     this.chkbShowDate.Checked = true;
                 else
                     this.chkbShowDate.Checked = false;
@@ -564,7 +564,7 @@ namespace PrilaZo.OptionsComp01.CornerForm
             // Only two date modes come out of this panel; when loading, any other stored DateSize
             // shows as unchecked.
             if(chkbShowDate.Checked)
-                ddoc.DateSize = Uni.DateSize.ShortAndTime;
+                ddoc.DateSize = Uni.DateSize.Big;
             else
                 ddoc.DateSize = Uni.DateSize.None;
         }

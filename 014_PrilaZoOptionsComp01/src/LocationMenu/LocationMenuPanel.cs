@@ -301,9 +301,9 @@ namespace PrilaZo.OptionsComp01.LocationMenu
             LocationMenuId menuId= default(LocationMenuId);
             switch( lbxMenuSelection.SelectedIndex )
             {
-                case 0:     menuId = LocationMenuId.MenuId_01;  break;
-                case 1:     menuId = LocationMenuId.MenuId_02;  break;
-                case 2:     menuId = LocationMenuId.MenuId_03;  break;
+                case 0:     menuId = LocationMenuId.menu01;  break;
+                case 1:     menuId = LocationMenuId.menu02;  break;
+                case 2:     menuId = LocationMenuId.menu03;  break;
             }
             // The list box order follows the order returned by MenuKeys, and the Up and Down
             // buttons rely on list position matching the manager's order for the swap.
@@ -570,7 +570,7 @@ namespace PrilaZo.OptionsComp01.LocationMenu
                 return;
 
             LocationMenuId menuIdRemove = (LocationMenuId)lbxMenuSelection.SelectedIndex;
-            LocationMenuId menuIdAdd = LocationMenuId.MenuId_01;
+            LocationMenuId menuIdAdd = LocationMenuId.menu01;
             MoveTo( menuIdRemove, menuIdAdd );
         }
 
@@ -582,7 +582,7 @@ namespace PrilaZo.OptionsComp01.LocationMenu
                 return;
 
             LocationMenuId menuIdRemove = (LocationMenuId)lbxMenuSelection.SelectedIndex;
-            LocationMenuId menuIdAdd = LocationMenuId.MenuId_02;
+            LocationMenuId menuIdAdd = LocationMenuId.menu02;
             MoveTo( menuIdRemove, menuIdAdd );
         }
 
@@ -594,7 +594,7 @@ namespace PrilaZo.OptionsComp01.LocationMenu
                 return;
 
             LocationMenuId menuIdRemove = (LocationMenuId)lbxMenuSelection.SelectedIndex;
-            LocationMenuId menuIdAdd = LocationMenuId.MenuId_03;
+            LocationMenuId menuIdAdd = LocationMenuId.menu03;
             MoveTo( menuIdRemove, menuIdAdd );
         }
 

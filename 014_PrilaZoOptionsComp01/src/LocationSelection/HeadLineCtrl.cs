@@ -93,7 +93,7 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 
                 // Root, local and utc nodes show only their own text, since they have no region or
                 // country above them in the path.
-                if( treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.root || treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.local
+                if( treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.region || treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.local
                     || treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.utc)
                     lblHeadLine.Text = treeNode.Text;
                 else if( treeNode.NodeIdent_ == LocationTreeNode.NodeIdents_.country)

@@ -84,9 +84,9 @@ namespace PrilaZo.OptionsComp01.LocationSelection {
 			// here. If the value differs from the initial zero, assigning it raises ValueChanged,
 			// which recomputes the correction and the corrected data.
 			this.nupUtcHours.Value = (decimal)utcOffsetCorrected;
-			this.selectedTimeZoneClock.ChangeClockType(ClockType.Flat);
+			this.selectedTimeZoneClock.ChangeClockType(ClockType.Digital);
 			this.selectedTimeZoneClock.SpecialBackgroundColor = this.BackColor;
-			this.correctedClock.ChangeClockType(ClockType.Flat);
+			this.correctedClock.ChangeClockType(ClockType.Digital);
 			this.correctedClock.SpecialBackgroundColor = this.BackColor;
 			this.currentLocationDataUncorrected = currentLocationDataUncorrected;
 			// Must run before correctedClock.LocationData is assigned, because it builds
@@ -512,12 +512,12 @@ namespace PrilaZo.OptionsComp01.LocationSelection {
 				// A new hour needs an hour-and-minute tick. Otherwise only the minute hand is
 				// ticked.
 				if (utcTemp.Hour != dtLastUpdateUtc.Hour) {
-					correctedClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.HourAndMinute);
-					selectedTimeZoneClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.HourAndMinute);
+					correctedClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.hour);
+					selectedTimeZoneClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.hour);
 				}
 				else {
-					correctedClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.MinuteOnly);
-					selectedTimeZoneClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.MinuteOnly);
+					correctedClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.minute);
+					selectedTimeZoneClock.TickDateTime(utcTemp, PrilaZo.TZones.TickType.minute);
 				}
 			}
 

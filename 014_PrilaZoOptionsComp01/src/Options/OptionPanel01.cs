@@ -872,7 +872,7 @@ namespace PrilaZo.OptionsComp01.Options
          // notification caused by that write from resetting controls in the middle of the user's
          // edit.
          if (inAction) return;
-         if (main.ClockModel != ClockModels.WorldClock)
+         if (main.ClockModel != ClockModels.GraphicMode)
          {
             trbScale.Visible = false;
             trbAnaScale.Visible = false;
@@ -1057,7 +1057,7 @@ namespace PrilaZo.OptionsComp01.Options
       }
 
       /// <summary>
-      /// Notifications raised by this panel are ignored. Only All and DataChanged reload the
+      /// Notifications raised by this panel are ignored. Only DimensionChanged and FontChanged reload the
       /// controls.
       /// </summary>
       private void ddoc_evUpdateGui(object sender, UpdateIds updateId)
@@ -1065,7 +1065,7 @@ namespace PrilaZo.OptionsComp01.Options
          if (sender == this)
             return;
 
-         if (updateId == UpdateIds.All || updateId == UpdateIds.DataChanged)
+         if (updateId == UpdateIds.DimensionChanged || updateId == UpdateIds.FontChanged)
          {
             UpdateScaleAndClockType();
          }
@@ -1266,7 +1266,7 @@ namespace PrilaZo.OptionsComp01.Options
          if (chkbShowDate.Checked)
             ddoc.DateSize = DateSize.Big;
          else
-            ddoc.DateSize = DateSize.Small;
+            ddoc.DateSize = DateSize.None;
          inAction = false;
       }
 

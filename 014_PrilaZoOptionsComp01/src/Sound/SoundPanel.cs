@@ -555,13 +555,13 @@ namespace PrilaZo.OptionsComp01.Sound
 			inUpdate = true;
 			chkbSoudOn.Checked           = soundDescriptor.SoundOn;
 			
-			if(soundDescriptor.BeepType == BeepTypes.SimpleBeep)
+			if(soundDescriptor.BeepType == BeepTypes.simple)
 			{ 
 				rdbSimpleBeep.Checked = true; 
 				rdbAudioBeep.Checked  = false; 
 				rdbNoBeep.Checked     = false; 
 			}
-			else if(soundDescriptor.BeepType ==  BeepTypes.AudioBeep)
+			else if(soundDescriptor.BeepType ==  BeepTypes.file)
 			{
 				rdbSimpleBeep.Checked = false; 
 				rdbAudioBeep.Checked  = true; 
@@ -673,7 +673,7 @@ namespace PrilaZo.OptionsComp01.Sound
 
 			if(rdbSimpleBeep.Checked)
             {
-                soundDescriptor.BeepType      = BeepTypes.SimpleBeep;
+                soundDescriptor.BeepType      = BeepTypes.simple;
                 EnableAudio( true, false );
             }
 		}
@@ -684,7 +684,7 @@ namespace PrilaZo.OptionsComp01.Sound
 
             if(rdbNoBeep.Checked)
             {
-                soundDescriptor.BeepType      = BeepTypes.NoSound;
+                soundDescriptor.BeepType      = BeepTypes.no;
 				EnableAudio( false, false );
             }
 		}
@@ -695,7 +695,7 @@ namespace PrilaZo.OptionsComp01.Sound
 
 			if(rdbAudioBeep.Checked)
 			{
-				soundDescriptor.BeepType = BeepTypes.AudioBeep;
+				soundDescriptor.BeepType = BeepTypes.file;
 				EnableAudio( true, true );
 			}
 		}

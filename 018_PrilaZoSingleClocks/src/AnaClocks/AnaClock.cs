@@ -34,12 +34,12 @@ namespace PrilaZo.SingleClocks.AnaClocks
         internal AnaClock(Control ctrl)
             : base(ctrl) 
         {
-            clockType = Uni.ClockType.analog;
+            clockType = Uni.ClockType.Analog;
         }
 
         internal AnaClock(SBase.SingleClock01 sc01A) : base(sc01A) 
         {
-            clockType = Uni.ClockType.analog;
+            clockType = Uni.ClockType.Analog;
         }
         #endregion constructors/destructors
 
@@ -153,16 +153,16 @@ namespace PrilaZo.SingleClocks.AnaClocks
             anaVisualData.Draw(g, showSecondsAna);
 
             string dt;
-            // Any date format other than American or German falls back to month-first order.
-            if (dateFormat == Uni.DateFormat.American)
+            // Any date format other than Slash or Point falls back to month-first order.
+            if (dateFormat == Uni.DateFormat.Slash)
                 dt = DateTime.ToString("ddd dd / MM / yy", dtFormatInfo);
-            else if (dateFormat == Uni.DateFormat.German)
+            else if (dateFormat == Uni.DateFormat.Point)
                 dt = DateTime.ToString("ddd  dd.MM yy", dtFormatInfo);
             else
                 dt = DateTime.ToString("ddd MM / dd / yy", dtFormatInfo);
             // The date is drawn only when it has its own slot, not when it is hidden or shown in
             // the calendar.
-            if ((dateSize != Uni.DateSize.None) && (dateSize != Uni.DateSize.DateInCalander))
+            if (dateSize != Uni.DateSize.None)
                 dateV.Draw(g, dt);
 
             // The clock name overrides the city. The red alarm highlight is shown only when the

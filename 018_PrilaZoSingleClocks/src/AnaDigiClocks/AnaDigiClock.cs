@@ -32,12 +32,12 @@ namespace PrilaZo.SingleClocks.AnaDigiClocks
         internal AnaDigiClock(Control ctrl)
             : base(ctrl) 
         {
-            clockType = Uni.ClockType.anadigi;
+            clockType = Uni.ClockType.AnalogDigital;
         }
 
         internal AnaDigiClock(SBase.SingleClock01 sc01A) : base(sc01A) 
         {
-            clockType = Uni.ClockType.anadigi;
+            clockType = Uni.ClockType.AnalogDigital;
         }
         #endregion constructors/destructors
 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using PrilaZo.Uni;
-using ZoneInfo;
 using PrilaZo.SingleClocks.BaseClocks.VisualDatas;
 using PrilaZo.InterfSc;
 

@@ -216,7 +216,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 		/// </summary>
 		public void TickDateTime(DateTime dt, TickType tickType)
 		{
-			if(tickType == TickType.FastTick)
+			if(tickType == TickType.second)
 			{
 				sc01.WorldTime.Tick(dt, tickType);   
 				sc01.CheckTimer();
@@ -314,15 +314,15 @@ namespace PrilaZo.SingleClocks.BaseClocks
 			SingleClock01 sCtemp = sc01;
 			switch (clockType) 
 			{
-				case ClockType.Digi:
+				case ClockType.Digital:
 					// Each new model copies its state from the old one; an unknown clock type
 					// keeps the old model, which is then disposed anyway.
 					sc01 = new DigiClock01(sc01);
 					break;
-				case ClockType.Ana:
+				case ClockType.Analog:
 					sc01 = new AnaClock01(sc01);
 					break;
-				case ClockType.AnaDigi:
+				case ClockType.AnalogDigital:
 					sc01 = new AnaDigiClock01(sc01);
 					break;
 			}

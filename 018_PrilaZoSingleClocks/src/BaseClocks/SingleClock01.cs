@@ -49,6 +49,26 @@ namespace PrilaZo.SingleClocks.BaseClocks
         #endregion delegates
 
         #region constructors/destructors
+        internal SingleClock01(Control ctrl)
+            : base(ctrl)
+        {
+        }
+
+        /// <summary>
+        /// Takes over the state of sc01A, including its control and background settings, so the
+        /// clock type can change without losing anything.
+        /// </summary>
+        internal SingleClock01(SingleClock01 sc01A)
+            : base(sc01A)
+        {
+            ctrl = sc01A.ctrl;
+            clockType = sc01A.clockType;
+            mainBmColorMani = sc01A.mainBmColorMani;
+            useBackgroundMarking = sc01A.useBackgroundMarking;
+            useBackgroundPic = sc01A.useBackgroundPic;
+            SetVisualDataExplicit();
+        }
+
         /// <summary>
         /// Everything here is set up by BaseInit in the base class.
         /// </summary>
@@ -282,7 +302,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
                             // The face is baked into the cache here. It is drawn again live after
                             // this branch as well.
-                            if (clockType != Uni.ClockType.none)
+                            if (clockType != Uni.ClockType.Digital)
                             {
                                 graphicsBackgroundBmGr.SmoothingMode = SmoothingMode.HighQuality;
                                 matV.ClockFaceBackground.DoPaint(graphicsBackgroundBmGr);
@@ -314,7 +334,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
             // The face is drawn live for every clock type except none, whether or not a background
             // picture is used.
             if (clockVisualData == null) return;
-            if (clockType != Uni.ClockType.none)
+            if (clockType != Uni.ClockType.Digital)
             {
                 SmoothingMode smoothingMode = g.SmoothingMode;
                 g.SmoothingMode = SmoothingMode.HighQuality;

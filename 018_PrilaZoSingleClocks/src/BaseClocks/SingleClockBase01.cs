@@ -46,9 +46,9 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
         protected DateTimeFormatInfo dtFormatInfo;
 
-        protected DateSize dateSize = DateSize.mediumWithoutDayOfWeek;
+        protected DateSize dateSize = DateSize.Big;
 
-        protected DateFormat dateFormat = DateFormat.Year;
+        protected DateFormat dateFormat = DateFormat.International;
 
         protected bool showDayOfWeek = true;
 
@@ -68,7 +68,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
         private int countAlarmStarted = 0;
 
-        protected ClockType clockType = ClockType.analog;
+        protected ClockType clockType = ClockType.Analog;
 
        #region Constructors _________________________________________________
 
@@ -467,7 +467,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
             set
             {
                 dateSize = value;
-                if (evPropChanged != null) evPropChanged(EnPropChanged.showBorder);
+                if (evPropChanged != null) evPropChanged(EnPropChanged.date);
                 if (evInvalidate != null && !noUpdate) evInvalidate(ctrl == null ? (object)this : (object)ctrl, EventArgs.Empty);
             }
         }
@@ -717,7 +717,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
             {
                 switch(tAlarm.TimeType)
                 {
-                    case TimerTimeTypes.whole:
+                    case TimerTimeTypes.SingleTime:
                         timeRef = tAlarm.DateTime;
                         // The 30-second width must be longer than the interval at which CheckTimer
                         // runs. Otherwise a whole window could pass between two checks and the
@@ -725,7 +725,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
                         timeRefExt = timeRef.AddSeconds(30);
                         timeAct = worldTime.Time;
                         break;
-                    case TimerTimeTypes.minSec:
+                    case TimerTimeTypes.HourLy:
                         // Only the fields that this timer type should match are kept; everything
                         // else is pinned to 1 Jan 2000, 01:00. For example, an alarm at xx:15:00
                         // and a clock at 09:15:20 both reduce to 2000-01-01 01:15:xx, so the alarm
@@ -734,12 +734,12 @@ namespace PrilaZo.SingleClocks.BaseClocks
                         timeRefExt = timeRef.AddSeconds(30);
                         timeAct = new DateTime(2000, 1, 1, 1, worldTime.Time.Minute, worldTime.Time.Second);
                         break;
-                    case TimerTimeTypes.hourMinSec:
+                    case TimerTimeTypes.Dayly:
                         timeRef = new DateTime(2000, 1, 1, tAlarm.DateTime.Hour, tAlarm.DateTime.Minute, tAlarm.DateTime.Second);
                         timeRefExt = timeRef.AddSeconds(30);
                         timeAct = new DateTime(2000, 1, 1, worldTime.Time.Hour, worldTime.Time.Minute, worldTime.Time.Second);
                         break;
-                    case TimerTimeTypes.dayOfWeekHourMinSec:
+                    case TimerTimeTypes.Weekly:
                         DayRef = (int)tAlarm.DateTime.DayOfWeek;
                         DayAct = (int)worldTime.Time.DayOfWeek;
                         timeRef = new DateTime(2000, 1, 1, tAlarm.DateTime.Hour, tAlarm.DateTime.Minute, tAlarm.DateTime.Second);
@@ -750,14 +750,14 @@ namespace PrilaZo.SingleClocks.BaseClocks
                         // skips to the next alarm only after that work.
                         if (DayRef != DayAct) continue;
                         break;
-                    case TimerTimeTypes.dayHourMinSec:
+                    case TimerTimeTypes.Monthly:
                         // The day is placed in January 2000. That month has 31 days, so any day of
                         // the month can be built without an exception.
                         timeRef = new DateTime(2000, 1, tAlarm.DateTime.Day, tAlarm.DateTime.Hour, tAlarm.DateTime.Minute, tAlarm.DateTime.Second);
                         timeRefExt = timeRef.AddSeconds(30);
                         timeAct = new DateTime(2000, 1, worldTime.Time.Day, worldTime.Time.Hour, worldTime.Time.Minute, worldTime.Time.Second);
                         break;
-                    case TimerTimeTypes.dayMonthHourMinSec:
+                    case TimerTimeTypes.Yearly:
                         // The year 2000 is a leap year, so an alarm set on 29 February can be
                         // built here.
                         timeRef = new DateTime(2000, tAlarm.DateTime.Month, tAlarm.DateTime.Day, tAlarm.DateTime.Hour, tAlarm.DateTime.Minute, tAlarm.DateTime.Second);

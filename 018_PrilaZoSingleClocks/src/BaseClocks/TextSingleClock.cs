@@ -99,7 +99,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
 		public void TickDateTime(System.DateTime dt, TickType tickType)
 		{
-			if(tickType == TickType.FastTick)
+			if(tickType == TickType.second)
 			{
 				// Both tick kinds advance time and check timers; nothing is drawn.
 				worldTime.Tick(dt, tickType);   // info   all Clocks should have same time !!!!!

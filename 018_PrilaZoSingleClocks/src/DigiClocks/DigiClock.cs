@@ -16,12 +16,12 @@ namespace PrilaZo.SingleClocks.DigiClocks
 	{
 		internal DigiClock(System.Windows.Forms.Control ctrl):base(ctrl)
 		{
-			clockType = ClockType.Digi;
+			clockType = ClockType.Digital;
 		}
 
 		internal DigiClock(SingleClock01 sc01A):base(sc01A)
 		{
-			clockType = ClockType.Digi;
+			clockType = ClockType.Digital;
 		}
 		
 		internal override void InvalidateTime(object thisObj)
@@ -83,8 +83,8 @@ namespace PrilaZo.SingleClocks.DigiClocks
 			if(showSecondsDigi) str += ":" + Utils01.ToDoubleDigit(second);
 
 			// Format 1 gives e.g. "Mon 05 / 03 / 24", the default "Mon 03 / 05 / 24".
-			if(dateFormat == DateFormat.MM_Slash_dd_Slash_yy)    dateStr  = DateTime.ToString("ddd dd / MM / yy", dtFormatInfo);  // "ddd" , also Day of week abbrev.     1
-			else if(dateFormat == DateFormat.GB_Point) dateStr  = DateTime.ToString("ddd  dd.MM yy", dtFormatInfo);  // 2
+			if(dateFormat == DateFormat.Slash)    dateStr  = DateTime.ToString("ddd dd / MM / yy", dtFormatInfo);  // "ddd" , also Day of week abbrev.     1
+			else if(dateFormat == DateFormat.Point) dateStr  = DateTime.ToString("ddd  dd.MM yy", dtFormatInfo);  // 2
 			else  dateStr  = DateTime.ToString("ddd MM / dd / yy", dtFormatInfo);   // 0  default
 
 			if (!Clock24) str += " " + (am ? "am" : "pm");
@@ -95,7 +95,7 @@ namespace PrilaZo.SingleClocks.DigiClocks
 				g.FillRectangle(new SolidBrush(Color.LightPink),digiVisualData.Bounds);
 			} 
 			digitVData.Draw(g, str);
-			if(dateSize != DateSize.Off && dateSize != DateSize.OffLeftOver)  dateVData.Draw(g, dateStr);
+			if(dateSize != DateSize.None)  dateVData.Draw(g, dateStr);
 
 			// When showClockName is set the clock name replaces the city and the red alarm fill is
 			// not drawn.

@@ -28,7 +28,7 @@ namespace PrilaZo.Sound01.Speech
 					soundDescriptor.SpeakAm, 
 					soundDescriptor.SpeakPm, 
 					soundDescriptor.SpeakIts, 
-					false) + ". ";
+					alarmDesriptor.Clock24) + ". ";
 			if(soundDescriptor.SpeakLocation)
 				locString = alarmDesriptor.LocationName + ". ";
 			if(soundDescriptor.SpeakMessage)

@@ -11,10 +11,12 @@ namespace PrilaZo.Sound01.Speech
 		{}
 
 		/// <summary>
-		/// Advances the hour for "to" phrases, wrapping 12 to 1.
+		/// Advances the hour for "to" phrases, wrapping 12 to 1 (23 to 0 on the 24-hour clock).
 		/// </summary>
-		private int HourAddOne(int hour)
+		private int HourAddOne(int hour, bool clock24)
 		{
+			if(clock24)
+				return (hour + 1) % 24;
 			if(hour < 12)
 				return hour + 1;
 			return 1;
@@ -28,22 +30,20 @@ namespace PrilaZo.Sound01.Speech
 		{
 			int hours = time.Hour;
 			int minutes = time.Minute;
-			bool am = true;
-			// Maps 0..23 to 1..12: 0 becomes 12 am, 13 becomes 1 pm, 12 stays 12 pm.
-			if(hours > 11)
-			{
+			// "to" phrases name the next hour, so am/pm goes with that hour: 11:40 is "20 to 12 pm".
+			bool am = (minutes > 30 ? (hours + 1) % 24 : hours) < 12;
+			// Maps 0..23 to 1..12 unless the 24-hour clock is spoken: 0 becomes 12 am, 13 becomes
+			// 1 pm, 12 stays 12 pm.
+			if(!clock24 && hours > 11)
 				hours -= 12;
-				am = false;
-			}
-			if(hours == 0)
+			if(!clock24 && hours == 0)
 				hours = 12;
 
 			string amPmString = "";
 			string itsString = "";
 
-			// Am or pm is added only when enabled for that half of the day; it follows the number
-			// with no space.
-			if(am && speakAm || !am && speakPm)
+			// Am or pm is added only on the 12-hour clock and when enabled for that half of the day.
+			if(!clock24 && (am && speakAm || !am && speakPm))
 				amPmString = MakeAmPm(am);
 
 			if(itsOn)
@@ -92,28 +92,28 @@ namespace PrilaZo.Sound01.Speech
 				return itsString +
 					(60-minutes).ToString() + 
 					" to " + 
-					HourAddOne(hours) + 
+					HourAddOne(hours, clock24) + 
 					amPmString;
 			}
 			else if(minutes == 45)
 			{
 				return itsString +
 					"a quarter to " +
-					HourAddOne(hours) + 
+					HourAddOne(hours, clock24) + 
 					amPmString;
 			}
 			return itsString +
 				(60-minutes).ToString() + 
 				" to " + 
-				HourAddOne(hours) + 
+				HourAddOne(hours, clock24) + 
 				amPmString;
 		}
 
 		private string MakeAmPm(bool am)
 		{
 			if(am)
-				return "am";
-			return "pm";
+				return " am";
+			return " pm";
 		}
 	}
 }

@@ -26,19 +26,21 @@ namespace PrilaZo.Sound01.ThreadBased
 
 		public void Open()
 		{
-			// Each Open starts a new thread and sets threadRunning to 1; Close drops it to 0 so
-			// the loop ends after its next wake-up.
-			thread = new Thread(new ThreadStart(ThreadFunc));
+			// Each Open starts a new thread with its own event and sets threadRunning to 1; Close
+			// drops it to 0 and wakes the thread, so its loop ends.
+			resetEvent = new AutoResetEvent(false);
+			thread = new Thread(new ParameterizedThreadStart(ThreadFunc));
 			thread.IsBackground = true;
 			thread.Priority = ThreadPriority.BelowNormal;
 			threadRunning = 1;
-			thread.Start();
+			thread.Start(resetEvent);
 			opened = true;
 		}
 
 		public void Close()
 		{
 			Interlocked.Decrement(ref threadRunning);
+			resetEvent.Set();
 			opened = false;
 		}
 
@@ -58,14 +60,15 @@ namespace PrilaZo.Sound01.ThreadBased
 		protected int threadRunning = 1;
 		Thread thread = null;
 
-		private void ThreadFunc()
+		private void ThreadFunc(object threadEvent)
 		{
-			// The compare value -1 never matches, so this only reads threadRunning atomically.
-			while((1 == Interlocked.CompareExchange(ref threadRunning, 0, -1)))
+			// The compare value -1 never matches, so this only reads threadRunning atomically. A
+			// thread whose event was replaced by a later Open has been closed and ends too.
+			while(threadEvent == resetEvent && (1 == Interlocked.CompareExchange(ref threadRunning, 0, -1)))
 			{
-				resetEvent.WaitOne();
+				((AutoResetEvent)threadEvent).WaitOne();
 				// Rechecked after waking so a Close during the wait skips the action.
-				if(1 == Interlocked.CompareExchange(ref threadRunning, 0, -1))
+				if(threadEvent == resetEvent && 1 == Interlocked.CompareExchange(ref threadRunning, 0, -1))
 				{
 					ThreadAction();
 					SingleActionReady();

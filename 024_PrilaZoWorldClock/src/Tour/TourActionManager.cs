@@ -28,9 +28,23 @@ namespace PrilaZo.WorldClock.Tour {
 		private bool down01 = false;
 		private bool down02 = false;
 		private bool down03 = false;
+		//----------------------- ctor ----------------------------
+		/// <summary>
+		/// The tour form owns the start and end forms. The sizes -1 and the colour Black mean
+		/// "nothing stored yet"; NextStep stores the clock's own values the first time it changes them.
+		/// </summary>
+		public TourActionManager(PrilaZo.InterfSc.IMainForm mainForm, System.Windows.Forms.Form tourForm) {
+			this.mainForm = mainForm;
+			this.tourForm = tourForm;
+			this.gclockOrigScal = -1;
+			this.gclockOrigAnaScale = -1;
+			this.gclockOrigFrameScale = -1;
+			this.lclockOrigSize = new Size(-1, -1);
+			this.lclockBackColor = Color.Black;
+		}
 		//----------------------- locationDb ----------------------------
 		private void LoadLocationDb() {
-			string path01 = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.load);
+			string path01 = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.EnLoad);
 			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
 			this.locationDb = (PrilaZo.LocationDbComp01.LocationDb ) formatter.Deserialize(stream);
@@ -118,7 +132,7 @@ namespace PrilaZo.WorldClock.Tour {
 					this.dataDoc.AnaScale = 0.8f;
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockAna8:
-					this.dataDoc.ClockType = PrilaZo.Uni.ClockType.AnaDigi;
+					this.dataDoc.ClockType = PrilaZo.Uni.ClockType.AnalogDigital;
 					this.dataDoc.AnaScale = 0.6f;
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockToSpreads:
@@ -132,7 +146,7 @@ namespace PrilaZo.WorldClock.Tour {
 				case PrilaZo.InterfSc.TourIds.GraphicClockToComLight:
 					((System.Windows.Forms.Form)main).Location = dPos;
 					this.dataDoc.AnaScale = 0.8f;
-					this.dataDoc.ClockType = PrilaZo.Uni.ClockType.AnaDigi;
+					this.dataDoc.ClockType = PrilaZo.Uni.ClockType.AnalogDigital;
 					this.dataDoc.ClocksInLine = 2;
 					this.dataDoc.Scale = 1.6f;
 					graphicDesignExternManager.SelectDesign(16, 0);
@@ -150,7 +164,7 @@ namespace PrilaZo.WorldClock.Tour {
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockDesignDigi1:
 					graphicDesignExternManager.SelectDesign(87, 0);
-					dataDoc.ClockType = PrilaZo.Uni.ClockType.AnaDigi;
+					dataDoc.ClockType = PrilaZo.Uni.ClockType.AnalogDigital;
 					dataDoc.Scale = gclockOrigScal;
 					dataDoc.ClocksInLine = 2;
 					break;
@@ -165,7 +179,7 @@ namespace PrilaZo.WorldClock.Tour {
 				case PrilaZo.InterfSc.TourIds.GraphicClockDesignDigi3:
 					graphicDesignExternManager.SelectDesign(6, 0);
 					dataDoc.ClocksInLine = 2;
-					dataDoc.ClockType = PrilaZo.Uni.ClockType.AnaDigi;
+					dataDoc.ClockType = PrilaZo.Uni.ClockType.AnalogDigital;
 					dataDoc.Scale = 1.5f;
 					graphicDesignExternManager.DecoIndex = 5;
 					graphicDesignExternManager.MainPointerIndex = 0;
@@ -180,7 +194,7 @@ namespace PrilaZo.WorldClock.Tour {
 						this.OpenGraphicClock("tourGrDa01.dta", "tourGrDsn01.dta", dPos);
 						this.graphicDesignExternManager.SelectDesign(6,0);;
 						dataDoc.ClocksInLine = 2;
-						dataDoc.ClockType = PrilaZo.Uni.ClockType.AnaDigi;
+						dataDoc.ClockType = PrilaZo.Uni.ClockType.AnalogDigital;
 						dataDoc.Scale = 1.5f;
 						graphicDesignExternManager.DecoIndex = 5;
 						dataDoc.AnaScale = 0.8f;

@@ -72,13 +72,13 @@ namespace PrilaZo.WorldClock.Tour
 
 		IGridClockDesign gridClockDesign;
 
-		float sizeOld;
-		Size sizeOldX;
-		float frameSizeOld;
-		float anaSizeOld;
-		int opacityOld;
+		float sizeOld = -1;
+		Size sizeOldX = new Size(-1, -1);
+		float frameSizeOld = -1;
+		float anaSizeOld = -1;
+		int opacityOld = -1;
 		int cirIndex;
-		int[] cir;
+		int[] cir = new int[]{1, 2, 5, 10};
 		bool b01;
 		bool b02;
 		bool b03;
@@ -592,7 +592,7 @@ namespace PrilaZo.WorldClock.Tour
 		private void LoadLocationDb()
 		{
 			string fileName;
-			fileName = mainForm.GetWorkPath("LocDb.ldb", PrilaZo.InterfSc.EnFileLoadSave.EnData);
+			fileName = mainForm.GetWorkPath("LocDb.ldb", PrilaZo.InterfSc.EnFileLoadSave.EnLoad);
 			Stream stream = File.Open(fileName, FileMode.Open, FileAccess.Read);
 			BinaryFormatter bf = new BinaryFormatter();
 
@@ -741,6 +741,41 @@ namespace PrilaZo.WorldClock.Tour
 			string scName2 = main.CombinedClock.ScManager[count-1].ScProp.ClockName;
 
 			main.CombinedClock.ScManager.ExchangeClocks(scName1, scName2);
+		}
+
+		/// <summary>
+		/// Works like Change FrameSize: the graphic clock toggles its scale between 2 and the saved
+		/// scale, the list clock (which has no scale) its window size between 800 x 470 and the saved
+		/// size.
+		/// </summary>
+		private void btnChangeSize_Click(object sender, System.EventArgs e)
+		{
+			if(gridClockDesign == null)
+			{
+				if(sizeOld != -1)
+				{
+					dataDoc.Scale = sizeOld;
+					sizeOld = -1;
+				}
+				else
+				{
+					sizeOld = dataDoc.Scale;
+					dataDoc.Scale = 2f;
+				}
+			}
+			else
+			{
+				if(sizeOldX.Width != -1)
+				{
+					((Form)main).Size = sizeOldX;
+					sizeOldX = new Size(-1, -1);
+				}
+				else
+				{
+					sizeOldX = ((Form)main).Size;
+					((Form)main).Size = new Size(800, 470);
+				}
+			}
 		}
 
 		/// <summary>

@@ -197,7 +197,7 @@ namespace PrilaZo.ScTimerComp01
 		}
 
 		/// <summary>
-		/// Reset point for an alarm. Setting it to false on a OneTime entry also clears On, so the
+		/// Reset point for an alarm. Setting it to false on a SingleTime entry also clears On, so the
 		/// entry stays off until it is switched on again. Other entry types keep their On state,
 		/// and setting it to true never touches On.
 		/// </summary>
@@ -211,10 +211,10 @@ namespace PrilaZo.ScTimerComp01
 			{
 				raised = value;
 				// The check reads the field just written, so it runs on every false assignment,
-				// even when Raised was already false. Assigning false to a OneTime entry that has
+				// even when Raised was already false. Assigning false to a SingleTime entry that has
 				// just been switched on turns it off again.
 				if (raised == false)
-					if (timeType == TimerTimeTypes.OneTime)
+					if (timeType == TimerTimeTypes.SingleTime)
 						on = false;
 			}
 		}

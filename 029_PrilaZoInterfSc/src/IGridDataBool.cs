@@ -1,0 +1,9 @@
+using System;
+
+namespace PrilaZo.InterfSc
+{
+	public interface IGridDataBool : IGridDataType
+	{
+		bool Value { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace PrilaZo.InterfSc
+{
+	public interface IGridDataTime : IGridDataType
+	{
+		DateTime Time { get; }
+	}
+}

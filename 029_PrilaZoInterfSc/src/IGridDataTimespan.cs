@@ -1,0 +1,9 @@
+using System;
+
+namespace PrilaZo.InterfSc
+{
+	public interface IGridDataTimespan : IGridDataType
+	{
+		TimeSpan Value { get; }
+	}
+}
