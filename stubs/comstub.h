@@ -10,6 +10,9 @@
 #include <sys/types.h>
 #include <X11/Xlib.h>
 
+/* The libraries are built with -fvisibility=hidden: only what Windows exports is seen. */
+#define EXPORT __attribute__((visibility("default")))
+
 typedef int32_t HRESULT;
 #define S_OK              ((HRESULT)0)
 #define E_NOTIMPL         ((HRESULT)0x80004001)

@@ -10,7 +10,9 @@
 #include <stdint.h>
 #include <time.h>
 
-int32_t Beep(uint32_t dwFreq, uint32_t dwDuration)
+#define EXPORT __attribute__((visibility("default")))
+
+EXPORT int32_t Beep(uint32_t dwFreq, uint32_t dwDuration)
 {
 	struct timespec left = { dwDuration / 1000, (long)(dwDuration % 1000) * 1000000L };
 

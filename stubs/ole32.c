@@ -10,6 +10,7 @@
  * Sounds go to the sound device; with STUBS_WAV_DIR set they are written as .wav files in
  * that folder instead (see wav_out_path).
  */
+#define _GNU_SOURCE
 #include <errno.h>
 #include <fcntl.h>
 #include <signal.h>
@@ -33,7 +34,7 @@ int guid_equal(const GUID *a, const GUID *b)
 	return memcmp(a, b, sizeof(GUID)) == 0;
 }
 
-HRESULT CoCreateInstance(const GUID *rclsid, void *pUnkOuter, uint32_t dwClsContext, const GUID *riid, void **ppv)
+EXPORT HRESULT CoCreateInstance(const GUID *rclsid, void *pUnkOuter, uint32_t dwClsContext, const GUID *riid, void **ppv)
 {
 	struct com_object *object;
 	HRESULT result;

@@ -16,17 +16,19 @@
  * Form's Handle is the first child of its top-level window, whose name is the Form's Text.
  */
 #include <X11/Xlib.h>
-#include <X11/Xatom.h>
 #include <dlfcn.h>
 #include <stdint.h>
 #include <string.h>
 #include "postmessage.h"
 
+/* Built with -fvisibility=hidden: only what Windows exports is seen. */
+#define EXPORT __attribute__((visibility("default")))
+
 #define GW_HWNDNEXT 2
 #define GW_CHILD    5
 #define SW_RESTORE  9
 
-void *GetDesktopWindow(void)
+EXPORT void *GetDesktopWindow(void)
 {
 	Display *display = stub_x_open();
 	Window root;
@@ -40,7 +42,7 @@ void *GetDesktopWindow(void)
 
 /* Windows lists child windows from the top of the stacking order down; XQueryTree lists
    them from the bottom up. */
-void *GetWindow(void *hWnd, uint32_t uCmd)
+EXPORT void *GetWindow(void *hWnd, uint32_t uCmd)
 {
 	Display *display = stub_x_open();
 	Window root, parent, *children = NULL, *siblings = NULL, found = 0;
@@ -69,7 +71,7 @@ void *GetWindow(void *hWnd, uint32_t uCmd)
 }
 
 /* ANSI: Mono hands a StringBuilder over as a byte buffer of nMaxCount bytes. */
-int GetWindowText(void *hWnd, char *lpString, int nMaxCount)
+EXPORT int GetWindowText(void *hWnd, char *lpString, int nMaxCount)
 {
 	Display *display = stub_x_open();
 	char *name = NULL;
@@ -100,7 +102,9 @@ int GetWindowText(void *hWnd, char *lpString, int nMaxCount)
 
 /* A window of this process gets the message at once, through Mono's own Windows Forms
    (XplatUI.SendMessage runs the control's WndProc and gives back its result), as Windows
-   does. The Mono runtime's embedding functions are found in the running process. */
+   does. Whether the window is ours is asked of Mono's Hwnd.ObjectFromHandle. Both are
+   internal to Mono's System.Windows.Forms; the Mono runtime's embedding functions that
+   call them are found in the running process. */
 typedef void *(*image_loaded_fn)(const char *name);
 typedef void *(*class_from_name_fn)(void *image, const char *name_space, const char *name);
 typedef void *(*method_from_name_fn)(void *klass, const char *name, int param_count);
@@ -167,7 +171,7 @@ static void post_to_other_process(Window hwnd, uint32_t msg, uint32_t wparam, ui
 	stub_post_message(target, msg, wparam, lparam);
 }
 
-uint32_t SendMessage(void *hWnd, uint32_t Msg, uint32_t wParam, uint32_t lParam)
+EXPORT uint32_t SendMessage(void *hWnd, uint32_t Msg, uint32_t wParam, uint32_t lParam)
 {
 	uint32_t result = 0;
 
@@ -197,7 +201,7 @@ static void send_to_window_manager(Display *display, Window window, const char *
 /* SW_RESTORE: shows and activates the window, bringing it back from minimised (mapping an
    iconic window asks the window manager to make it normal) or maximised. Answers whether
    the window was visible before. Other commands are not used by the program. */
-uint32_t ShowWindow(void *hWnd, int nCmdShow)
+EXPORT uint32_t ShowWindow(void *hWnd, int nCmdShow)
 {
 	Display *display;
 	Window window = (Window)hWnd, top = window, root, parent, *children = NULL;

@@ -15,14 +15,11 @@ namespace PrilaZo.Designer
 
 
 	using PrilaZo.Design01;
-	using PrilaZo.Design01.ScTex;
 	using PrilaZo.Design01.ScDesigns;
-	using PrilaZo.Design01.ScExceptions;
 
 	using PrilaZo.InterfSc;
 	using PrilaZo.InterfVd;
 
-	using PrilaZo.ClockFacesComp.ScDesigns;
 	using PrilaZo.ClockFacesComp.ClockFaces;
 
 	internal class DesignPanel01 : System.Windows.Forms.UserControl

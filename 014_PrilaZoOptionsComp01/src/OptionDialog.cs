@@ -11,7 +11,6 @@ namespace PrilaZo.OptionsComp01
     using PrilaZo.LocationDbComp01;
     using PrilaZo.OptionsComp01.ClockManagement;
     using PrilaZo.OptionsComp01.Helpers;
-    using UniResSystem;
     using PrilaZo.OptionsComp01.Options;
     using PrilaZo.OptionsComp01.LocationMenu;
     using PrilaZo.OptionsComp01.TimeBaseCorrection;

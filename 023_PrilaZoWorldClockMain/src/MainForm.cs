@@ -235,6 +235,9 @@ namespace PrilaZo.WorldClockMain
 		protected override void OnLoad(System.EventArgs e)
 		{
 			dtClockLast=DateTime.Now;
+			firstTime=true;
+			tsFirst=TimeSpan.FromMinutes(10);
+			tsNormal=TimeSpan.FromMinutes(30);
 			timerBuyPromote.Start();
 
 			// The form's handle exists here; the sound manager posts its completion messages to it.

@@ -19,6 +19,7 @@ namespace PrilaZo.pc
 		private string tryRegCode = "";
 		// Ticks 0 = no trial started yet.
 		private DateTime tryRegTimeUtc;
+		private static readonly TimeSpan trialTime = TimeSpan.FromDays(30);
 		private bool dontShowFirstSteps;
 		private bool showDontShowFirstStepsChkb;
 
@@ -104,11 +105,11 @@ namespace PrilaZo.pc
 		}
 
 		/// <summary>
-		/// Checks the trial of an unregistered copy. The code gives no trial length, so the trial
-		/// does not run out by the time passed; it has run out when its record no longer holds:
-		/// a trial code with no trial start (not set through TryRegCode), or a trial start later
-		/// than now (the date was set back). Then the register dialog tells that the trial has
-		/// ended, and false makes MainForm close. clearClocks and the second argument are not used.
+		/// Checks the trial of an unregistered copy. It has run out after 30 days, or when its
+		/// record no longer holds: a trial code with no trial start (not set through TryRegCode),
+		/// or a trial start later than now (the date was set back). Then the register dialog tells
+		/// that the trial has ended, and false makes MainForm close. clearClocks and the second
+		/// argument are not used.
 		/// </summary>
 		public bool ChP(ref bool clearClocks, bool b)
 		{
@@ -121,7 +122,7 @@ namespace PrilaZo.pc
 		bool TrialRunOut(DateTime utcNow)
 		{
 			if (tryRegTimeUtc.Ticks == 0) return tryRegCode != null && tryRegCode.Length != 0;
-			return tryRegTimeUtc > utcNow;
+			return tryRegTimeUtc > utcNow || utcNow - tryRegTimeUtc > trialTime;
 		}
 
 		#region IRgD Members

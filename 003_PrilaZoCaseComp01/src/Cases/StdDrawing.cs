@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 using PrilaZo.CaseComp01.VisualDatas;
 using PrilaZo.Design01.VisualDatas;

@@ -6,7 +6,6 @@ namespace PrilaZo.OptionsComp01.Options
    using System.Windows.Forms;
    using PrilaZo.InterfSc;
    using PrilaZo.Uni;
-   using PrilaZo.Snd;
 
    internal class OptionPanel01 : System.Windows.Forms.UserControl
    {
@@ -899,7 +898,7 @@ namespace PrilaZo.OptionsComp01.Options
             lblClockHeightLbl.Visible = false;
             lblTimeScaleLbl.Visible = false;
             lblDateScaleLbl.Visible = false;
-            lblCityScale.Visible = false;
+            lblCityScaleLbl.Visible = false;
             lblOpacityLable.Visible = false;
             chkbMaxOpacityWithMouse.Enabled = false;
             grbboxClockType.Enabled = false;

@@ -62,7 +62,6 @@ namespace PrilaZo.SingleClocks.BaseClocks
             : base(sc01A)
         {
             ctrl = sc01A.ctrl;
-            clockType = sc01A.clockType;
             mainBmColorMani = sc01A.mainBmColorMani;
             useBackgroundMarking = sc01A.useBackgroundMarking;
             useBackgroundPic = sc01A.useBackgroundPic;
@@ -261,8 +260,8 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
                             Bitmap clonedPic;
                             // The crop starts at the clock location offset by the active rect's
-                            // width and height. It must lie inside workingBitmap, or Clone throws.
-                            clonedPic = workingBitmap.Clone(new Rectangle(x + rectActive.Width, y + rectActive.Height, width, height), workingBitmap.PixelFormat);
+                            // left and top insets. It must lie inside workingBitmap, or Clone throws.
+                            clonedPic = workingBitmap.Clone(new Rectangle(x + rectActive.X, y + rectActive.Y, width, height), workingBitmap.PixelFormat);
                             graphicsBackgroundBmGr.DrawImage(clonedPic, new Rectangle(0, 0, clonedPic.Width, clonedPic.Height),
                                 0, 0, clonedPic.Width, clonedPic.Height, GraphicsUnit.Pixel, matV.ImageAttributes);
                             clonedPic.Dispose();
@@ -369,12 +368,12 @@ namespace PrilaZo.SingleClocks.BaseClocks
         {
             if (visualDataManager != null)
             {
-                clockVisualData = visualDataManager.ClockVisualData;
-                cityVisualData = visualDataManager.CityVisualData;
-                amPmVisualData = visualDataManager.AmPmVisualData;
-                digiVisualData = visualDataManager.DigiVisualData;
-                dateVisualData = visualDataManager.DateVisualData;
-                anaVisualData = visualDataManager.AnaVisualData;
+                clockVisualData = visualDataManager.ClockVisualDataIntern;
+                cityVisualData = visualDataManager.CityVisualDataIntern;
+                amPmVisualData = visualDataManager.AmPmVisualDataIntern;
+                digiVisualData = visualDataManager.DigiVisualDataIntern;
+                dateVisualData = visualDataManager.DateVisualDataIntern;
+                anaVisualData = visualDataManager.AnaVisualDataIntern;
             }
             else
             {

@@ -326,6 +326,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
             visualDataManager.evBackgroundChanged += visualDataManager_evBackgroundChanged;
             visualDataManager.evForegroundChanged += visualDataManager_evForegroundChanged;
             SetVisualDataExplicit();
+            visualDataManager.Init();
         }
 
         internal VisualDataManager VisualDataManagerIntern

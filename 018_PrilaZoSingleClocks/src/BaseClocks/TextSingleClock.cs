@@ -33,7 +33,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 		/// <summary>
 		/// No control is passed, so base code must not invalidate a control for this clock.
 		/// </summary>
-		internal TextSingleClock():base(null)
+		internal TextSingleClock():base((Control)null)
 		{
 
 		}

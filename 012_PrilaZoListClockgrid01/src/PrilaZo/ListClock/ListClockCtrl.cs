@@ -49,6 +49,10 @@ namespace PrilaZo.ListClock
 
 		public DelSelectedClockChanged evSelectedClockChanged;
 		
+		public ListClockCtrl()
+		{
+			InitializeComponent();
+		}
 
 		protected override void Dispose( bool disposing )
 		{

@@ -37,6 +37,31 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
         #endregion variables (protected)
 
         #region constructors/destructors
+        internal TextVisualData2(Control ctrl)
+        {
+            this.ctrl = ctrl;
+            foreBrush = new SolidBrush(foreColor);
+            strFormat = new StringFormat();
+        }
+
+        internal TextVisualData2(Control ctrl, Vd.TextVisualData tv)
+            : base(tv)
+        {
+            this.ctrl = ctrl;
+            foreBrush = new SolidBrush(foreColor);
+            strFormat = new StringFormat();
+        }
+
+        /// <summary>
+        /// The control is not stored; Init must give it again before the font is sized.
+        /// </summary>
+        protected TextVisualData2(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            foreBrush = new SolidBrush(foreColor);
+            strFormat = new StringFormat();
+        }
+
         /// <summary>
         /// The brush is recreated because the base SetData may change foreColor. The reference size
         /// is measured before the font is sized.

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using PrilaZo.pc;
+using Xunit;
+
+namespace WorldClock.Tests
+{
+    public class RegistrationTests
+    {
+        // Runs ChP; a dialog it opens is closed from a timer, and its text is handed back.
+        static bool RunChP(RgD rgD, out string dialogText)
+        {
+            string text = null;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                if (Application.OpenForms.Count == 0) return;
+                Form form = Application.OpenForms[0];
+                text = "";
+                foreach (Control c in form.Controls) text += c.Text + " ";
+                form.Close();
+            };
+            timer.Start();
+            bool clearClocks = false;
+            bool result = rgD.ChP(ref clearClocks, false);
+            timer.Stop();
+            timer.Dispose();
+            dialogText = text;
+            return result;
+        }
+
+        [Fact]
+        public void TrialCodeStartsTheTrialOnceAndChPLetsItRun()
+        {
+            RgD rgD = new RgD(null, new Version(1, 2, 3, 4));
+            string dialogText;
+            Assert.Equal(0, rgD.LocalTryRegTime.Ticks);
+            Assert.True(RunChP(rgD, out dialogText));
+            Assert.Null(dialogText);
+
+            rgD.TryRegCode = "262105";
+            DateTime start = rgD.LocalTryRegTime;
+            Assert.InRange(start, DateTime.Now.AddMinutes(-1), DateTime.Now);
+            rgD.TryRegCode = "262105";
+            Assert.Equal(start, rgD.LocalTryRegTime);
+
+            Assert.True(RunChP(rgD, out dialogText));
+            Assert.Null(dialogText);
+            Assert.False(rgD.Registered);
+        }
+
+        [Fact]
+        public void TrialRunsOutWhenItsRecordNoLongerHolds()
+        {
+            // The date set back before the trial start.
+            RgD setBack = new RgD(null, new Version(1, 2, 3, 4));
+            setBack.TryRegCode = "262105";
+            typeof(RgD).GetField("tryRegTimeUtc", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(setBack, DateTime.UtcNow.AddDays(1));
+            // A trial code that was not set through TryRegCode, as in a file made elsewhere.
+            RgD noStart = new RgD(null, new Version(1, 2, 3, 4));
+            typeof(RgD).GetField("tryRegCode", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(noStart, "262105");
+
+            // The trial's 30 days are over.
+            RgD over = new RgD(null, new Version(1, 2, 3, 4));
+            over.TryRegCode = "262105";
+            typeof(RgD).GetField("tryRegTimeUtc", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(over, DateTime.UtcNow.AddDays(-31));
+
+            foreach (RgD rgD in new RgD[] { setBack, noStart, over })
+            {
+                string dialogText;
+                Assert.False(RunChP(rgD, out dialogText));
+                Assert.Contains("trial of this copy has ended", dialogText);
+            }
+        }
+
+        [Fact]
+        public void BinaryFormatterKeepsTheTrialAndDropsTheForm()
+        {
+            RgD rgD = new RgD(new Form(), new Version(1, 2, 3, 4));
+            rgD.TryRegCode = "262105";
+            rgD.DontShowFirstSteps = true;
+            rgD.ShowDontShowFirstStepsChkb = true;
+
+            MemoryStream stream = new MemoryStream();
+            BinaryFormatter bf = new BinaryFormatter();
+            bf.Serialize(stream, rgD);
+            stream.Position = 0;
+            RgD loaded = (RgD)bf.Deserialize(stream);
+
+            Assert.Equal("262105", loaded.TryRegCode);
+            Assert.Equal(rgD.LocalTryRegTime, loaded.LocalTryRegTime);
+            Assert.True(loaded.DontShowFirstSteps);
+            Assert.True(loaded.ShowDontShowFirstStepsChkb);
+            string dialogText;
+            Assert.True(RunChP(loaded, out dialogText));
+            Assert.Null(dialogText);
+        }
+    }
+}
