@@ -297,9 +297,16 @@ namespace PrilaZo.ListClock.grid01
 			get { return ((SingleClockCollection) scManager).SyncRoot; }
 		}
 
+		/// <summary>
+		/// Mono's data binding reads the first row to learn the row type, so the rows can be
+		/// enumerated.
+		/// </summary>
 		public IEnumerator GetEnumerator() 
 		{
-			throw new NotSupportedException();
+			IGridData[] rows = new IGridData[Count];
+			for(int i = 0; i < rows.Length; ++i)
+				rows[i] = this[i];
+			return rows.GetEnumerator();
 		}
 
 		public int Add(object value) 

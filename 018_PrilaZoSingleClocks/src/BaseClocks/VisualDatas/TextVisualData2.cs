@@ -37,11 +37,16 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
         #endregion variables (protected)
 
         #region constructors/destructors
+        /// <summary>
+        /// The font starts at the 10 pt reference size; SetFont fits it once the control has a
+        /// handle.
+        /// </summary>
         internal TextVisualData2(Control ctrl)
         {
             this.ctrl = ctrl;
             foreBrush = new SolidBrush(foreColor);
             strFormat = new StringFormat();
+            font = new Font(fontFamilyName, 10, fontStyle);
         }
 
         internal TextVisualData2(Control ctrl, Vd.TextVisualData tv)
@@ -50,16 +55,18 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
             this.ctrl = ctrl;
             foreBrush = new SolidBrush(foreColor);
             strFormat = new StringFormat();
+            font = new Font(fontFamilyName, 10, fontStyle);
         }
 
         /// <summary>
-        /// The control is not stored; Init must give it again before the font is sized.
+        /// The control is not stored; Init must give it again before the font is fitted.
         /// </summary>
         protected TextVisualData2(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
             foreBrush = new SolidBrush(foreColor);
             strFormat = new StringFormat();
+            font = new Font(fontFamilyName, 10, fontStyle);
         }
 
         /// <summary>
