@@ -15,7 +15,7 @@ namespace BelriTec
 			string myExecDir = 
 				System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
 
-			string execDir = myExecDir + @"\Kybtec Software";
+			string execDir = myExecDir + @"\Caldevo Software";
 
 			string fname = execDir + @"\WcAutoPathFile.txt";
 			if (!File.Exists(fname)) return;

@@ -86,6 +86,7 @@ namespace PrilaZo.WorldClockMain
 			set
 			{
 				autoStart = value;
+				MainForm.SetAutoStart(value);
 			}
 		}
 

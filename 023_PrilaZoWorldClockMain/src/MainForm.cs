@@ -274,7 +274,7 @@ namespace PrilaZo.WorldClockMain
 					Utils01.localTryRegTime=rgD.LocalTryRegTime;
 					PrepareHelpHtmlFile();
                     
-					SetAutoStart();
+					SetAutoStart(mainDoc.AutoStart);
 					SetAutStartCallPathFile();
 					ShowFirstHelp();
 				}
@@ -688,16 +688,33 @@ namespace PrilaZo.WorldClockMain
 			tourDlgAuthorStart.Show();
 		}
 		
-		void SetAutoStart()
+		// Registers the launcher (BelriTec, reading WcAutoPathFile.txt) to run at logon: here the
+		// desktop's autostart entry (XDG autostart). With the option off the entry is removed.
+		internal static void SetAutoStart(bool autoStart)
 		{
+			string dir = Application.StartupPath;
+			string autostartDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "autostart");
+			string entryPath = Path.Combine(autostartDir, "BelriTec.desktop");
+			if (!autoStart)
+			{
+				if (File.Exists(entryPath)) File.Delete(entryPath);
+				return;
+			}
+			if (!Directory.Exists(autostartDir)) Directory.CreateDirectory(autostartDir);
+			StreamWriter sw = new StreamWriter(entryPath);
+			sw.WriteLine("[Desktop Entry]");
+			sw.WriteLine("Type=Application");
+			sw.WriteLine("Name=BelriTec");
+			sw.WriteLine("Exec=env MONO_IOMAP=all \"LD_LIBRARY_PATH=" + dir + "\" mono \"" + Path.Combine(dir, "BelriTec.exe") + "\"");
+			sw.Close();
 		}
 		void SetAutStartCallPathFile()
 		{
             string wd = Directory.GetCurrentDirectory();
-            string call1 = "SyriTor.exe ";
+            string call1 = "SyriTor.exe";
             string call2 = wd;
             string call3 = "-s";
-            string callFilePath = wd + @"\" + call1;
+            string callFilePath = Path.Combine(wd, call1);
 
             string callPathFile = workFolderYY + @"\" + "WcAutoPathFile.txt";
             StreamWriter sw = null;

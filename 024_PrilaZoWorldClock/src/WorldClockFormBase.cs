@@ -215,6 +215,8 @@ public class WorldClockFormBase : ClockBaseForm
             // so the borderless window is dragged. base.WndProc is skipped, so left button-downs
             // never reach OnMouseDown.
             case WM_LBUTTONDOWN:
+            // Mono tracks an open context menu through this window's own mouse messages.
+            if (contextMenuPopup) break;
             cornerForm.Visible = false;
                 // lParam holds client coordinates as signed 16-bit words; the non-client message
                 // expects screen coordinates, hence PointToScreen.
@@ -272,6 +274,8 @@ public class WorldClockFormBase : ClockBaseForm
             lPar = lPar | nX2;
             selectedSingleClock = CombinedClockIntern.SendMouseToSingleClock((IntPtr)(int)lPar);
             contextMenu.Show(this, new Drawing.Point(e.X, e.Y));
+            // Mono sends no WM_UNINITMENUPOPUP: the menu has closed when Show returns.
+            contextMenuPopup = false;
         }
     }
     /// <summary>

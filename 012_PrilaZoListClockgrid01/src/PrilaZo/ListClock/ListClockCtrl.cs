@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -229,6 +230,9 @@ namespace PrilaZo.ListClock
 			this.scManager.evExchangeClocks += new ScManager01.DelExchangeClocks(scManager_ExchangeClocks);
 			scManListComp011 = new ScManListComp01();
 			scManListComp011.InitList(scManager);
+			// Mono's CurrencyManager hands a changed row on to the grid only while it is edited, so
+			// the grid is repainted here.
+			((IBindingList)scManListComp011.GetList()).ListChanged += new ListChangedEventHandler(list_ListChanged);
 			// Setting DataSource to null first makes the grid drop its old binding and rebind to
 			// the new list component.
 			myGrid011.DataMember = "";
@@ -245,6 +249,12 @@ namespace PrilaZo.ListClock
 		public void MyUpdate()
 		{
 			myGrid011.Invalidate();
+		}
+
+		private void list_ListChanged(object sender, ListChangedEventArgs e)
+		{
+			if(e.ListChangedType == ListChangedType.ItemChanged)
+				MyUpdate();
 		}
 
 		#region translation to grid and colstyle properties
@@ -615,6 +625,13 @@ namespace PrilaZo.ListClock
 
 		private void scManager_AddClocks(Control[] ctrls, int[] inds)
 		{
+			// Mono's grid takes its row count from the binding and moves to the first row before it
+			// counts it again: first rows are bound anew before the list reports them.
+			if(((SingleClockCollection) scManager).Count == inds.Length)
+			{
+				myGrid011.DataSource = null;
+				myGrid011.DataSource = scManListComp011;
+			}
 			SendSelectionChanged();
 		}
 

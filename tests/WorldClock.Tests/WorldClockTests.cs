@@ -1,0 +1,181 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PrilaZo.InterfSc;
+using PrilaZo.TZones;
+using PrilaZo.Uni;
+using PrilaZo.WorldClock;
+using PrilaZo.WorldClockMain;
+using Xunit;
+
+namespace WorldClock.Tests
+{
+    public class WorldClockTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        // The main window as the clock windows use it: data files in a folder of their own.
+        class WorkFolder : IMainForm
+        {
+            public readonly string Dir = Path.Combine(Path.GetTempPath(), "wctest" + Guid.NewGuid().ToString("N"));
+            public WorkFolder() { Directory.CreateDirectory(Dir); }
+            public string GetWorkPath(string fileName, EnFileLoadSave enFileLoadSave)
+            {
+                string path = Path.Combine(Dir, fileName);
+                if (enFileLoadSave == EnFileLoadSave.EnLoad) return File.Exists(path) ? path : null;
+                return path;
+            }
+            public string FilePathGraphic { get { return "opdata_G.axp"; } }
+            public string FilePathList { get { return "opdata_L.axp"; } }
+            public string HelpPath { get { throw new NotSupportedException(); } }
+            public IRgD RgD { get { throw new NotSupportedException(); } }
+            public bool ExistGraphicClock { get { return true; } }
+            public bool ExistListClock { get { return false; } }
+            public void ShowGraphicClock() { }
+            public IMain ShowGraphicClock(string dataFileName, string dsnFileName, Point clockStartPosition) { throw new NotSupportedException(); }
+            public void CloseGraphicClock() { }
+            public void ShowListClock(bool permanent) { }
+            public IMain ShowListClock(bool permanent, string dataFileName, string dsnFileName, Point clockStartPosition) { throw new NotSupportedException(); }
+            public void CloseListClock() { }
+            public void CloseListClock(bool dontCloseApplication) { }
+            public void CloseIfNoGraphicClock() { }
+            public void MinimizeClocks() { }
+            public void ShowClocks() { }
+            public void Exit() { }
+            public void Close() { }
+        }
+
+        // +1 h, daylight +1 h from the last Sunday of March 02:00 to the last Sunday of October 03:00.
+        static LocationData Berlin()
+        {
+            TZone tz = new TZone("Berlin", "W. Europe", new DaylightPeriod("CEST",
+                new DaylightTimeData(3, 0, 5, new DateTime(1, 1, 1, 2, 0, 0)),
+                new DaylightTimeData(10, 0, 5, new DateTime(1, 1, 1, 3, 0, 0)),
+                TimeSpan.FromHours(1)), TimeSpan.FromHours(1));
+            return new LocationData("Europe", "Germany", "Berlin", "", tz, false, TimeSpan.Zero);
+        }
+
+        static WorldClockForm OpenGraphicClock(WorkFolder work, MainDoc mainDoc)
+        {
+            WorldClockForm form = new WorldClockForm();
+            form.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static void Wait(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void GraphicClockSavesItsSettingsAndClocksOnCloseAndGetsThemBackAtTheNextStart()
+        {
+            WorkFolder work = new WorkFolder();
+            MainDoc mainDoc = new MainDoc();
+            WorldClockForm first = OpenGraphicClock(work, mainDoc);
+            Point place;
+            Size size;
+            try
+            {
+                first.CombinedClock.ScManager.AddClock("Berlin", SingleClockTypes.main).LocationData = Berlin();
+                first.Doc.ClocksInLine = 1;
+                first.Doc.ClockType = ClockType.Digital;
+                first.Doc.DateFormat = DateFormat.Point;
+                ((DataDoc)first.Doc).TimerDlgStartPosition = new Point(300, 200);
+                place = first.Location;
+                size = first.Size;
+            }
+            finally
+            {
+                first.Close();
+                first.Dispose();
+            }
+            Assert.True(File.Exists(Path.Combine(work.Dir, "opdata_G.axp")));
+            WorldClockForm second = new WorldClockForm();
+            try
+            {
+                second.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false);
+                // Every dialog position comes back, the alarm dialog's too (S18). (Once shown, Mono
+                // resizes the window, which forgets them all.)
+                Assert.Equal(new Point(300, 200), ((DataDoc)second.Doc).TimerDlgStartPosition);
+                second.Show();
+                Application.DoEvents();
+
+                IScManager scm = second.CombinedClock.ScManager;
+                Assert.Equal(2, scm.Count);
+                Assert.Equal("Berlin", scm[1].ScProp.ClockName);
+                Assert.Equal("Berlin", scm[1].LocationData.Location);
+                Assert.Equal(ClockType.Digital, scm.CurrentClockType);
+                Assert.Equal(DateFormat.Point, scm.DateFormat);
+                Assert.Equal(1, second.CombinedClock.ClocksInLine);
+                Assert.Equal(place, second.Location);
+                // The new clock's settings are working ones, and the loaded window applies them:
+                // same size from the same scale factors, fully opaque.
+                Assert.Equal(size, second.Size);
+                Assert.Equal(1.0, second.Opacity, 3);
+            }
+            finally
+            {
+                second.Close();
+                second.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TimeConversionSetsTheTimeAtTheClickedClocksPlaceAndShowsThatMomentAtTheOthers()
+        {
+            WorkFolder work = new WorkFolder();
+            WorldClockForm clock = OpenGraphicClock(work, new MainDoc());
+            try
+            {
+                clock.CombinedClock.ScManager[0].LocationData = LocationData.UtcLocationData();
+                ISingleClock berlin = clock.CombinedClock.ScManager.AddClock("Berlin", SingleClockTypes.main);
+                berlin.LocationData = Berlin();
+
+                // The user right-clicks the Berlin clock and picks Tools > Time Conversion.
+                typeof(ClockBaseForm).GetField("selectedSingleClock", Any).SetValue(clock, berlin);
+                ((MenuItem)typeof(ClockBaseForm).GetField("miTimeConversion", Any).GetValue(clock)).PerformClick();
+                TimeCalculatorForm calc = (TimeCalculatorForm)typeof(ClockBaseForm).GetField("timeCalcForm", Any).GetValue(clock);
+                Application.DoEvents();
+
+                IScManager copies = calc.CombinedClock.ScManager;
+                Assert.Equal(2, copies.Count);
+                Assert.Equal(0, copies["Berlin"].DateTimeUtc.Second);
+                Label place = (Label)calc.Controls.Find("lblPlace", true)[0];
+                DateTimePicker time = (DateTimePicker)calc.Controls.Find("dtpTime", true)[0];
+                Assert.Contains("Berlin", place.Text);
+
+                // Noon in Berlin in summer (+2 h) is 10:00 UTC, in winter (+1 h) 11:00 UTC.
+                // (The daylight rule is that of the current year.)
+                int year = DateTime.Now.Year;
+                time.Value = new DateTime(year, 7, 1, 12, 0, 0);
+                Assert.Equal(new DateTime(year, 7, 1, 10, 0, 0), copies["Clock01"].WorldTime.Time);
+                Assert.Equal(new DateTime(year, 7, 1, 12, 0, 0), copies["Berlin"].WorldTime.Time);
+                time.Value = new DateTime(year, 12, 24, 12, 30, 0);
+                Assert.Equal(new DateTime(year, 12, 24, 11, 30, 0), copies[0].WorldTime.Time);
+
+                // The set time stays: the calculator's clocks don't run on.
+                Wait(1500);
+                Assert.Equal(new DateTime(year, 12, 24, 11, 30, 0), copies[0].WorldTime.Time);
+
+                calc.Close();
+                Assert.True(File.Exists(Path.Combine(work.Dir, "opdataTimeClcGr01.oda")));
+                Assert.True(File.Exists(Path.Combine(work.Dir, "DsnDataTimeClcGr01.oda")));
+            }
+            finally
+            {
+                clock.Close();
+                clock.Dispose();
+            }
+        }
+    }
+}
