@@ -37,7 +37,8 @@ namespace PrilaZo.ListClock.grid01	{
 		private string refCountryStr = "United State of America";
 		private string refRegionStr = "Indian Occ..";
 		private string refTimeDiffStr = "00m00";
-		private string refTimeDiffMinusStr = "-";
+		// The sign box holds "+" too, the wider sign; Mono measures without the padding Windows adds.
+		private string refTimeDiffMinusStr = "+";
 		private string refTimeZoneStr = "mmmmmmmmmmmmmmmmmm";
 		private string refDeltaDTSStr = "Delta DTS";
 		private string refIsDayLightSavmingTimeStr = "Is DST";

@@ -293,12 +293,15 @@ namespace PrilaZo.WorldClockMain
 				bool top = graphicClock.TopMost;
 				graphicClock.TopMost = true;
 				graphicClock.TopMost = top;
+				// Under X the toggle only asks the window manager for the state; this raises the window.
+				graphicClock.BringToFront();
 			}
 			if(listClock != null)  
 			{
 				bool top = listClock.TopMost;
 				listClock.TopMost = true;
 				listClock.TopMost = top;
+				listClock.BringToFront();
 			}
 		}
 		
@@ -344,6 +347,7 @@ namespace PrilaZo.WorldClockMain
 				bool top = clockForm.TopMost;
 				clockForm.TopMost = true;
 				clockForm.TopMost = top;
+				clockForm.BringToFront();
 			}
 
 			if(activate == true) clockForm.Activate();

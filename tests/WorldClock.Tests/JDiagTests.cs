@@ -20,6 +20,7 @@ namespace WorldClock.Tests
             }
             throw new MissingFieldException(name);
         }
+        static void Wait(int ms) { DateTime end = DateTime.Now.AddMilliseconds(ms); while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); } }
         [Fact]
         public void Diag()
         {
@@ -29,18 +30,18 @@ namespace WorldClock.Tests
             System.IO.Directory.CreateDirectory("/tmp/J_diag");
             MultiClockManager mcm = new MultiClockManager(mainForm, new NotifyIcon(), new ContextMenu(), mainDoc, new Timer(), new Timer(), false);
             typeof(MainForm).GetField("multiClockManager", Any).SetValue(mainForm, mcm);
-            typeof(MultiClockManager).GetMethod("ShowClockModel", Any, null, new[] { typeof(ClockModels) }, null).Invoke(mcm, new object[] { ClockModels.ListMode });
+            mainDoc.ClockModel = ClockModels.GraphicAndListMode;
+            typeof(MultiClockManager).GetMethod("ShowClockModel", Any, null, new[] { typeof(ClockModels) }, null).Invoke(mcm, new object[] { ClockModels.GraphicAndListMode });
+            Wait(500);
             ListClockForm list = (ListClockForm)Field(mcm, "listClock");
-            object lcc = Field(list, "listCombinedClock1");
-            object ctrl = Field(lcc, "listClockCtrl01");
-            DataGrid grid = (DataGrid)Field(ctrl, "myGrid011");
-            int inv = 0; grid.Invalidated += (s, e) => inv++;
-            list.CombinedClock.ScManager[0].ScProp.ShowSecondsDigi = true; int ticks = 0; ((System.ComponentModel.IBindingList)((System.ComponentModel.IListSource)Field(ctrl, "scManListComp011")).GetList()).ListChanged += (s, e) => ticks++;
-            DateTime t0 = list.CombinedClock.ScManager[0].DateTimeUtc;
-            DateTime end = DateTime.Now.AddSeconds(3);
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            Console.WriteLine("DIAG t0=" + t0 + " t1=" + list.CombinedClock.ScManager[0].DateTimeUtc + " inv=" + inv + " lc=" + ticks + " editing=" + Field(grid, "is_editing") + " timer=" + ((Timer)Field(lcc, "timerClock")).Enabled);
-            list.Close();
+            WorldClockForm gr = (WorldClockForm)Field(mcm, "graphicClock");
+            Func<string> top = () => { var pr = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c 'xwininfo -root -children | grep -c \"List World\"'") { RedirectStandardOutput = true, UseShellExecute = false }); string o = pr.StandardOutput.ReadToEnd(); pr.WaitForExit(); return o.Trim(); };
+            Console.WriteLine("DIAG start " + top());
+            list.Owner = null; Wait(200); Console.WriteLine("DIAG owner null " + top());
+            list.Activate(); Wait(200); Console.WriteLine("DIAG activate " + top());
+            gr.Close(); Wait(300); Console.WriteLine("DIAG gr closed " + top());
+            Console.WriteLine("DIAG model=" + mainDoc.ClockModel + " list=" + Field(mcm, "listClock") + " disposed=" + list.IsDisposed + " visible=" + list.Visible + " handle=0x" + list.Handle.ToString("x") + " mf=0x" + mainForm.Handle.ToString("x") + " gr=" + gr.IsDisposed + " toplevel=" + list.TopLevel + " parent=" + list.Parent);
+            System.Diagnostics.Process.Start("sh", "-c 'xwininfo -root -tree | grep -i caldevo > /tmp/J_diag/tree.txt'").WaitForExit();
         }
     }
 }

@@ -18,8 +18,9 @@ namespace WorldClock.Tests
             timer.Interval = 200;
             timer.Tick += delegate
             {
-                if (Application.OpenForms.Count == 0) return;
-                Form form = Application.OpenForms[0];
+                Form form = null;
+                foreach (Form f in Application.OpenForms) if (f.Modal) form = f;
+                if (form == null) return;
                 text = "";
                 foreach (Control c in form.Controls) text += c.Text + " ";
                 form.Close();

@@ -578,6 +578,14 @@ namespace PrilaZo.ListClock
 		}
 
 		private void myGrid011_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// Mono's grid goes on with a right press after this event, also when the menu has closed
+			// the window: the menu opens once the press is handled.
+			if(e.Button == System.Windows.Forms.MouseButtons.Right)
+				BeginInvoke(new MouseEventHandler(myGrid011_RightClick), new object[] {sender, e});
+		}
+
+		private void myGrid011_RightClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{	if(e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				
