@@ -89,7 +89,9 @@ namespace PrilaZo.WorldClockMain
 				graphicClock.Init(mainForm, mainDoc, showInTaskbar, dataFileName, dsnFileName, defineClock, clockStartPosition, startTour);
 
 				// 11.03.21:
-				if (listClock != null) listClock.Owner = graphicClock;
+				// Mono moves a shown form out of sight when it loses its owner (Owner = null below, or
+				// the owner's Dispose), so the list clock is left without one.
+				// if (listClock != null) listClock.Owner = graphicClock;
 				
 				graphicClock.Show();
 				return graphicClock;
@@ -150,8 +152,8 @@ namespace PrilaZo.WorldClockMain
 						listClock = new ListClockForm();
 						listClock.Init(mainForm, mainDoc, showInTaskbar, dataFileName, dsnFileName, defineClock, clockStartPostion, false);
 
-						// 11.03.21:
-						if(graphicClock != null) listClock.Owner = graphicClock;
+						// 11.03.21: (left without an owner, see ShowGraphicClock)
+						// if(graphicClock != null) listClock.Owner = graphicClock;
 						listClock.Show();
 						return listClock;
 					}

@@ -91,6 +91,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
                     this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
                     this.Location = dataDoc.StartPosition;
                     this.Size = dataDoc.StartSize;
+                    this.AutoScale = false;                         // the saved size is already scaled to the font
                 }
                 else
                     ReInitDlgStartPositions();
@@ -100,6 +101,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
                 this.StartPosition = FormStartPosition.Manual;
                 this.Location = dataDoc.StartPosition = clockStartPosition;
                 this.Size = dataDoc.StartSize;
+                this.AutoScale = false;
                 ReInitDlgStartPositions();
             }
         }

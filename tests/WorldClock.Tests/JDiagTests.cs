@@ -37,9 +37,9 @@ namespace WorldClock.Tests
             WorldClockForm gr = (WorldClockForm)Field(mcm, "graphicClock");
             Func<string> top = () => { var pr = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c 'xwininfo -root -children | grep -c \"List World\"'") { RedirectStandardOutput = true, UseShellExecute = false }); string o = pr.StandardOutput.ReadToEnd(); pr.WaitForExit(); return o.Trim(); };
             Console.WriteLine("DIAG start " + top());
-            list.Owner = null; Wait(200); Console.WriteLine("DIAG owner null " + top());
-            list.Activate(); Wait(200); Console.WriteLine("DIAG activate " + top());
-            gr.Close(); Wait(300); Console.WriteLine("DIAG gr closed " + top());
+            ((MenuItem)Field(gr, "miShowClock")).PerformClick();
+            Wait(500);
+            Console.WriteLine("DIAG after " + top());
             Console.WriteLine("DIAG model=" + mainDoc.ClockModel + " list=" + Field(mcm, "listClock") + " disposed=" + list.IsDisposed + " visible=" + list.Visible + " handle=0x" + list.Handle.ToString("x") + " mf=0x" + mainForm.Handle.ToString("x") + " gr=" + gr.IsDisposed + " toplevel=" + list.TopLevel + " parent=" + list.Parent);
             System.Diagnostics.Process.Start("sh", "-c 'xwininfo -root -tree | grep -i caldevo > /tmp/J_diag/tree.txt'").WaitForExit();
         }

@@ -100,6 +100,7 @@ namespace WorldClock.Tests
                 first.Dispose();
             }
             Assert.True(File.Exists(Path.Combine(work.Dir, "opdata_G.axp")));
+
             WorldClockForm second = new WorldClockForm();
             try
             {
@@ -127,6 +128,7 @@ namespace WorldClock.Tests
             {
                 second.Close();
                 second.Dispose();
+                Directory.Delete(work.Dir, true);
             }
         }
 
@@ -175,6 +177,7 @@ namespace WorldClock.Tests
             {
                 clock.Close();
                 clock.Dispose();
+                Directory.Delete(work.Dir, true);
             }
         }
     }
