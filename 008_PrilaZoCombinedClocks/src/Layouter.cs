@@ -140,9 +140,9 @@ namespace PrilaZo.CombinedClocks
 
 			DefineClocks();
 
-			// Only calc if clockCount has changed
-			if (clockCount != scManager.Count || scManager.CurrentClockType != clockTyp || all) 
-				CalcIfClockCountChanged();
+			// Calc on every layout: clockTyp is never updated and equals the analog type, so the
+			// test skipped analog clocks and a new case or size kept the old window size
+			CalcIfClockCountChanged();
 
 			LayoutClocksToRealSize();
 		}

@@ -146,6 +146,8 @@ namespace PrilaZo.TourWizardComp01
 
          ShowPage (tourWizManager.Next (tourId));
          tourActionManager.NextStep (tourId);
+         // A demo clock without its preset file opens at the default place and may cover Next.
+         BringToFront ();
 
          if (tourId == TourIds.End)
             btnNext.Enabled = false;

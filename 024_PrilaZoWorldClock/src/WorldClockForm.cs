@@ -279,7 +279,6 @@ namespace PrilaZo.WorldClock
 
 			this.case01.Init();
 
-			this.SetClientSizeCore(this.MainClientRectangle.Width, this.MainClientRectangle.Height);
 			InitNewCase(true);		
 
 			if (this.dataDoc != null)
@@ -287,6 +286,8 @@ namespace PrilaZo.WorldClock
 
 			if (this.dataDoc != null && this.combinedClock != null)
 				this.combinedClock.ShowFrame = this.dataDoc.ShowFrame;
+			// sized after ShowFrame: the new case measures with or without its frame
+			this.SetClientSizeCore(this.MainClientRectangle.Width, this.MainClientRectangle.Height);
 
 			if (this.dataDoc != null)
 			{

@@ -310,7 +310,8 @@ namespace PrilaZo.DesignerListClock
 				set { gridClockFormDesign.ClockBackgroundColor = value; }
 			}
 
-			[CategoryAttribute("Font")]
+			// Mono's PropertyGrid leaves out a category named "Font"
+			[CategoryAttribute("Fonts")]
 			public Font Font
 			{
 				get { return gridClockDesign.ClockFont; }

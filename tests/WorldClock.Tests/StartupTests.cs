@@ -52,11 +52,10 @@ namespace WorldClock.Tests
             Directory.Delete(configDir, true);
         }
 
-        internal static WorldClockForm GraphicClock()
+        internal static WorldClockForm GraphicClock(MainForm mainForm)
         {
-            foreach (Form form in Application.OpenForms)
-                if (form is WorldClockForm) return (WorldClockForm)form;
-            return null;
+            object multiClockManager = typeof(MainForm).GetField("multiClockManager", Private).GetValue(mainForm);
+            return (WorldClockForm)typeof(MultiClockManager).GetField("graphicClock", Private).GetValue(multiClockManager);
         }
 
         [Fact]
@@ -109,7 +108,7 @@ namespace WorldClock.Tests
             MainForm mainForm = StartMainForm(true, out configDir);
             try
             {
-                WorldClockForm clock = GraphicClock();
+                WorldClockForm clock = GraphicClock(mainForm);
                 Assert.NotNull(clock);
                 Assert.False(clock.Visible);
                 Assert.True(((NotifyIcon)typeof(MainForm).GetField("notifyIcon1", Private).GetValue(mainForm)).Visible);

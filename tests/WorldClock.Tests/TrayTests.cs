@@ -35,7 +35,7 @@ namespace WorldClock.Tests
                 MainDoc mainDoc = (MainDoc)typeof(MainForm).GetField("mainDoc", Private).GetValue(mainForm);
                 mainDoc.ShowClockTempTime = 1;
                 NotifyIcon icon = (NotifyIcon)typeof(MainForm).GetField("notifyIcon1", Private).GetValue(mainForm);
-                WorldClockForm clock = StartupTests.GraphicClock();
+                WorldClockForm clock = StartupTests.GraphicClock(mainForm);
                 Assert.False(clock.Visible);
 
                 // A click shows the clocks for ShowClockTempTime seconds, then hides them again.

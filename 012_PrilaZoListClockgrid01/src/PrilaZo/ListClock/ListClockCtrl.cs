@@ -559,6 +559,8 @@ namespace PrilaZo.ListClock
 					}
 				}
 			}
+			// Mono's grid does not repaint for a changed column collection
+			myGrid011.Invalidate();
 		}
 		
 
