@@ -43,6 +43,7 @@ struct com_object {
 	Window hwnd;              /* gets the completion messages */
 	unsigned generation;      /* Release/Close/a new Play move it on: older work then posts nothing */
 	pid_t child;              /* the speaker or player running now, or 0 */
+	pthread_cond_t stopped;   /* signalled when the generation moves on */
 };
 
 /* IUnknown and IDispatch for both coclasses (ole32.c). */
@@ -56,6 +57,9 @@ void com_init(struct com_object *self, const void *const *vtable, const GUID *ii
 void com_stop_work(struct com_object *self);
 /* Runs argv (found on PATH) to its end unless the generation has moved on; 0 if it did not run. */
 int com_run_program(struct com_object *self, unsigned generation, char *const argv[]);
+/* For a sound written to STUBS_WAV_DIR: waits as long as the .wav file would play (its data
+   size / byte rate), or until the generation moves on. */
+void com_wait_played(struct com_object *self, unsigned generation, const char *wav);
 /* Posts msg to the window unless the generation has moved on. */
 void com_post_if_current(struct com_object *self, unsigned generation, long msg, long wparam, long lparam);
 

@@ -12,7 +12,7 @@
  *   Close()         stops playing (nothing is posted) and closes the file.
  *
  * With STUBS_WAV_DIR set, each play writes a copy of the file to that folder instead of
- * going to the sound device; MM_MCINOTIFY follows when it is written.
+ * going to the sound device; MM_MCINOTIFY follows once the file's playing time has passed.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -60,7 +60,8 @@ static void *play(void *arg)
 	char *argv[] = { "aplay", "-q", job->file, NULL };
 
 	if (job->out_path != NULL) {
-		copy_file(job->file, job->out_path);
+		if (copy_file(job->file, job->out_path))
+			com_wait_played(&self->com, job->generation, job->out_path);
 	} else if (!com_run_program(&self->com, job->generation, argv)) {
 		argv[0] = "play";
 		com_run_program(&self->com, job->generation, argv);

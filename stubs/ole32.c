@@ -8,7 +8,8 @@
  *   IUnknown           QueryInterface, AddRef, Release of both.
  *
  * Sounds go to the sound device; with STUBS_WAV_DIR set they are written as .wav files in
- * that folder instead (see wav_out_path).
+ * that folder instead (see wav_out_path), and end when their playing time has passed (see
+ * com_wait_played).
  */
 #define _GNU_SOURCE
 #include <errno.h>
@@ -20,6 +21,7 @@
 #include <string.h>
 #include <sys/stat.h>
 #include <sys/wait.h>
+#include <time.h>
 #include <unistd.h>
 #include "comstub.h"
 #include "postmessage.h"
@@ -59,10 +61,16 @@ EXPORT HRESULT CoCreateInstance(const GUID *rclsid, void *pUnkOuter, uint32_t dw
 
 void com_init(struct com_object *self, const void *const *vtable, const GUID *iid)
 {
+	pthread_condattr_t attributes;
+
 	self->vtable = vtable;
 	self->refs = 1;
 	self->iid = iid;
 	pthread_mutex_init(&self->lock, NULL);
+	pthread_condattr_init(&attributes);
+	pthread_condattr_setclock(&attributes, CLOCK_MONOTONIC);
+	pthread_cond_init(&self->stopped, &attributes);
+	pthread_condattr_destroy(&attributes);
 }
 
 HRESULT com_query_interface(struct com_object *self, const GUID *iid, void **out)
@@ -89,6 +97,7 @@ uint32_t com_release(struct com_object *self)
 	int refs = __atomic_sub_fetch(&self->refs, 1, __ATOMIC_SEQ_CST);
 
 	if (refs == 0) {
+		pthread_cond_destroy(&self->stopped);
 		pthread_mutex_destroy(&self->lock);
 		free(self);
 	}
@@ -104,6 +113,7 @@ HRESULT com_not_implemented(void)
 void com_stop_work(struct com_object *self)
 {
 	self->generation++;
+	pthread_cond_broadcast(&self->stopped);
 	if (self->child > 0)
 		kill(self->child, SIGTERM);
 }
@@ -145,6 +155,60 @@ int com_run_program(struct com_object *self, unsigned generation, char *const ar
 		self->child = 0;
 	pthread_mutex_unlock(&self->lock);
 	return 1;
+}
+
+static uint32_t little_endian(const unsigned char *bytes)
+{
+	return bytes[0] | bytes[1] << 8 | bytes[2] << 16 | (uint32_t)bytes[3] << 24;
+}
+
+/* Seconds a .wav file plays: the size of its data chunk / the byte rate of its fmt chunk. */
+static double wav_seconds(const char *wav)
+{
+	FILE *file = fopen(wav, "rb");
+	unsigned char chunk[16];
+	uint32_t size, byte_rate = 0, data_size = 0;
+
+	if (file == NULL)
+		return 0;
+	if (fread(chunk, 1, 12, file) == 12 && memcmp(chunk, "RIFF", 4) == 0 && memcmp(chunk + 8, "WAVE", 4) == 0) {
+		while (fread(chunk, 1, 8, file) == 8) {
+			size = little_endian(chunk + 4);
+			if (memcmp(chunk, "data", 4) == 0) {
+				data_size = size;
+				break;
+			}
+			if (memcmp(chunk, "fmt ", 4) == 0 && size >= 16) {
+				if (fread(chunk, 1, 16, file) != 16)
+					break;
+				byte_rate = little_endian(chunk + 8);
+				size -= 16;
+			}
+			if (fseek(file, (long)size + (size & 1), SEEK_CUR) != 0)
+				break;
+		}
+	}
+	fclose(file);
+	return byte_rate > 0 ? (double)data_size / byte_rate : 0;
+}
+
+void com_wait_played(struct com_object *self, unsigned generation, const char *wav)
+{
+	double seconds = wav_seconds(wav);
+	struct timespec until;
+
+	clock_gettime(CLOCK_MONOTONIC, &until);
+	until.tv_sec += (time_t)seconds;
+	until.tv_nsec += (long)((seconds - (time_t)seconds) * 1e9);
+	if (until.tv_nsec >= 1000000000) {
+		until.tv_sec++;
+		until.tv_nsec -= 1000000000;
+	}
+	pthread_mutex_lock(&self->lock);
+	while (generation == self->generation
+	       && pthread_cond_timedwait(&self->stopped, &self->lock, &until) != ETIMEDOUT)
+		;
+	pthread_mutex_unlock(&self->lock);
 }
 
 void com_post_if_current(struct com_object *self, unsigned generation, long msg, long wparam, long lparam)

@@ -15,7 +15,8 @@
  *   CheckForSpeech()   whether speech can be had: espeak-ng is on PATH.
  *
  * With STUBS_WAV_DIR set, each speech is written to a .wav file in that folder
- * (espeak-ng -w) instead of going to the sound device; WM_USER follows when it is written.
+ * (espeak-ng -w) instead of going to the sound device; WM_USER follows once the file's
+ * playing time has passed.
  */
 #include <math.h>
 #include <stdio.h>
@@ -68,7 +69,8 @@ static void *speak(void *arg)
 	argv[argc++] = "--";
 	argv[argc++] = job->text;
 	argv[argc] = NULL;
-	com_run_program(&self->com, job->generation, argv);
+	if (com_run_program(&self->com, job->generation, argv) && job->out_path != NULL)
+		com_wait_played(&self->com, job->generation, job->out_path);
 
 	pthread_mutex_lock(&self->com.lock);
 	self->now_serving++;

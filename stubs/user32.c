@@ -7,7 +7,8 @@
  *   SendMessage
  *       011 MainCls sends WM_USER+1 to the running copy (another process); 024
  *       WorldClockFormBase, 012 ListClockCtrl and 014 LocationSelector send mouse messages
- *       to their own controls.
+ *       to their own controls; 018 SingleClock and 008 CombinedClock pass theirs on to
+ *       their parent.
  *   ShowWindow (SW_RESTORE)
  *       023 MultiClockManager and 024 ListClockForm restore a minimised window.
  *

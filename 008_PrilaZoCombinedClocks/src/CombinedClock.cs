@@ -38,6 +38,8 @@ namespace PrilaZo.CombinedClocks
 
 		private const int WM_RBUTTONDOWN = 516;
 		private const int WM_NCRBUTTONDOWN = 164;
+		private const int WM_MOUSEMOVE = 512;
+		private const int WM_MBUTTONDBLCLK = 521;
 
 
 		private System.ComponentModel.IContainer components = null;
@@ -121,6 +123,9 @@ namespace PrilaZo.CombinedClocks
 				height = middleBitmapData.PicHeight;
 			}
 
+			// Layout waits until size and picture are both set: a layout inside the resize can
+			// rescale and set them again, and the outer call must not overwrite them with stale values.
+			this.SuspendLayout();
 			this.Location = new System.Drawing.Point(posX, posY);
 			this.Size     = new System.Drawing.Size( width, height);
 			this.middleBitmapData = middleBitmapData;
@@ -130,6 +135,7 @@ namespace PrilaZo.CombinedClocks
 				visualDataManager.MiddleBitmapData = middleBitmapData;
 			else
 				visualDataManager.MiddleBitmapData = null;
+			this.ResumeLayout();
 		}
 
 
@@ -223,6 +229,14 @@ namespace PrilaZo.CombinedClocks
 		  		default:
 					break;
 		    } 
+			// X11 ignores the hit-test answer: the mouse messages are passed on to the form, with
+			// the point moved into its client area (see SingleClock.WndProc).
+			if (m.Msg >= WM_MOUSEMOVE && m.Msg <= WM_MBUTTONDBLCLK && Parent != null)
+			{
+				Point p = new Point((short)(int)m.LParam + Left, ((int)m.LParam >> 16) + Top);
+				m.Result = (IntPtr)SendMessage(Parent.Handle, (uint)m.Msg, (uint)m.WParam, (uint)(p.Y << 16 | (ushort)p.X));
+				return;
+			}
 		  	base.WndProc(ref m);
  		}
 

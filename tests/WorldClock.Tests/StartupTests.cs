@@ -11,12 +11,6 @@ using Xunit;
 
 namespace WorldClock.Tests
 {
-    // The tests that start the whole MainForm share the user-data folder setting and the
-    // sound manager, so they run one at a time.
-    [CollectionDefinition("MainForm")]
-    public class MainFormCollection { }
-
-    [Collection("MainForm")]
     public class StartupTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -84,7 +78,7 @@ namespace WorldClock.Tests
                 lines[0] = script;
                 File.WriteAllLines(callPathFile, lines);
 
-                ProcessStartInfo launcher = new ProcessStartInfo("mono", "'" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BelriTec.exe") + "'");
+                ProcessStartInfo launcher = new ProcessStartInfo("mono", "'" + Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "BelriTec.exe") + "'");
                 launcher.UseShellExecute = false;
                 launcher.EnvironmentVariables["HOME"] = dir;
                 launcher.EnvironmentVariables.Remove("XDG_CONFIG_HOME");

@@ -8,7 +8,6 @@ using Xunit;
 
 namespace WorldClock.Tests
 {
-    [Collection("MainForm")]
     public class TrayTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;

@@ -180,5 +180,31 @@ namespace WorldClock.Tests
                 Directory.Delete(work.Dir, true);
             }
         }
+
+        [Fact]
+        public void RightButtonDownOnAClockReachesTheWindowAndSelectsThatClockForItsMenu()
+        {
+            WorkFolder work = new WorkFolder();
+            WorldClockForm clock = OpenGraphicClock(work, new MainDoc());
+            try
+            {
+                ISingleClock berlin = clock.CombinedClock.ScManager.AddClock("Berlin", SingleClockTypes.main);
+                Application.DoEvents();
+                // Emptied, the menu doesn't wait for the user.
+                ContextMenu menu = (ContextMenu)typeof(ClockBaseForm).GetField("contextMenu", Any).GetValue(clock);
+                menu.Popup += delegate { menu.MenuItems.Clear(); };
+
+                // Mono hands the click to the clock itself: WM_RBUTTONDOWN, MK_RBUTTON, at (5, 5) of
+                // the second clock (a point left in its own coordinates would miss it).
+                WorldClockFormBase.SendMessage(berlin.GetControl().Handle, 0x204, 2, (5 << 16) | 5);
+                Assert.Same(berlin, typeof(ClockBaseForm).GetField("selectedSingleClock", Any).GetValue(clock));
+            }
+            finally
+            {
+                clock.Close();
+                clock.Dispose();
+                Directory.Delete(work.Dir, true);
+            }
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 	using System.Drawing.Imaging;
 	using System.ComponentModel;
 	using System.Globalization;
+	using System.Runtime.InteropServices;
 
 	using PrilaZo.Uni;
 	using PrilaZo.ClockData;
@@ -35,6 +36,11 @@ namespace PrilaZo.SingleClocks.BaseClocks
 		/// </summary>
 		private const int WM_NCHITTEST = 0x0084; 
 		private const int HTTRANSPARENT = (-1); 
+		private const int WM_MOUSEMOVE = 0x0200;
+		private const int WM_MBUTTONDBLCLK = 0x0209;
+
+		[DllImport("user32.dll")]
+		private static extern uint SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
 
 		#endregion Constants
 
@@ -461,6 +467,14 @@ namespace PrilaZo.SingleClocks.BaseClocks
 					// HTTRANSPARENT makes Windows send mouse input to the window underneath.
 					m.Result = (IntPtr)HTTRANSPARENT;
 					return;
+			}
+			// X11 ignores the hit-test answer: the mouse messages are passed on to the parent, with
+			// the point (signed client coordinates, y in the high word) moved into its client area.
+			if (m.Msg >= WM_MOUSEMOVE && m.Msg <= WM_MBUTTONDBLCLK && Parent != null)
+			{
+				Point p = new Point((short)(int)m.LParam + Left, ((int)m.LParam >> 16) + Top);
+				m.Result = (IntPtr)SendMessage(Parent.Handle, (uint)m.Msg, (uint)m.WParam, (uint)(p.Y << 16 | (ushort)p.X));
+				return;
 			}
 		
 			base.WndProc(ref m);
