@@ -236,6 +236,7 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
 
             if (font != null) font.Dispose();
             font = new Font(fontFamilyName, size, fontStyle);       
+            Console.Error.WriteLine("RDBG " + refStr + " ref=" + refFontSize + " b=" + bounds + " bd=" + boundsDrawing + " size=" + size + " fam=" + font.FontFamily.Name + " ctrlW=" + ctrl.Width);
         }
         #endregion methods
 
