@@ -54,8 +54,8 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
 
         #region methods
         /// <summary>
-        /// Draws using the inherited font, brush and format, which put the text far-aligned and
-        /// vertically centred without wrapping.
+        /// Draws using the inherited font, brush and format, which centre the text both ways
+        /// without wrapping.
         /// </summary>
         internal void Draw(Graphics g, string textAmPm)
         {

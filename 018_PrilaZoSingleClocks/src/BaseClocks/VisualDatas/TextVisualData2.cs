@@ -104,7 +104,7 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
         internal void Init(Control ctrl, string refStr)
         {
             strFormat.FormatFlags = StringFormatFlags.NoWrap;
-            strFormat.Alignment = StringAlignment.Far;
+            strFormat.Alignment = StringAlignment.Center;
             strFormat.LineAlignment = StringAlignment.Center;
 
             this.ctrl = ctrl;
@@ -236,7 +236,6 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
 
             if (font != null) font.Dispose();
             font = new Font(fontFamilyName, size, fontStyle);       
-            Console.Error.WriteLine("RDBG " + refStr + " ref=" + refFontSize + " b=" + bounds + " bd=" + boundsDrawing + " size=" + size + " fam=" + font.FontFamily.Name + " ctrlW=" + ctrl.Width);
         }
         #endregion methods
 
