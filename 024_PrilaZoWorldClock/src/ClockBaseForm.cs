@@ -62,6 +62,7 @@ namespace PrilaZo.WorldClock
 		protected string optionDataFilePath;
 
 		protected bool inInit;
+		private bool inCreate;
 		private System.Windows.Forms.MenuItem miTools;
 		private System.Windows.Forms.MenuItem miTimerAlarm;
 		private System.Windows.Forms.MenuItem miTimeConversion;
@@ -920,11 +921,19 @@ namespace PrilaZo.WorldClock
 
 			base.WndProc(ref m);
 		}
+		protected override void OnCreateControl()
+		{
+			// Mono scales the form before OnLoad and reports its unchanged location after it, while
+			// the window is created: no move by the user, so the dialog positions are kept.
+			inCreate = true;
+			base.OnCreateControl();
+			inCreate = false;
+		}
 		protected override void OnLocationChanged(EventArgs e)
 		{
 			base.OnLocationChanged (e);
 
-			if(dataDoc == null || inInit)return;
+			if(dataDoc == null || inInit || inCreate)return;
 
 			// Moving the clock forgets every remembered dialog position, so the dialogs are placed
 			// next to the clock's new location. During init, or before dataDoc exists, the
@@ -941,7 +950,7 @@ namespace PrilaZo.WorldClock
 		{
 			base.OnSizeChanged (e);
 
-			if(inInit || dataDoc == null)return;
+			if(inInit || inCreate || dataDoc == null)return;
 			
 			// Resizing forgets the remembered dialog positions for the same reason as moving. Each
 			// position is reset to the -100 marker.

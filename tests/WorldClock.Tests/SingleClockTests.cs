@@ -122,5 +122,34 @@ namespace WorldClock.Tests
                 Assert.True(invalidated > 0);
             }
         }
+
+        [Fact]
+        public void PreviewClockDrawsWholeWhenItsFormWidensMoreThanItGrows()
+        {
+            // As the options' preview clocks: a form whose default font is wider than the designed
+            // one (Mono: DejaVu Sans for Microsoft Sans Serif) scales widths by about 1.28, heights by 1.
+            using (Form form = new Form())
+            {
+                SingleClock sc = new SingleClock();
+                sc.SetAutoVisualDataManager();
+                sc.Size = new Size(99, 91);
+                form.Controls.Add(sc);
+                form.Show();
+                sc.ChangeClockType(ClockType.AnalogDigital);
+                ((ISingleClock)sc).ScProp.DateSize = DateSize.Big;
+                sc.SpecialBackgroundColor = form.BackColor;
+#pragma warning disable 618
+                form.Scale(1.28f, 1f);
+#pragma warning restore 618
+                Application.DoEvents();
+                using (Bitmap bm = new Bitmap(sc.Width, sc.Height))
+                {
+                    sc.DrawToBitmap(bm, new Rectangle(Point.Empty, bm.Size));
+                    // The lowest line (the place) ends above the bottom edge: nothing is cut off.
+                    for (int x = 0; x < bm.Width; x++)
+                        Assert.True(bm.GetPixel(x, bm.Height - 1).GetBrightness() > 0.5f, "clock cut off at the bottom");
+                }
+            }
+        }
     }
 }

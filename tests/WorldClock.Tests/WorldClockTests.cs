@@ -105,11 +105,11 @@ namespace WorldClock.Tests
             try
             {
                 second.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false);
-                // Every dialog position comes back, the alarm dialog's too (S18). (Once shown, Mono
-                // resizes the window, which forgets them all.)
-                Assert.Equal(new Point(300, 200), ((DataDoc)second.Doc).TimerDlgStartPosition);
                 second.Show();
                 Application.DoEvents();
+                // Every dialog position comes back, the alarm dialog's too (S18), and showing the
+                // window (Mono scales and places it then) is no move that forgets them.
+                Assert.Equal(new Point(300, 200), ((DataDoc)second.Doc).TimerDlgStartPosition);
 
                 IScManager scm = second.CombinedClock.ScManager;
                 Assert.Equal(2, scm.Count);

@@ -159,6 +159,18 @@ namespace PrilaZo.SingleClocks.BaseClocks
 				&&  sc01.VisualDataManagerIntern.ScaleManager.AutoScale    )        // this is used only until mainFrame will deliver a predefined visualdatamanager
 				sc01.VisualDataManagerIntern.ScaleManager.DoScale(0.8f, 1f, 1f, sc01.ClockType, sc01.DateSize, 0.92f, (float)ClientSize.Width);   // setSize : font sizes 
 		}
+
+		/// <summary>
+		/// The clock's height follows its width (DoScale above), so a form that scales widths more
+		/// than heights (a default font wider than the designed one, as on Mono) would cut the clock
+		/// off at the bottom. The size keeps the smaller factor; the clock stays centred in its place.
+		/// </summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+			int width = (int)Math.Round(Width * Math.Min(dx, dy));
+			base.ScaleCore(dx, dy);
+			SetBounds(Left + (Width - width) / 2, Top, width, Height);
+		}
 		#endregion Constructor and Init
 
 		#region EventHandler .....................................
