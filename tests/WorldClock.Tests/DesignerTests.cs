@@ -20,45 +20,6 @@ namespace WorldClock.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        class WorkFolder : IMainForm
-        {
-            public readonly string Dir = Path.Combine(Path.GetTempPath(), "wcdsn" + Guid.NewGuid().ToString("N"));
-            public WorkFolder() { Directory.CreateDirectory(Dir); }
-            public string GetWorkPath(string fileName, EnFileLoadSave enFileLoadSave)
-            {
-                string path = Path.Combine(Dir, fileName);
-                if (enFileLoadSave == EnFileLoadSave.EnLoad) return File.Exists(path) ? path : null;
-                return path;
-            }
-            public string FilePathGraphic { get { return "opdata_G.axp"; } }
-            public string FilePathList { get { return "opdata_L.axp"; } }
-            public string HelpPath { get { throw new NotSupportedException(); } }
-            public IRgD RgD { get { throw new NotSupportedException(); } }
-            public bool ExistGraphicClock { get { return true; } }
-            public bool ExistListClock { get { return false; } }
-            public void ShowGraphicClock() { }
-            public IMain ShowGraphicClock(string dataFileName, string dsnFileName, Point clockStartPosition) { throw new NotSupportedException(); }
-            public void CloseGraphicClock() { }
-            public void ShowListClock(bool permanent) { }
-            public IMain ShowListClock(bool permanent, string dataFileName, string dsnFileName, Point clockStartPosition) { throw new NotSupportedException(); }
-            public void CloseListClock() { }
-            public void CloseListClock(bool dontCloseApplication) { }
-            public void CloseIfNoGraphicClock() { }
-            public void MinimizeClocks() { }
-            public void ShowClocks() { }
-            public void Exit() { }
-            public void Close() { }
-        }
-
-        static WorldClockForm OpenGraphicClock(WorkFolder work)
-        {
-            WorldClockForm form = new WorldClockForm();
-            form.Init(work, new MainDoc(), false, null, null, false, Utils01.undefinedPoint, false);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         static UserDesigner DesignerOf(WorldClockForm clock)
         {
             return (UserDesigner)typeof(WorldClockFormBase).GetProperty("UserDesigner", Any).GetValue(clock, null);
@@ -72,7 +33,7 @@ namespace WorldClock.Tests
         [Fact]
         public void ColourOffsetsAreAddedToTheDesignValuesAndClampedForFrameAndClocks()
         {
-            WorldClockForm clock = OpenGraphicClock(new WorkFolder());
+            WorldClockForm clock = WorldClockTests.OpenGraphicClock(new WorkFolder(), new MainDoc());
             try
             {
                 object doc = typeof(UserDesigner).GetField("doc", Any).GetValue(DesignerOf(clock));
@@ -117,7 +78,7 @@ namespace WorldClock.Tests
         public void DesignChosenInTheDialogShowsAtOnceIsSavedOnCloseAndLoadedAtTheNextStart()
         {
             WorkFolder work = new WorkFolder();
-            WorldClockForm first = OpenGraphicClock(work);
+            WorldClockForm first = WorldClockTests.OpenGraphicClock(work, new MainDoc());
             Size size;
             string skin, font, hands;
             try
@@ -161,7 +122,7 @@ namespace WorldClock.Tests
                 first.Dispose();
             }
 
-            WorldClockForm second = OpenGraphicClock(work);
+            WorldClockForm second = WorldClockTests.OpenGraphicClock(work, new MainDoc());
             try
             {
                 IVisualDataManager vdm = second.CombinedClock.VisualDataManager;
