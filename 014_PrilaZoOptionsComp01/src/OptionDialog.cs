@@ -129,7 +129,7 @@ namespace PrilaZo.OptionsComp01
             // 
             this.optionPanel01.Location = new System.Drawing.Point(8, 16);
             this.optionPanel01.Name = "optionPanel01";
-            this.optionPanel01.Size = new System.Drawing.Size(488, 432);
+            this.optionPanel01.Size = new System.Drawing.Size(488, 472);
             this.optionPanel01.TabIndex = 0;
             // 
             // tabPageLocationMenu
@@ -186,7 +186,7 @@ namespace PrilaZo.OptionsComp01
             // OptionDialog
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-            this.ClientSize = new System.Drawing.Size(472, 476);
+            this.ClientSize = new System.Drawing.Size(472, 516);
             this.Controls.Add(this.tabCtrl01);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;

@@ -197,10 +197,8 @@ namespace PrilaZo.WorldClock
 			this.cornerForm.Owner = this;
 			this.cornerForm.Init(this.dataDoc);
 			this.cornerForm.Location = new Point(-1000, -1000);
-			this.cornerForm.Size = new System.Drawing.Size(0, 0);
 			this.cornerForm.Show();
 			this.cornerForm.Visible = false;
-			this.cornerForm.Size = new System.Drawing.Size(324, 185);
 
 			this.cornerForm.evVisibleChanged += new EventHandler(cornerForm_evVisibleChanged);
 			this.cornerForm.evCtrlMouseEnter += new EventHandler(cornerForm_evCtrlMouseEnter);

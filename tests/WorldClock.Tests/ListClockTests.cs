@@ -98,6 +98,10 @@ namespace WorldClock.Tests
                 Wait(1500);
                 Assert.NotEqual(0, repaints);
 
+                // A larger font in the list clock's settings makes the rows higher too.
+                list.GridClockDesign.ClockFont = new System.Drawing.Font(grid.Font.FontFamily, 20);
+                Assert.True(grid.GetCellBounds(1, 0).Height > grid.Font.Height);
+
                 // "Close this Window" on the list clock: the graphic clock alone.
                 ((MenuItem)Field(list, "miShowClock")).PerformClick();
                 Assert.Null(Field(mcm, "listClock"));

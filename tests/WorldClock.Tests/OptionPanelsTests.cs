@@ -165,6 +165,9 @@ namespace WorldClock.Tests
                 list.SelectedIndex = 1;
                 Call(panel, "btnUp_Click");
                 Assert.Equal(new[] { "Tokyo", "Berlin" }, Places(menus, LocationMenuId.menu01));
+                // Only the moved place stays selected, so Up and Down go on working.
+                Assert.Equal(1, list.SelectedIndices.Count);
+                Assert.Equal(0, list.SelectedIndex);
                 list.ClearSelected();
                 list.SelectedIndex = 1;
                 Call(panel, "miMoveToLocationMenu02_Click");

@@ -479,7 +479,9 @@ namespace PrilaZo.OptionsComp01.LocationMenu
             locMenuManager.ExChangeItems( menuId, timeTableKeyListBox, timeTableKeyListBoxAbove);
             
             // Reselecting the moved entry re-runs the selection handler so Up and Down reflect its
-            // new position.
+            // new position. Mono keeps the old index selected after the move, and setting
+            // SelectedIndex in a multi-selection list adds to the selection.
+            lbxMenu.ClearSelected();
             lbxMenu.SelectedIndex = indexListBox - 1;
         }
 
@@ -516,6 +518,7 @@ namespace PrilaZo.OptionsComp01.LocationMenu
             
             locMenuManager.ExChangeItems( menuId, timeTableKeyListBox, timeTableKeyListBoxBelow);
             
+            lbxMenu.ClearSelected();
             lbxMenu.SelectedIndex = indexListBox + 1;
 	
         }

@@ -102,19 +102,22 @@ namespace PrilaZo.WorldClock.Tour
 
 			// Create pen.
 			Pen testPen = new Pen(testDrawBrush, 6);
+			// The rules and text bands span the client width (395 of the designed 408), which grows
+			// with the form's auto-scaling for a wider font.
+			int width = this.ClientSize.Width - 13;
 			// Gray rules at y 75 and y 130 enclose the 50 pixel heading rectangle that starts at y
 			// 80.
-			g.DrawLine(testPen, new Point(5, 75), new Point(400, 75));
+			g.DrawLine(testPen, new Point(5, 75), new Point(5 + width, 75));
 			// Create rectangle for drawing.
-			Rectangle tr = new Rectangle(new Point(5, 80), new Size(395, 50));
+			Rectangle tr = new Rectangle(new Point(5, 80), new Size(width, 50));
 			g.DrawString("Start of the Tour", drawTestFont, testDrawBrush, 
 				tr, testDrawFormat);
 
-			g.DrawLine(testPen, new Point(5, 130), new Point(400, 130));
+			g.DrawLine(testPen, new Point(5, 130), new Point(5 + width, 130));
 
 			// This band is only 20 pixels high for an 18 point font; centered text may run past
 			// its edges.
-			Rectangle tr1 = new Rectangle(new Point(5, 170), new Size(395, 20));
+			Rectangle tr1 = new Rectangle(new Point(5, 170), new Size(width, 20));
 			g.DrawString("See the main features of the clock", drawDlg3Font, drawBrush, 
 				tr1, testDrawFormat);
 

@@ -268,6 +268,10 @@ namespace PrilaZo.ListClock
 			set
 			{
 				myGrid011.Font = value;
+				// Mono's grid keeps the rows' height when its font changes: rows bound anew take
+				// their height from the new font.
+				myGrid011.DataSource = null;
+				myGrid011.DataSource = scManListComp011;
 			}
 		}
 
