@@ -184,7 +184,7 @@ namespace PrilaZo.CombinedClocks
 
 		private void timerClock_Tick(object sender, EventArgs e)
 		{
-			// A null date with the clock tick type asks the manager to advance every clock to the
+			// A null date with the tick type all asks the manager to advance every clock to the
 			// current time.
 			scManager.TickClocks(Utils01.dateTimeNull, TickType.all);
 		}

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace PrilaZo.CalendarComp01
 {
 	/// <summary>
-	/// Modeless month calendar of the clock (Tools > Year Calendar). Shows the current month with
-	/// today marked; the arrows move to other months. evDlgClosed tells the clock that the window
-	/// has closed, so it can keep the window's position.
+	/// Modeless year calendar of the clock (Tools > Year Calendar). Shows the twelve months of the
+	/// current year with today marked; the arrows move a whole year. evDlgClosed tells the clock
+	/// that the window has closed, so it can keep the window's position.
 	/// </summary>
 	public class YearCaledarForm : Form
 	{

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using PrilaZo.pc;
+using PrilaZo.WorldClock;
+using PrilaZo.WorldClockMain;
 using Xunit;
 
 namespace WorldClock.Tests
@@ -78,6 +82,58 @@ namespace WorldClock.Tests
                 string dialogText;
                 Assert.False(RunChP(rgD, out dialogText));
                 Assert.Contains("trial of this copy has ended", dialogText);
+            }
+        }
+
+        [Fact]
+        public void ClockMenuShowsTheCopyUnregisteredWithItsTrialRefusesKeysAndSaysWhenNoCommentAddressIsKnown()
+        {
+            string configDir;
+            MainForm mainForm = StartupTests.StartMainForm(false, out configDir);
+            try
+            {
+                WorldClockForm clock = StartupTests.GraphicClock(mainForm);
+                RgD rgD = (RgD)mainForm.RgD;
+                List<string> texts = Dialogs.Answer(((MenuItem)ListClockTests.Field(clock, "miAbout")).PerformClick, Dialogs.Close);
+                Assert.Equal("Version 1.2.3.4\nUnregistered copy, trial started " + rgD.LocalTryRegTime.ToShortDateString(), texts[0]);
+
+                texts = Dialogs.Answer(((MenuItem)ListClockTests.Field(clock, "miRegister")).PerformClick,
+                    f => Dialogs.Click(f, "ABCD-1234-EFGH", "btnRegister"), Dialogs.Close, Dialogs.Close);
+                Assert.Contains("This copy is not registered.", texts[0]);
+                Assert.Equal("This key does not register the copy.", texts[1]);
+                Assert.False(rgD.Registered);
+
+                texts = Dialogs.Answer(((MenuItem)ListClockTests.Field(clock, "miSendComment")).PerformClick,
+                    f => Dialogs.Click(f, "A fine clock.", "btnSend"), Dialogs.Close, Dialogs.Close);
+                Assert.Equal("No feedback address is known, so the comment cannot be sent.", texts[1]);
+            }
+            finally
+            {
+                StartupTests.EndMainForm(mainForm, configDir);
+            }
+        }
+
+        [Fact]
+        public void BuyReminderShowsFirstAfterTenMinutesThenEveryThirty()
+        {
+            string configDir;
+            MainForm mainForm = StartupTests.StartMainForm(false, out configDir);
+            try
+            {
+                const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+                // minutes since the start or the last reminder, and whether the reminder shows
+                foreach (int[] step in new[] { new[] { 9, 0 }, new[] { 11, 1 }, new[] { 29, 0 }, new[] { 31, 1 } })
+                {
+                    typeof(MainForm).GetField("dtClockLast", Private).SetValue(mainForm, DateTime.Now.AddMinutes(-step[0]));
+                    typeof(MainForm).GetMethod("timerBuyPromote_Tick", Private).Invoke(mainForm, new object[] { null, EventArgs.Empty });
+                    List<Form> reminders = Application.OpenForms.OfType<BuyPromotingForm01>().ToList<Form>();
+                    Assert.Equal(step[1], reminders.Count);
+                    reminders.ForEach(f => f.Close());
+                }
+            }
+            finally
+            {
+                StartupTests.EndMainForm(mainForm, configDir);
             }
         }
 

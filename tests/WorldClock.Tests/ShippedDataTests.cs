@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using System.Drawing;
 using PrilaZo.CaseComp01.Cases;
 using PrilaZo.CaseDataSelComp01;
@@ -46,6 +47,9 @@ namespace WorldClock.Tests
                     skin16 = s;
             Assert.Equal(2, skin16.ScDesigns.Count);
             Assert.NotNull(skin16.MainDesign.VisualData.BmColorMani);
+            // the designs the tour's captions name at 16, 45 and 87
+            Assert.Equal(new[] { "Skin 017 Blue Metallic", "Skin 046 Gold Plastic", "Skin 088 Gold Metallic" },
+                new[] { 16, 45, 87 }.Select(i => ((SkinDescr)descriptors[i]).Name));
         }
     }
 }

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using PrilaZo.pc;
+using PrilaZo.TourWizardComp01;
 using PrilaZo.WorldClock;
 using PrilaZo.WorldClockMain;
 using Xunit;
@@ -50,6 +53,43 @@ namespace WorldClock.Tests
         {
             object multiClockManager = typeof(MainForm).GetField("multiClockManager", Private).GetValue(mainForm);
             return (WorldClockForm)typeof(MultiClockManager).GetField("graphicClock", Private).GetValue(multiClockManager);
+        }
+
+        [Fact]
+        public void FirstStartRefusesWrongTrialCodesStartsTheTrialWithTheRightOneAndCancelSavesNothing()
+        {
+            string configDir = NewFolder();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configDir);
+            MainForm mainForm = new MainForm();
+            try
+            {
+                // A wrong and an empty code are refused; Cancel ends the program without saving.
+                mainForm.Init(new Version(1, 2, 3, 4), false);
+                List<string> texts = Dialogs.Answer(mainForm.Show,
+                    f => Dialogs.Click(f, "12345", "btnOk"), Dialogs.Close,
+                    f => Dialogs.Click(f, "", "btnOk"), Dialogs.Close,
+                    f => Dialogs.Click(f, null, "btnCancel"), Dialogs.Close);
+                Assert.Equal(new[] { "This trial code is not valid.", "This trial code is not valid.", "Application will close" },
+                    new[] { texts[1], texts[3], texts[5] });
+                Assert.True(mainForm.IsDisposed);
+                Assert.Empty(Directory.GetFiles(configDir, "*.axp", SearchOption.AllDirectories));
+
+                // The right code starts the trial; the first help and first steps follow, then the clocks.
+                mainForm = new MainForm();
+                mainForm.Init(new Version(1, 2, 3, 4), false);
+                texts = Dialogs.Answer(mainForm.Show, f => Dialogs.Click(f, "262105", "btnOk"), Dialogs.Close, Dialogs.Close);
+                Assert.Equal(3, texts.Count);
+                RgD rgD = (RgD)mainForm.RgD;
+                Assert.Equal("262105", rgD.TryRegCode);
+                Assert.InRange(rgD.LocalTryRegTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
+                Assert.True(GraphicClock(mainForm).Visible);
+            }
+            finally
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    if (form is TourDlg) form.Close();
+                EndMainForm(mainForm, configDir);
+            }
         }
 
         [Fact]
@@ -107,10 +147,18 @@ namespace WorldClock.Tests
                 Assert.False(clock.Visible);
                 Assert.True(((NotifyIcon)typeof(MainForm).GetField("notifyIcon1", Private).GetValue(mainForm)).Visible);
 
-                // A second start sends WM_USER+1 to the running copy.
-                Message m = Message.Create(mainForm.Handle, 0x0401, IntPtr.Zero, IntPtr.Zero);
-                typeof(MainForm).GetMethod("WndProc", Private).Invoke(mainForm, new object[] { m });
-                Assert.True(clock.Visible);
+                // A second start finds the running copy by its window title, sends it WM_USER+1 and
+                // ends without clocks of its own; the running copy shows its clocks.
+                ProcessStartInfo start = new ProcessStartInfo("mono", "'" + Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "SyriTor.exe") + "'");
+                start.UseShellExecute = false;
+                Process second = Process.Start(start);
+                for (int i = 0; i < 300 && !(second.HasExited && clock.Visible); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                if (!second.HasExited) second.Kill();
+                Assert.True(second.HasExited && clock.Visible);
             }
             finally
             {

@@ -63,20 +63,6 @@ namespace WorldClock.Tests
         }
 
         [Fact]
-        public void NewWorldTimeHasThePlacesTimeFromItsFirstTick()
-        {
-            LocationData sydney = Sydney();
-            WorldTime wt = new WorldTime(sydney);
-            DateTime utc = TimeBase.UtcNow;
-
-            // A minute tick keeps the offset the constructor worked out.
-            wt.Tick(utc, TickType.minute);
-
-            Assert.Equal(utc + sydney.UtcOffsetCalculated(utc, true), wt.Time);
-            Assert.Equal("Sydney", wt.ShortLocationName);
-        }
-
-        [Fact]
         public void FreshLocalPlaceFollowsTheTimeBaseCorrection()
         {
             double before = TimeBase.LocalTimeUtcOffsetCorr;

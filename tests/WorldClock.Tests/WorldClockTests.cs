@@ -150,6 +150,71 @@ namespace WorldClock.Tests
             }
         }
 
+        // Clicks the calendar's arrow button, found with HitTest in the calendar's title row.
+        static void ClickArrow(MonthCalendar calendar, MonthCalendar.HitArea button)
+        {
+            for (int x = 0; x < calendar.Width; x++)
+                for (int y = 0; y < 30; y++)
+                    if (calendar.HitTest(x, y).HitArea == button)
+                    {
+                        MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                        typeof(Control).GetMethod("OnMouseDown", Any).Invoke(calendar, new object[] { e });
+                        typeof(Control).GetMethod("OnMouseUp", Any).Invoke(calendar, new object[] { e });
+                        return;
+                    }
+            throw new InvalidOperationException(button.ToString());
+        }
+
+        [Fact]
+        public void CalendarsShowTodayAndTheirArrowsMoveAMonthOrAYear()
+        {
+            WorkFolder work = new WorkFolder();
+            WorldClockForm clock = OpenGraphicClock(work, new MainDoc());
+            try
+            {
+                // Tools > Month Calendar: this month, today marked.
+                DateTime today = DateTime.Today, month = new DateTime(today.Year, today.Month, 1);
+                ((MenuItem)ListClockTests.Field(clock, "miMonthCalendar")).PerformClick();
+                Form monthDlg = (Form)ListClockTests.Field(clock, "monthCalendarDlg");
+                MonthCalendar calendar = (MonthCalendar)ListClockTests.Field(monthDlg, "monthCalendar1");
+                Assert.True(monthDlg.Visible);
+                Assert.Equal(today, calendar.TodayDate);
+                Assert.Equal(today, calendar.SelectionStart);
+                Assert.Equal(month, calendar.GetDisplayRange(true).Start);
+                ClickArrow(calendar, MonthCalendar.HitArea.NextMonthButton);
+                Assert.Equal(month.AddMonths(1), calendar.GetDisplayRange(true).Start);
+                ClickArrow(calendar, MonthCalendar.HitArea.PrevMonthButton);
+                ClickArrow(calendar, MonthCalendar.HitArea.PrevMonthButton);
+                Assert.Equal(month.AddMonths(-1), calendar.GetDisplayRange(true).Start);
+
+                // Tools > Year Calendar: the twelve months of this year, today marked; the arrows move a year.
+                ((MenuItem)ListClockTests.Field(clock, "miYearCalendar")).PerformClick();
+                Form yearDlg = (Form)ListClockTests.Field(clock, "yearCalendarDlg");
+                calendar = (MonthCalendar)ListClockTests.Field(yearDlg, "monthCalendar1");
+                Assert.Equal(today, calendar.SelectionStart);
+                Assert.Equal(new DateTime(today.Year, 1, 1), calendar.GetDisplayRange(true).Start);
+                Assert.Equal(new DateTime(today.Year, 12, 31), calendar.GetDisplayRange(true).End);
+                ClickArrow(calendar, MonthCalendar.HitArea.NextMonthButton);
+                Assert.Equal(new DateTime(today.Year + 1, 1, 1), calendar.GetDisplayRange(true).Start);
+                ClickArrow(calendar, MonthCalendar.HitArea.PrevMonthButton);
+                ClickArrow(calendar, MonthCalendar.HitArea.PrevMonthButton);
+                Assert.Equal(new DateTime(today.Year - 1, 1, 1), calendar.GetDisplayRange(true).Start);
+
+                // Closed, each leaves its place with the clock.
+                monthDlg.Location = new Point(30, 40);
+                monthDlg.Close();
+                yearDlg.Close();
+                Assert.Equal(new Point(30, 40), ((DataDoc)clock.Doc).MonthCalendarStartPosition);
+                Assert.Null(ListClockTests.Field(clock, "yearCalendarDlg"));
+            }
+            finally
+            {
+                clock.Close();
+                clock.Dispose();
+                Directory.Delete(work.Dir, true);
+            }
+        }
+
         [Fact]
         public void RightButtonDownOnAClockReachesTheWindowAndSelectsThatClockForItsMenu()
         {

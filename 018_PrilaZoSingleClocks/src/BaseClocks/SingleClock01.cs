@@ -330,7 +330,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
                 #endregion setup background bitmap
             }
 
-            // The face is drawn live for every clock type except none, whether or not a background
+            // The face is drawn live for every clock type except Digital, whether or not a background
             // picture is used.
             if (clockVisualData == null) return;
             if (clockType != Uni.ClockType.Digital)
