@@ -79,27 +79,10 @@ namespace WorldClock.Tests
             return Array.ConvertAll(menus.MenuKeys(menu), key => key.Location);
         }
 
-        // Runs the action while a timer closes the modal dialog it opens; true when there was one.
+        // Runs the action; true when it opened a modal dialog, which is closed.
         static bool ClosesModal(Action action)
         {
-            bool closed = false;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                    if (form.Modal && form.Visible && !closed)
-                    {
-                        closed = true;
-                        form.Close();
-                        return;
-                    }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
-            timer.Dispose();
-            return closed;
+            return Dialogs.Answer(action, Dialogs.Close).Count == 1;
         }
 
         [Fact]
@@ -166,7 +149,7 @@ namespace WorldClock.Tests
                 Call(panel, "btnUp_Click");
                 Assert.Equal(new[] { "Tokyo", "Berlin" }, Places(menus, LocationMenuId.menu01));
                 // Only the moved place stays selected, so Up and Down go on working.
-                Assert.Equal(1, list.SelectedIndices.Count);
+                Assert.Single(list.SelectedIndices);
                 Assert.Equal(0, list.SelectedIndex);
                 list.ClearSelected();
                 list.SelectedIndex = 1;

@@ -14,27 +14,12 @@ namespace WorldClock.Tests
 {
     public class RegistrationTests
     {
-        // Runs ChP; a dialog it opens is closed from a timer, and its text is handed back.
+        // Runs ChP; a dialog it opens is closed, and its text is handed back.
         static bool RunChP(RgD rgD, out string dialogText)
         {
-            string text = null;
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                Form form = null;
-                foreach (Form f in Application.OpenForms) if (f.Modal) form = f;
-                if (form == null) return;
-                text = "";
-                foreach (Control c in form.Controls) text += c.Text + " ";
-                form.Close();
-            };
-            timer.Start();
-            bool clearClocks = false;
-            bool result = rgD.ChP(ref clearClocks, false);
-            timer.Stop();
-            timer.Dispose();
-            dialogText = text;
+            bool clearClocks = false, result = false;
+            List<string> texts = Dialogs.Answer(() => result = rgD.ChP(ref clearClocks, false), Dialogs.Close);
+            dialogText = texts.Count == 0 ? null : texts[0];
             return result;
         }
 
