@@ -126,7 +126,7 @@ namespace PrilaZo.Design01.VisualDatas
 		public ColorManiVisualData(){}
 		public ColorManiVisualData(ColorManiVisualData cmv) : base(cmv)
 		{
-			bmColorMani						= cmv.bmColorMani.Copy();
+			bmColorMani						= cmv.bmColorMani != null ? cmv.bmColorMani.Copy() : null;
 			useParentFilter					= cmv.useParentFilter;
 		}
 
@@ -134,7 +134,8 @@ namespace PrilaZo.Design01.VisualDatas
 		{
 			base.SetData(cmv);
 
-			bmColorMani.SetData(cmv.bmColorMani);
+			if(bmColorMani != null)
+				bmColorMani.SetData(cmv.bmColorMani);
 			useParentFilter						= cmv.useParentFilter;
 
 			if(bmColorMani != null)
@@ -160,7 +161,8 @@ namespace PrilaZo.Design01.VisualDatas
 		{
 			base.Reset();
 
-			bmColorMani.Reset();
+			if(bmColorMani != null)
+				bmColorMani.Reset();
 			useParentFilter					= false;
 
 			if(bmColorMani != null)
@@ -181,6 +183,7 @@ namespace PrilaZo.Design01.VisualDatas
 
 		public override void SetColorManiValues(ColorManipulator cm)
 		{
+			if(bmColorMani != null)
 				bmColorMani.SetData(cm);
 
 			if(bmColorMani != null)
