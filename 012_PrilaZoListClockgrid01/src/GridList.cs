@@ -191,7 +191,7 @@ namespace PrilaZo.ListClock.grid01
 		{
 			get
 			{
-				return true;
+				return false;
             }
         }
 
@@ -199,7 +199,7 @@ namespace PrilaZo.ListClock.grid01
 		{
 			get
 			{
-				return true;
+				return false;
 			}
 		}
 
