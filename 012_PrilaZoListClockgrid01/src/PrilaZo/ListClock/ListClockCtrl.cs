@@ -673,10 +673,9 @@ namespace PrilaZo.ListClock
 
 		private void SendSelectionChanged()
 		{
-			// An empty collection reports null. Otherwise the current row is used as-is, with no
-			// range check.
+			// An empty collection, or a current row outside the list, reports null.
 			if(evSelectedClockChanged != null)
-				if(((SingleClockCollection) scManager).Count != 0)
+				if(myGrid011.CurrentCell.RowNumber >= 0 && myGrid011.CurrentCell.RowNumber < ((SingleClockCollection) scManager).Count)
 					evSelectedClockChanged(((SingleClockCollection) scManager)[myGrid011.CurrentCell.RowNumber]);
 				else
 					evSelectedClockChanged(null);
