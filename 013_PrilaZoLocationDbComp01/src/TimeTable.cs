@@ -108,10 +108,8 @@ namespace PrilaZo.LocationDbComp01 {
 
 		public static TimeTable Synchronized(TimeTable table) {
 			TimeTable synchronizedTable = new TimeTable();
-			// Hashtable.Synchronized returns a wrapper type that is not a HashtableX, so this cast
-			// cannot succeed and throws InvalidCastException; the cast through object only lets it
-			// compile.
-			synchronizedTable._innerCollection = (HashtableX)(object)Hashtable.Synchronized(table._innerCollection);
+			// The wrapper is a HashtableX that shares the source's entries and locks on its SyncRoot.
+			synchronizedTable._innerCollection = new SyncHashtableX(table._innerCollection);
 			return synchronizedTable;
 		}
 
@@ -416,12 +414,12 @@ namespace PrilaZo.LocationDbComp01 {
 			/// The new modifier hides the protected base member with a public one of the same name
 			/// so the outer class can reach it.
 			/// </summary>
-			public new IComparer comparer {
+			public new virtual IComparer comparer {
 				get { return base.comparer; }
 				set { base.comparer = value; }
 			}
 
-			public new IHashCodeProvider hcp {
+			public new virtual IHashCodeProvider hcp {
 				get { return base.hcp; }
 				set { base.hcp = value; }
 			}
@@ -452,6 +450,47 @@ namespace PrilaZo.LocationDbComp01 {
 			// Returns:
 			//     true if item and key are equal; otherwise, false.
 			public new virtual bool KeyEquals(object item, object key) { return base.KeyEquals(item, key); }
+		}
+
+		/// <summary>
+		/// HashtableX that forwards every member to a hosted HashtableX, locking on its SyncRoot.
+		/// </summary>
+		private class SyncHashtableX : HashtableX, IEnumerable {
+			private HashtableX _table;
+			public SyncHashtableX(HashtableX table) { _table = table; }
+			public override int Count { get { return _table.Count; } }
+			public override bool IsFixedSize { get { return _table.IsFixedSize; } }
+			public override bool IsReadOnly { get { return _table.IsReadOnly; } }
+			public override bool IsSynchronized { get { return true; } }
+			public override object SyncRoot { get { return _table.SyncRoot; } }
+			public override ICollection Keys { get { lock (_table.SyncRoot) return _table.Keys; } }
+			public override ICollection Values { get { lock (_table.SyncRoot) return _table.Values; } }
+			public override object this[object key] {
+				get { return _table[key]; }
+				set { lock (_table.SyncRoot) _table[key] = value; }
+			}
+			public override IComparer comparer {
+				get { return _table.comparer; }
+				set { lock (_table.SyncRoot) _table.comparer = value; }
+			}
+			public override IHashCodeProvider hcp {
+				get { return _table.hcp; }
+				set { lock (_table.SyncRoot) _table.hcp = value; }
+			}
+			public override void Add(object key, object value) { lock (_table.SyncRoot) _table.Add(key, value); }
+			public override void Clear() { lock (_table.SyncRoot) _table.Clear(); }
+			public override object Clone() { lock (_table.SyncRoot) return _table.Clone(); }
+			public override bool Contains(object key) { return _table.Contains(key); }
+			public override bool ContainsKey(object key) { return _table.ContainsKey(key); }
+			public override bool ContainsValue(object value) { lock (_table.SyncRoot) return _table.ContainsValue(value); }
+			public override void CopyTo(Array array, int arrayIndex) { lock (_table.SyncRoot) _table.CopyTo(array, arrayIndex); }
+			public override IDictionaryEnumerator GetEnumerator() { return _table.GetEnumerator(); }
+			IEnumerator IEnumerable.GetEnumerator() { return ((IEnumerable)_table).GetEnumerator(); }
+			public override void Remove(object key) { lock (_table.SyncRoot) _table.Remove(key); }
+			public override void GetObjectData(SerializationInfo info, StreamingContext context) { lock (_table.SyncRoot) _table.GetObjectData(info, context); }
+			public override void OnDeserialization(object sender) { _table.OnDeserialization(sender); }
+			public override int GetHash(object key) { return _table.GetHash(key); }
+			public override bool KeyEquals(object item, object key) { return _table.KeyEquals(item, key); }
 		}
 	}
 }
