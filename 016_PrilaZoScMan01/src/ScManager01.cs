@@ -343,6 +343,7 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
  		newSc.ScProp.ClockName = clockName;
 		newSc.ScProp.DateSize = dateSize;
 		newSc.ScProp.DateFormat = dateFormat;
+		newSc.ScProp.ShowDayOfWeek = showDayOfWeek;
 		newSc.ScProp.ShowClockName = showClockName;
 
 		// 4.
