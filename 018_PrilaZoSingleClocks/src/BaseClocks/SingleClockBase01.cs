@@ -134,6 +134,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
             evInvalidate = sc01A.evInvalidate;
 
             evRefClock = sc01A.evRefClock;
+            evInvalidateLocation = sc01A.evInvalidateLocation;
 
             evLocationChanged = sc01A.evLocationChanged;
             evClockChanged = sc01A.evClockChanged;
