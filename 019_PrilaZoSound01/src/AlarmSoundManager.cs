@@ -194,6 +194,9 @@ namespace PrilaZo.Sound01
 		{
 			if(alarmDescriptor != null)
 			{
+				bkSpech = soundDescriptor.UseSpeech;
+				bkPause = soundDescriptor.SingleAlarmPauseTime;
+				bkBeepType = soundDescriptor.BeepType;
 				alarmSound.SingleTest = true;
 				AddAlarmDirect(alarmDescriptor);
 			}
