@@ -1070,6 +1070,7 @@ namespace PrilaZo.WorldClock
 		}
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			// Open tool dialogs follow the clock's visibility, so they hide and reappear with it.
 			HideAllDialogs(Visible);
 		}
