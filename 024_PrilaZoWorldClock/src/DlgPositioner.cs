@@ -22,6 +22,7 @@ namespace PrilaZo.WorldClock
 
 			Screen scr = Screen.FromControl(this.wcForm);
 			this.workingArea = scr.WorkingArea;
+			this.wcBounds.Offset(-this.workingArea.X, -this.workingArea.Y);
 
 			bool testSouth = false;
 			bool testNorth = false;
@@ -115,6 +116,7 @@ namespace PrilaZo.WorldClock
 				pos.Y = this.workingArea.Height - rect.Height - yDist;
 			}
 
+			pos.Offset(this.workingArea.X, this.workingArea.Y);
 			return pos;
 		}
 
