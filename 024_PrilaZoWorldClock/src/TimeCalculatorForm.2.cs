@@ -24,9 +24,10 @@ namespace PrilaZo.WorldClock {
 			this.LoadData();
 			this.LoadDsnData();
 			if (this.dataDocLoaded) {
-				if (this.dataDoc.PrimaryMonitorSize == System.Windows.Forms.Screen.FromControl(this).WorkingArea.Size)
+				if (this.dataDoc.PrimaryMonitorSize == System.Windows.Forms.Screen.FromControl(this).WorkingArea.Size) {
+					this.Location = this.dataDoc.StartPositon;
 					this.Size = this.dataDoc.StartSize;
-				else
+				} else
 					this.ReInitDlgStartPositions();
 			}
 		}
