@@ -338,7 +338,7 @@ public class WorldClockFormBase : ClockBaseForm
     /// <summary>
     /// The popup is placed 10 px up and left of the pointer so it covers it. Near the left or top
     /// edge it shifts so its far side overlaps the pointer by 13 px, then it is clamped to the
-    /// working-area size. With pos (500,300) and client (50,50) it lands at (490,290).
+    /// working area. With pos (500,300) and client (50,50) it lands at (490,290).
     /// </summary>
     private void SetCornerFormPostion(Drawing.Point pos, int clientX, int clientY)
     {
@@ -351,16 +351,16 @@ public class WorldClockFormBase : ClockBaseForm
 
 
         // monitor
-        Drawing.Size sizeScreen = Screen.FromControl(this).WorkingArea.Size;
-        if (nX+cornerForm.Width > sizeScreen.Width)
-            nX -= (nX+cornerForm.Width-sizeScreen.Width);
-        if (nX<0)
-            nX = 0;
+        Drawing.Rectangle workingArea = Screen.FromControl(this).WorkingArea;
+        if (nX+cornerForm.Width > workingArea.Right)
+            nX -= (nX+cornerForm.Width-workingArea.Right);
+        if (nX<workingArea.X)
+            nX = workingArea.X;
         
-        if (nY+cornerForm.Height > sizeScreen.Height)
-            nY -= (nY+cornerForm.Height-sizeScreen.Height);
-        if (nY<0)
-            nY = 0;
+        if (nY+cornerForm.Height > workingArea.Bottom)
+            nY -= (nY+cornerForm.Height-workingArea.Bottom);
+        if (nY<workingArea.Y)
+            nY = workingArea.Y;
 
         cornerForm.Location = new Drawing.Point(nX, nY);
     }
