@@ -89,6 +89,10 @@ namespace WorldClock.Tests
                 scm.ExchangeClocks("c1", "Home");
                 Assert.Equal(new[] { "Home", "c1" }, Names(scm));
                 Assert.True(cc.Controls.GetChildIndex(home) < cc.Controls.GetChildIndex(c1));
+
+                // A clock added after the day of the week was switched off does not show it either.
+                cc.ScManagerIntern.ShowDayOfWeek = false;
+                Assert.False(scm.AddClock("c5", SingleClockTypes.main).ScProp.ShowDayOfWeek);
             }
         }
     }
