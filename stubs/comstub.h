@@ -1,5 +1,5 @@
 /*
- * Stands in for the native COM speech/MCI component behind 002 (see ole32.c): what
+ * Stands in for the native COM speech/MCI component behind CppSpeechComp01_iop (see ole32.c): what
  * ole32.c, speech.c and mci.c share.
  */
 #ifndef STUBS_COMSTUB_H
@@ -34,7 +34,7 @@ typedef struct {
 
 /* What both coclasses start with. Mono takes the first field as the pointer to the
    interface's table of functions: IUnknown's three, IDispatch's four, then the
-   interface's methods in the order 002 declares them, each answering an HRESULT. */
+   interface's methods in the order CppSpeechComp01_iop declares them, each answering an HRESULT. */
 struct com_object {
 	const void *const *vtable;
 	int refs;

@@ -3,7 +3,7 @@
  * DllImport("Kernel32.dll") from the program's folder). Only the function the program calls:
  *
  *   Beep(frequency, duration)
- *       019 BeepMain sounds the PC speaker on its worker thread. These machines have no
+ *       BeepMain sounds the PC speaker on its worker thread. These machines have no
  *       sound device: the stand-in takes the tone's duration, silently, and succeeds.
  */
 #include <errno.h>

@@ -1,7 +1,7 @@
 /*
- * Stands in for the native component's MCI coclass CMCIClsClass (interface IMCICls, 002
+ * Stands in for the native component's MCI coclass CMCIClsClass (interface IMCICls,
  * CppSpeechComp01_iop.cs), part of libole32.so (see ole32.c). Only the methods the
- * program calls (019 MCIMain):
+ * program calls (MCIMain):
  *
  *   Open(fileName)  opens a .wav file (relative to the current folder; `\` separates
  *                   folders as on Windows). Fails when it is missing or not a .wav file.

@@ -1,6 +1,6 @@
 /*
  * Stands in for Windows' ole32.dll CoCreateInstance and for the native COM component
- * behind 002 (CppSpeechComp01_iop.cs), which is not in the repository. Built, with
+ * behind CppSpeechComp01_iop.cs, which is not in the repository. Built, with
  * speech.c, mci.c and postmessage.c, as libole32.so; Mono looks for it on LD_LIBRARY_PATH
  * when the program does `new` of a [ComImport] class.
  *

@@ -1,7 +1,7 @@
 /*
  * Stands in for the native component's speech coclass CSpeechClsClass (interface
- * ISpeechCls, 002 CppSpeechComp01_iop.cs), part of libole32.so (see ole32.c). Only the
- * methods the program calls (019 SpeechMain, 023 MainForm):
+ * ISpeechCls, CppSpeechComp01_iop.cs), part of libole32.so (see ole32.c). Only the
+ * methods the program calls (SpeechMain, MainForm):
  *
  *   Init(hwnd)         binds to the window that gets WM_USER when a speech has ended.
  *   Speek(text)        asynchronous: speaks the text with espeak-ng at the rate and volume

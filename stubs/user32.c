@@ -3,14 +3,14 @@
  * DllImport("user32.dll") from the program's folder). Only the functions the program calls:
  *
  *   GetDesktopWindow, GetWindow (GW_CHILD, GW_HWNDNEXT), GetWindowText
- *       011 MainCls walks the display's top-level windows to find a running copy by title.
+ *       MainCls walks the display's top-level windows to find a running copy by title.
  *   SendMessage
- *       011 MainCls sends WM_USER+1 to the running copy (another process); 024
- *       WorldClockFormBase, 012 ListClockCtrl and 014 LocationSelector send mouse messages
- *       to their own controls; 018 SingleClock and 008 CombinedClock pass theirs on to
+ *       MainCls sends WM_USER+1 to the running copy (another process);
+ *       WorldClockFormBase, ListClockCtrl and LocationSelector send mouse messages
+ *       to their own controls; SingleClock and CombinedClock pass theirs on to
  *       their parent.
  *   ShowWindow (SW_RESTORE)
- *       023 MultiClockManager and 024 ListClockForm restore a minimised window.
+ *       MultiClockManager and ListClockForm restore a minimised window.
  *
  * A window handle here is an X window id, as Mono's Windows Forms uses for Control.Handle.
  * The desktop window is the X root window; the top-level windows are its children, and a

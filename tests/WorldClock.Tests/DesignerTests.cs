@@ -14,7 +14,7 @@ using Xunit;
 namespace WorldClock.Tests
 {
     /// <summary>
-    /// The graphic clock's Design dialog (001) on a real clock window, with the shipped skins.
+    /// The graphic clock's Design dialog (PrilaZo.Designer) on a real clock window, with the shipped skins.
     /// </summary>
     public class DesignerTests
     {
