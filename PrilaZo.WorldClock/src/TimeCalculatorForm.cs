@@ -1,292 +1,187 @@
-using System;
-using System.Drawing;
-using System.ComponentModel;
-using System.Windows.Forms;
-using PrilaZo.Interf02;
-using PrilaZo.InterfSc;
-using PrilaZo.CombinedClocks;
-using PrilaZo.DesignerListClock;
-using PrilaZo.OptionsComp01.Alarm;
+namespace PrilaZo.WorldClock {
+	using PrilaZo.CombinedClocks;
+	using PrilaZo.InterfSc;
+	using System;
+	using System.Drawing;
+	using System.ComponentModel;
+	using System.Windows.Forms;
+	using System.IO;
+	using System.Runtime.Serialization.Formatters.Binary;
 
-namespace PrilaZo.WorldClock
-{
-[Serializable]
-public class TimeCalculatorDoc
-{
-	private Point startPosition;
-	private Size startSize;
-	private Size primaryMonitorSize;
-	private Point timerDlgStartPosition;
-	private Point dsnStartPosition;
-
-    public Size StartSize
-    {
-        get {return startSize;}
-        set {startSize = value;}
-    }
-    public Size PrimaryMonitorSize
-    {
-        get {return primaryMonitorSize;}
-        set {primaryMonitorSize = value;}
-    }
-
-    public Point DsnStartPosition
-	{
-	    get{return dsnStartPosition;}
-	    set{dsnStartPosition = value;}
-	}
-
-    public Point TimerDlgStartPosition
-	{
-	    get{return timerDlgStartPosition;}
-	    set{timerDlgStartPosition = value;}
-	}
-
-    public Point StartPositon
-	{
-	    get{return startPosition;}
-	    set{startPosition = value;}
-	}
-}
-
-public class TimeCalculatorFormBase : System.Windows.Forms.Form, PrilaZo.InterfSc.IGridClockFormDesign
-{
-        protected DlgPositioner dlgPositioner;
-    protected TimeCalculatorCtrl timeCalculatorCtrl;
-    System.Windows.Forms.MenuItem miDesigns;
-    System.Windows.Forms.ContextMenu contextMenu;
-	private System.Windows.Forms.MenuItem miSetAlarm;
-	protected ListClockDsnDoc dsnDoc;
-	protected TimeCalculatorDoc dataDoc;
-	private System.ComponentModel.Container components = null;
-
-    protected IMain main;
-	protected IMainForm mainForm;
-    ISingleClock selectedSingleClock;
-    protected bool dataDocLoaded = false;                                                   // wegen OnLocationChanged
-	protected ListClockDesigner dsnDlg;
-	protected AlarmDlg alarmDlg;
-
-	public TimeCalculatorFormBase( IMain main, IMainForm mainForm )
-	{
-        this.main = main;
-        this.mainForm = mainForm;
-        InitializeComponent();
-
-        dataDoc = new TimeCalculatorDoc();
-            dlgPositioner = new DlgPositioner( this );
-        dsnDoc = new ListClockDsnDoc( CombinedClockIntern.GridClockDesign, this, CombinedClockIntern.GridClock );        // in Init() wird DesignName definiert
-        timeCalculatorCtrl.evRightClick += new ListCombinedClockBase.DelRightClick( listCombinedClock1_evRightClick );
-	}
-
-	protected override void Dispose( bool disposing )
-	{
-		if( disposing )
-		{
-			if (components != null)
-			{
-				components.Dispose();
+	public class TimeCalculatorForm : TimeCalculatorFormBase, PrilaZo.InterfSc.IMain {
+		private PrilaZo.InterfSc.IScManager clockScManager;
+		private string selClockName;
+		protected bool clocksChanged;
+		private System.ComponentModel.IContainer components = null;
+		/// <summary>
+		/// Initialisieren
+		/// </summary>
+		public TimeCalculatorForm(PrilaZo.InterfSc.IScManager clockScManager, string selClockName, PrilaZo.InterfSc.IMain main, PrilaZo.InterfSc.IMainForm mainForm) : base(main, mainForm) {
+			this.clockScManager = clockScManager;
+			this.selClockName = selClockName;
+			this.dataDoc = new TimeCalculatorDoc();
+			this.InitializeComponent();
+			this.LoadData();
+			this.LoadDsnData();
+			if (this.dataDocLoaded) {
+				if (this.dataDoc.PrimaryMonitorSize == System.Windows.Forms.Screen.FromControl(this).WorkingArea.Size) {
+					this.Location = this.dataDoc.StartPositon;
+					this.Size = this.dataDoc.StartSize;
+				} else
+					this.ReInitDlgStartPositions();
 			}
 		}
-		base.Dispose( disposing );
+		protected override void Dispose( bool disposing ) {
+			if( disposing ) {
+				if(components != null)
+					components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+		private void InitializeComponent() {
+			this.timeCalculatorCtrl.Name = "timeCalculatorCtrl";
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.BackColor = System.Drawing.SystemColors.Control;
+			this.ClientSize = new System.Drawing.Size(440, 382);
+			this.MinimizeBox = false;
+			this.Name = "TimeCalculatorForm";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.Text = "PrilaZo.WorldClock";
+		}
+		public PrilaZo.InterfSc.ClockModels ClockModel {get {return PrilaZo.InterfSc.ClockModels.TimeCalculator;}}
+		private string DataFileName { get {if (main is WorldClockForm) return "opdataTimeClcGr01.oda"; else return "opdataTimeClcLi01.oda";}}
+		private string DsnDataFileName { get {if (main is WorldClockForm) return "DsnDataTimeClcGr01.oda"; else return "DsnDataTimeClcLi01.oda";}}
+		public PrilaZo.InterfSc.IDataDoc Doc {get {throw new System.NotImplementedException("IDataDoc not implemented in TimeCalculator");}}
+		protected override void OnLoad(System.EventArgs e) {
+			base.OnLoad(e);
+			if (!this.AddSingleClocksAfterLoad()) this.timeCalculatorCtrl.ScManager.AddClock("Clock01", PrilaZo.Uni.SingleClockTypes.text);
+			this.timeCalculatorCtrl.SelectClock(selClockName);
+			this.CombinedClockIntern.evClocksChanged +=new EventHandler(this.CombinedClockIntern_evClocksChanged);
+			this.main.evClocksChanged +=new EventHandler(this.main_evClocksChanged);
+		}
+		/// <summary>
+		/// Clock
+		/// </summary>
+		protected override PrilaZo.CombinedClocks.TimeCalculatorCtrl CombinedClockIntern {get {return this.timeCalculatorCtrl;}}
+		public PrilaZo.InterfSc.ICombinedClock CombinedClock {get {return this.timeCalculatorCtrl;}}
+		public void Init(PrilaZo.ScMan01.ScManager01 scManager) {this.timeCalculatorCtrl.Init(scManager);}
+		/// <summary>
+		/// Daten speichern
+		/// </summary>
+		private void SaveData() {
+			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnSave);
+			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Create);
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
+			formatter.Serialize(stream, this.dataDoc);
+			stream.Close();
+		}
+		private void LoadData() {
+			string path01 = mainForm.GetWorkPath(this.DataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnLoad);
+			if (path01 == null) return;
+			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
+			this.dataDoc = (TimeCalculatorDoc) formatter.Deserialize(stream);
+			stream.Close();
+			this.dataDocLoaded = true;
+		}
+		protected bool LoadClocks() {
+			if (this.clockScManager == null) return false;
+			this.timeCalculatorCtrl.ScManager.Clear();
+			int[] ids01 = new int[this.clockScManager.Count]; // Neue
+			PrilaZo.InterfSc.ISingleClock[] sc01 = new PrilaZo.InterfSc.ISingleClock[this.clockScManager.Count];
+			int index01 = 0;
+			int id01 = -1;
+			foreach (PrilaZo.InterfSc.ISingleClock sc in this.clockScManager) {
+				sc01[index01] = this.timeCalculatorCtrl.ScManager.AddClock(sc.ScProp.ClockName, PrilaZo.Uni.SingleClockTypes.text, true, out id01);
+				sc01[index01].ScProp.Clock24 = sc.ScProp.Clock24;
+				sc01[index01].ScProp.DateFormat = sc.ScProp.DateFormat;
+				sc01[index01].ScProp.DateSize = PrilaZo.Uni.DateSize.Big;
+				sc01[index01].ScProp.ShowDayOfWeek = true;
+				sc01[index01].ScProp.ShowSecondsDigi = false;
+				sc01[index01].LocationData = sc.LocationData.Copy();
+				DateTime cTime = sc01[index01].DateTimeUtc;
+				sc01[index01].DateTimeUtc = new DateTime(cTime.Year, cTime.Month, cTime.Day, cTime.Hour, cTime.Minute, 0, 0);
+				ids01[index01 ++] = id01;
+			}
+			this.timeCalculatorCtrl.ScManager.UpdateAddedClocks(sc01, ids01);
+			return true;
+		}
+		private bool AddSingleClocksAfterLoad() {
+			return this.LoadClocks();
+		}
+		protected override void OnSizeChanged(System.EventArgs e) {
+			base.OnSizeChanged(e);
+			if (this.evDlgSizeChanged != null) this.evDlgSizeChanged(this, EventArgs.Empty);
+		}
+		protected override void OnClosed(System.EventArgs e) {
+			base.OnClosed(e);
+			if (this.dsnDlg != null) {
+				this.dsnDlg.Close();
+			}
+			if (this.alarmDlg != null) {
+				this.alarmDlg.Close();
+			}
+			this.dataDoc.PrimaryMonitorSize = System.Windows.Forms.Screen.FromControl(this).WorkingArea.Size;
+			this.dataDoc.StartPositon = this.Location;
+			this.dataDoc.StartSize = this.Size;
+			this.SaveData();
+			this.SaveDsnData();
+			if (this.evDlgClosed != null) this.evDlgClosed(this, EventArgs.Empty);
+		}
+		/// <summary>
+		/// Dialog
+		/// </summary>
+		private void SaveDsnData() {
+			this.dsnDoc.UpdateGridColumns(this.CombinedClockIntern.GridClock);
+			string path01 = this.mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnSave);
+			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Create);
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
+			formatter.Serialize(stream, this.dsnDoc);
+			stream.Close();
+		}
+		private void LoadDsnData() {
+			string path01 = mainForm.GetWorkPath(DsnDataFileName, PrilaZo.InterfSc.EnFileLoadSave.EnLoad);
+			if (path01 == null) return;
+			System.IO.Stream stream = System.IO.File.Open(path01, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =  new BinaryFormatter();
+			this.dsnDoc = (ListClockDsnDoc) formatter.Deserialize(stream);
+			stream.Close();
+			this.dsnDoc.InitAfterLoad(this.CombinedClockIntern.GridClockDesign, this, this.CombinedClockIntern.GridClock);
+		}
+		/// <summary>
+		/// Events
+		/// </summary>
+		public event System.EventHandler evDlgClosed;
+		public event System.EventHandler evDlgSizeChanged;
+		/// <summary>
+		/// IMain
+		/// </summary>
+		PrilaZo.InterfSc.ICase PrilaZo.InterfSc.IMain.Case {get {return null;}}
+		public System.Drawing.Size CloseButtonDist {get {return new System.Drawing.Size();} set{}}
+		public bool CloseButtonOnBorder {get {return false;} set{}}
+		public void MakeNewCase(int cddIndex, int matrialNameIndex) {}
+		public event System.EventHandler evClocksChanged;
+		private void CombinedClockIntern_evClocksChanged(object sender, System.EventArgs e) {
+			if (this.evClocksChanged != null) this.evClocksChanged(sender, EventArgs.Empty);
+		}
+		private void main_evClocksChanged(object sender, System.EventArgs e) {
+			this.clocksChanged = true;
+		}
+		protected override void OnActivated(System.EventArgs e) {
+			base.OnActivated(e);
+			if (this.clocksChanged) {
+				this.clocksChanged = false;
+				this.LoadClocks();
+			}
+		}
+		public PrilaZo.InterfSc.IGridClockDesign GridClockDesign {
+			get {throw new System.NotImplementedException("In TimeCalculatorForm is GridClockDesign not implemented");}
+		}
+		public System.Windows.Forms.DataGridTableStyle GridTableStyle {
+			get {throw new System.NotImplementedException("In Time Calculator is GridTableStyle not implemented");}
+		}
+		double PrilaZo.InterfSc.IMain.Opacity {get {return base.Opacity;} set {base.Opacity = value;}}
+		bool PrilaZo.InterfSc.IMain.TopMost {get {return base.TopMost;} set {base.TopMost = value;}}
 	}
-
-	#region Windows Form Designer generated code
-	private void InitializeComponent()
-	{
-        this.timeCalculatorCtrl = new PrilaZo.CombinedClocks.TimeCalculatorCtrl();
-        this.miDesigns = new System.Windows.Forms.MenuItem();
-        this.contextMenu = new System.Windows.Forms.ContextMenu();
-        this.miSetAlarm = new System.Windows.Forms.MenuItem();
-        this.SuspendLayout();
-        // 
-        // timeCalculatorCtrl
-        // 
-        this.timeCalculatorCtrl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                    | System.Windows.Forms.AnchorStyles.Left)
-                    | System.Windows.Forms.AnchorStyles.Right)));
-        this.timeCalculatorCtrl.BackColor = System.Drawing.SystemColors.Control;
-        this.timeCalculatorCtrl.ClocksInLine = 0;
-        this.timeCalculatorCtrl.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.World, ((byte)(0)));
-        this.timeCalculatorCtrl.GlobalUpdateSeconds = true;
-        this.timeCalculatorCtrl.Location = new System.Drawing.Point(0, 0);
-        this.timeCalculatorCtrl.Name = "timeCalculatorCtrl";
-        this.timeCalculatorCtrl.Size = new System.Drawing.Size(432, 224);
-        this.timeCalculatorCtrl.TabIndex = 0;
-        this.timeCalculatorCtrl.UseBackgroundMarker = false;
-        this.timeCalculatorCtrl.UseBackgroundPic = false;
-        // 
-        // miDesigns
-        // 
-        this.miDesigns.Index = 0;
-        this.miDesigns.Text = "Settings";
-        this.miDesigns.Click += new System.EventHandler(this.miDesigns_Click_1);
-        // 
-        // contextMenu
-        // 
-        this.contextMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                    this.miDesigns,
-                    this.miSetAlarm});
-        this.contextMenu.Popup += new System.EventHandler(this.contextMenu_Popup);
-        // 
-        // miSetAlarm
-        // 
-        this.miSetAlarm.Index = 1;
-        this.miSetAlarm.Text = "Set Alarm";
-        this.miSetAlarm.Click += new System.EventHandler(this.miSetAlarm_Click);
-        // 
-        // TimeCalculatorFormBase
-        // 
-        this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-        this.ClientSize = new System.Drawing.Size(440, 238);
-        this.Controls.Add(this.timeCalculatorCtrl);
-        this.Name = "TimeCalculatorFormBase";
-        this.Text = "TimeCalculatorFormBase";
-        this.ResumeLayout(false);
-	}
-	#endregion
-
-	protected override void OnLoad( EventArgs e )
-	{
-		base.OnLoad( e );
-	}
-
-    protected virtual TimeCalculatorCtrl CombinedClockIntern	// propertyOverridden in TimeCalculatorForm
-    {
-	    get
-	    {
-			return null;
-	    }
-    }
-
-    private void listCombinedClock1_evRightClick(  ISingleClock sc, int x, int y   )
-    {
-        selectedSingleClock = sc;
-            Point point = timeCalculatorCtrl.PointToScreen( new Point(x, y) );
-            point = this.PointToClient( point );
-        contextMenu.Show( this, new Point( point.X, point.Y ) ); 
-    }
-
-    protected override void OnMouseDown( System.Windows.Forms.MouseEventArgs e )                  // .Net Win98, WinMe, Win2000
-    {   
-        base.OnMouseDown( e );
-            if( e.Button == MouseButtons.Right )
-            {
-                selectedSingleClock = null;
-                contextMenu.Show( this, new Point( e.X, e.Y ) );
-            }
-    }
-
-    private void dsnDlg_evDsnDlgClosed(object sender, EventArgs e)
-    {
-            dataDoc.DsnStartPosition = dsnDlg.Location;
-                            // im Dlg ist dsnDoc in ListClock-Form gültig
-        dsnDlg = null;
-    }
-    private void miDesigns_Click_1(object sender, EventArgs e)
-    {
-            dsnDlg = new ListClockDesigner();
-            dsnDlg.evDsnDlgClosed += new EventHandler( dsnDlg_evDsnDlgClosed );
-            if( dataDoc.DsnStartPosition.X == -100 )
-                    dsnDlg.Location = dlgPositioner.Calc( dsnDlg.Bounds );
-            else
-                    dsnDlg.Location = dataDoc.DsnStartPosition;
-            dsnDlg.Init( dsnDoc, CombinedClockIntern.GridClock, dsnDoc );
-        dsnDlg.Owner = this;
-        dsnDlg.Show();
-    }
-
-    public System.Drawing.Color ClockBackgroundColor
-    {
-        get
-        {
-            return this.BackColor;
-        }
-        set
-        {
-            this.BackColor = value;
-        }
-    }
-
-    protected void ReInitDlgStartPositions()  // bei anderem primaryScreenSize
-    {
-        dataDoc.DsnStartPosition   = new Point( -100, -100 );
-    }
-
-    protected override void OnLocationChanged(EventArgs e)
-    {
-        base.OnLocationChanged (e);
-            if( !dataDocLoaded || Location != dataDoc.StartPositon )
-                    dataDoc.DsnStartPosition = new Point( -100, -100 );
-    }
-
-    protected override void OnSizeChanged(EventArgs e)
-    {
-            base.OnSizeChanged (e);
-            if( dataDoc != null )
-                    dataDoc.DsnStartPosition = new Point( -100, -100 );
-    }
-
-    private void contextMenu_Popup(object sender, EventArgs e)
-    {
-        miDesigns.Enabled = (dsnDlg == null );
-        {
-            miSetAlarm.Enabled = (alarmDlg == null) && !main.AlarmDlgOpend;
-            if( selectedSingleClock == null )
-                miSetAlarm.Enabled = false;
-        }
-    }
-
-    private void alarmDlg_evDlgClosed(object sender, EventArgs e)
-    {
-        dataDoc.TimerDlgStartPosition = alarmDlg.Location;
-        alarmDlg = null;
-    }
-
-    public bool AlarmDlgOpend
-    {
-        get
-        {
-            return alarmDlg != null;
-        }
-    }
-
-    private void miSetAlarm_Click(object sender, EventArgs e)
-    {
-        if( selectedSingleClock == null )
-            return;
-        string clockName = selectedSingleClock.ScProp.ClockName;
-        ISingleClock origClock = null;
-         foreach( ISingleClock sc in main.CombinedClock.ScManager )
-         {
-                if( sc.ScProp.ClockName == clockName )
-                {
-                        origClock = sc;
-                        break;
-                }
-         }
-        if( origClock == null )
-            return;
-
-            alarmDlg = new AlarmDlg();
-            alarmDlg.StartPosition = FormStartPosition.Manual;
-        alarmDlg.Init( main, origClock );
-        alarmDlg.evDlgClosed += new System.EventHandler(alarmDlg_evDlgClosed);
-            if( dataDoc.TimerDlgStartPosition.X == -100 )
-                alarmDlg.Location = dlgPositioner.Calc( alarmDlg.Bounds );
-            else
-                alarmDlg.Location = dataDoc.TimerDlgStartPosition;
-            alarmDlg.Owner = this;
-        alarmDlg.Show();
-    }
-
-    protected override void OnVisibleChanged( EventArgs e )
-    {
-            base.OnVisibleChanged( e );
-            if( dsnDlg != null )
-                dsnDlg.Visible = Visible;
-            if( alarmDlg != null )
-                alarmDlg.Visible = Visible;
-    }
-}
 }
