@@ -59,7 +59,7 @@ namespace  PrilaZo.CaseDataSelComp01
         public virtual CaseDataDescriptor this[int index]
         {
             get { return (CaseDataDescriptor)_innerList[index]; }
-            set { _innerList[index] = (CaseDataDescriptor)value; }
+            set { _innerList[index] = value; }
         }
 
         /// <summary>

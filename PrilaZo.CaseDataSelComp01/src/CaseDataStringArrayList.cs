@@ -56,7 +56,7 @@ namespace  PrilaZo.CaseDataSelComp01
 		public virtual string this[int index]
 		{
 			get{ return (string)_innerList[index]; }
-			set{ _innerList[index] = (string)value; }
+			set{ _innerList[index] = value; }
 		}
 		public object SyncRoot
 		{

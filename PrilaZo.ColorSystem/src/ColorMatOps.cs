@@ -207,17 +207,17 @@ namespace PrilaZo.ColorSystem
 
 			// Each input channel spreads lsat times its luminance weight onto all outputs and adds
 			// sat to its own channel; with sat 0, red maps to 0.3086 in every output channel.
-			float s11 = (float) (lsat * L1 + sat);
-			float s12 = (float) (lsat * L1);
-			float s13 = (float) (lsat * L1);
+			float s11 = lsat * L1 + sat;
+			float s12 = lsat * L1;
+			float s13 = lsat * L1;
 
-			float s21 = (float) (lsat * L2);
-			float s22 = (float) (lsat * L2 + sat);
-			float s23 = (float) (lsat * L2);
+			float s21 = lsat * L2;
+			float s22 = lsat * L2 + sat;
+			float s23 = lsat * L2;
 
-			float s31 = (float) (lsat * L3);
-			float s32 = (float) (lsat * L3);
-			float s33 = (float) (lsat * L3 + sat);
+			float s31 = lsat * L3;
+			float s32 = lsat * L3;
+			float s33 = lsat * L3 + sat;
 
 			temp[0][0] = s11;		temp[0][1] = s12;	temp[0][2] = s13;	temp[0][3] = 0;		temp[0][4] = 0;
 			temp[1][0] = s21;		temp[1][1] = s22;	temp[1][2] = s23;	temp[1][3] = 0;		temp[1][4] = 0;

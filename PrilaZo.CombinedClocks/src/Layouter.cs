@@ -100,7 +100,7 @@ namespace PrilaZo.CombinedClocks
 		private void CalcIfClockCountChanged()
 		{
 			clockData = DefineClocks();
-			clockCount   = ((SingleClockCollection)scManager).Count;
+			clockCount   = scManager.Count;
 			clocks    = CalcClocksOfRows(clockCount, clocksInLine);
 			lineCount    = clocks.Length;
 			clocksInRow  = CalcClockPlaces(clockCount, clocksInLine).cw;

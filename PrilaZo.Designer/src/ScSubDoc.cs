@@ -94,17 +94,15 @@ namespace PrilaZo.Designer {
 				selScDesign = value;
 				if (selScDesign == null) return;
 				SetSingleClocks();
-				ScDesign01 scDesign = (ScDesign01)selScDesign;
-				designBrightnessSc = ((PrilaZo.Design01.VisualDatas.VisualData)scDesign.ClockVd).BmColorMani.Brightness;
-				designContrastSc = ((PrilaZo.Design01.VisualDatas.VisualData)scDesign.ClockVd).BmColorMani.Contrast;
-				designGammaSc = ((PrilaZo.Design01.VisualDatas.VisualData)scDesign.ClockVd).BmColorMani.Gamma;
-				designSaturationSc = ((PrilaZo.Design01.VisualDatas.VisualData)scDesign.ClockVd).BmColorMani.Saturation;
+				designBrightnessSc = selScDesign.ClockVd.BmColorMani.Brightness;
+				designContrastSc = selScDesign.ClockVd.BmColorMani.Contrast;
+				designGammaSc = selScDesign.ClockVd.BmColorMani.Gamma;
+				designSaturationSc = selScDesign.ClockVd.BmColorMani.Saturation;
 			}
 		}
 		internal void SetSingleClocks() {
 			if (selScDesign == null) return;
-			ScDesign01 scDesign = (ScDesign01)selScDesign;
-			singleClocks.SetDesign(scDesign);
+			singleClocks.SetDesign(selScDesign);
 		}
 
 		#region ISerializable Member

@@ -626,8 +626,8 @@ namespace PrilaZo.ListClock
 					int row = myGrid011.CurrentCell.RowNumber;
 					// CurrentCell can point outside the list, so sc stays null unless the row is
 					// in range.
-					if(row >= 0 && row < ((SingleClockCollection) scManager).Count)
-						sc = ((SingleClockCollection) scManager)[row];
+					if(row >= 0 && row < scManager.Count)
+						sc = scManager[row];
 				}
 				if(rightClickEvent != null)
 					rightClickEvent(sc, p.X, p.Y);
@@ -641,7 +641,7 @@ namespace PrilaZo.ListClock
 		{
 			// Mono's grid takes its row count from the binding and moves to the first row before it
 			// counts it again: first rows are bound anew before the list reports them.
-			if(((SingleClockCollection) scManager).Count == inds.Length)
+			if(scManager.Count == inds.Length)
 			{
 				myGrid011.DataSource = null;
 				myGrid011.DataSource = scManListComp011;
@@ -675,8 +675,8 @@ namespace PrilaZo.ListClock
 		{
 			// An empty collection, or a current row outside the list, reports null.
 			if(evSelectedClockChanged != null)
-				if(myGrid011.CurrentCell.RowNumber >= 0 && myGrid011.CurrentCell.RowNumber < ((SingleClockCollection) scManager).Count)
-					evSelectedClockChanged(((SingleClockCollection) scManager)[myGrid011.CurrentCell.RowNumber]);
+				if(myGrid011.CurrentCell.RowNumber >= 0 && myGrid011.CurrentCell.RowNumber < scManager.Count)
+					evSelectedClockChanged(scManager[myGrid011.CurrentCell.RowNumber]);
 				else
 					evSelectedClockChanged(null);
 		}

@@ -255,7 +255,7 @@ namespace PrilaZo.OptionsComp01
             // Deselect all clocks
             foreach (ISingleClock sClock in scManager)
             {
-                ((IScData)sClock).ScProp.ShowMarkerBorder = false;
+                sClock.ScProp.ShowMarkerBorder = false;
             }
         }
 

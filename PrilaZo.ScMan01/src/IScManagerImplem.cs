@@ -81,10 +81,9 @@ namespace PrilaZo.ScMan01
 		public ISingleClock this[string clockName] {
 			get {
 				// Linear search by exact, case-sensitive name. The first match wins, and null
-				// means no clock has that name. Each clock must implement IScData, or the cast
-				// throws InvalidCastException.
+				// means no clock has that name.
 				foreach (ISingleClock c in scManager)
-					if (((IScData)c).ScProp.ClockName == clockName) return c;
+					if (c.ScProp.ClockName == clockName) return c;
 				return null;
 			}
 		}

@@ -223,7 +223,7 @@ namespace PrilaZo.Sound01
                 beepType = (BeepTypes)info.GetValue("beepType", typeof(BeepTypes));
                 // Gives back whatever string was saved, including null if beepFileName was null
                 // when saved.
-                beepFileName = (String)(info.GetString("beepFileName"));
+                beepFileName = info.GetString("beepFileName");
                 speakTime = info.GetBoolean("speakTime");
                 speakAm = info.GetBoolean("speakAm");
                 speakPm = info.GetBoolean("speakPm");

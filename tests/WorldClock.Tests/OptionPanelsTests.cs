@@ -183,8 +183,8 @@ namespace WorldClock.Tests
                 cc.TimerClock.Stop();
                 cc.ScManager.AddClock("local", SingleClockTypes.main);
                 cc.ScManager.AddClock("berlin", SingleClockTypes.main);
-                IScData local = (IScData)cc.ScManager["local"];
-                IScData berlin = (IScData)cc.ScManager["berlin"];
+                IScData local = cc.ScManager["local"];
+                IScData berlin = cc.ScManager["berlin"];
                 local.LocationData = new LocationData();
                 berlin.LocationData = new LocationData("Europe", "Germany", "Berlin", "", new TZone("CET", "W. Europe", null, TimeSpan.FromHours(1)), false, TimeSpan.Zero);
 

@@ -356,7 +356,7 @@ namespace PrilaZo.Design01.VisualDatas
 
 		public void SetData(ColorVisualData cv)
 		{
-			base.SetData((VisualData)cv);
+			base.SetData(cv);
 
 			this.foreColor						= cv.foreColor;
 			this.secondForeColor				= cv.secondForeColor;

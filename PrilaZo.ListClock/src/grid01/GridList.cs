@@ -31,7 +31,7 @@ namespace PrilaZo.ListClock.grid01
 		public GridList(ScManager01 scManager)
 		{
 			// A null manager gets a fresh ScManager01, so Count and the indexer always have a
-			// collection to cast.
+			// collection to read.
 			if(scManager == null)
 				this.scManager = new ScManager01();
 			else
@@ -63,10 +63,8 @@ namespace PrilaZo.ListClock.grid01
 		{
 			get 
 			{
-				// Assumes the manager is also a SingleClockCollection; the cast throws
-				// InvalidCastException otherwise, and an index out of range fails in the
-				// collection.
-				return ((IGridData) ((SingleClockCollection) scManager)[index].GridData); 
+				// An index out of range fails in the collection.
+				return scManager[index].GridData; 
 			}
 			set 
 			{ 
@@ -88,7 +86,7 @@ namespace PrilaZo.ListClock.grid01
 			{
 				if(this.scManager == null)
 					return 0;
-				return ((SingleClockCollection) scManager).Count;
+				return scManager.Count;
 			}
 		}
 		
@@ -148,7 +146,7 @@ namespace PrilaZo.ListClock.grid01
 			
 			// Every tick repaints all rows, one ItemChanged per clock; with an empty collection
 			// nothing is raised.
-			for(int i = 0; i < ((SingleClockCollection) scManager).Count; ++i)
+			for(int i = 0; i < scManager.Count; ++i)
 			{
 				OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, i));
 			}
@@ -289,12 +287,12 @@ namespace PrilaZo.ListClock.grid01
 
 		public bool IsSynchronized
 		{
-			get { return ((SingleClockCollection) scManager).IsSynchronized; }
+			get { return scManager.IsSynchronized; }
 		}
 
 		public object SyncRoot 
 		{
-			get { return ((SingleClockCollection) scManager).SyncRoot; }
+			get { return scManager.SyncRoot; }
 		}
 
 		/// <summary>

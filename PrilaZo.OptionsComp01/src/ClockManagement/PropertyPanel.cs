@@ -68,21 +68,21 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 					//controls:
 
 					chkbShowSecondsAna.Checked =
-						((IScData)selectedSingleClock).ScProp.ShowSecondsAna;
+						selectedSingleClock.ScProp.ShowSecondsAna;
 
 					// Each Checked assignment fires its CheckedChanged handler only when the value
 					// differs, and that handler writes the same value back into ScProp, so loading
 					// never alters the stored settings.
 					cbxShowSecondsDigi.Checked =
-						((IScData)selectedSingleClock).ScProp.ShowSecondsDigi;
+						selectedSingleClock.ScProp.ShowSecondsDigi;
 
 					chbx24HourMode.Checked =
-						((IScData)selectedSingleClock).ScProp.Clock24;
+						selectedSingleClock.ScProp.Clock24;
 
 					// Loading the name does not raise evOwnLocationNameChanged; listeners are told
 					// only through Set or Clear.
 					txOwnLocationName.Text = 
-						((IScData)selectedSingleClock).ScProp.OwnLocationName;
+						selectedSingleClock.ScProp.OwnLocationName;
 
 				}
 			}
@@ -205,13 +205,13 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 			//Update the ShowSecondsAna property directly when the check mark
 			//checkbox has been modified by the user:
 
-			((IScData) SelectedSingleClock).ScProp.ShowSecondsAna = chkbShowSecondsAna.Checked;
+			SelectedSingleClock.ScProp.ShowSecondsAna = chkbShowSecondsAna.Checked;
 
 		}
 
 		private void cbxShowSecondsDigi_CheckedChanged(object sender, System.EventArgs e)
 		{
-			((IScData) SelectedSingleClock).ScProp.ShowSecondsDigi = cbxShowSecondsDigi.Checked;
+			SelectedSingleClock.ScProp.ShowSecondsDigi = cbxShowSecondsDigi.Checked;
 			
 		}
 
@@ -226,7 +226,7 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 		}
 		private void chbx24HourMode_CheckedChanged(object sender, System.EventArgs e)
 		{
-			((IScData) SelectedSingleClock).ScProp.Clock24 = chbx24HourMode.Checked;
+			SelectedSingleClock.ScProp.Clock24 = chbx24HourMode.Checked;
 					
 		}
 
@@ -241,7 +241,7 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 			// because of MaxLength.
 			if (selectedSingleClock!=null)
 			{
-				((IScData) SelectedSingleClock).ScProp.OwnLocationName = txOwnLocationName.Text;
+				SelectedSingleClock.ScProp.OwnLocationName = txOwnLocationName.Text;
 				
 				//raise event:
 				
@@ -267,7 +267,7 @@ namespace PrilaZo.OptionsComp01.ClockManagement
 			// and listeners are notified only when one is.
 			if (selectedSingleClock!=null)
 			{
-				((IScData) SelectedSingleClock).ScProp.OwnLocationName = null;
+				SelectedSingleClock.ScProp.OwnLocationName = null;
 				
 				//raise event:
 				

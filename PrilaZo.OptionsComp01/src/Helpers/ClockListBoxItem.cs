@@ -18,9 +18,7 @@ namespace PrilaZo.OptionsComp01.Helpers
 
         public override string ToString()
         {
-            // The cast to IScData throws InvalidCastException if the clock does not also implement
-            // IScData.
-            return ((IScData)singleClock).ScProp.ClockName + " (" + ((IScData)singleClock).LocationData.Location + ")";
+            return singleClock.ScProp.ClockName + " (" + singleClock.LocationData.Location + ")";
         }
 
         public ISingleClock Clock

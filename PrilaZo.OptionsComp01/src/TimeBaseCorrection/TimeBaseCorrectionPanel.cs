@@ -260,10 +260,10 @@ namespace PrilaZo.OptionsComp01.TimeBaseCorrection
             DateTime utcNow = TimeBase.UtcNow; 
             foreach (ISingleClock sClock in scManager)
             {
-                LocationData locData = ((IScData)sClock).LocationData;
+                LocationData locData = sClock.LocationData;
                 if (locData.Region == "Local" && locData.Country == "Local" && locData.Location == "Local")
-                    ((IScData)sClock).LocationData = new LocationData();
-                ((IScData)sClock).DateTimeUtc = utcNow;
+                    sClock.LocationData = new LocationData();
+                sClock.DateTimeUtc = utcNow;
             }
         }
 
