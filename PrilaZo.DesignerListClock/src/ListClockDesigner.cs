@@ -172,8 +172,7 @@ namespace PrilaZo.DesignerListClock
 		{
 			this.gridClock = gridClock;
 
-			object[] ar = { new PropertyWrapper(gridClockDesign, gridClockFormDesign) };
-			propertyGrid1.SelectedObjects = ar;
+			propertyGrid1.SelectedObjects = new object[] { new PropertyWrapper(gridClockDesign, gridClockFormDesign) };
 
 			lbxColumns.Items.Clear();
 			foreach (string mappingName in gridClock.ColStylesMappingNames)

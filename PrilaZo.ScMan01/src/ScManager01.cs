@@ -104,8 +104,7 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 		toolTip.ShowAlways = true;
 
 		// Kept as one fixed en-US format that every clock shares, whatever the system culture is.
-		CultureInfo cul = new CultureInfo("en-US");
-		dateTimeFormatInfo_Us = cul.DateTimeFormat;    
+		dateTimeFormatInfo_Us = new CultureInfo("en-US").DateTimeFormat;    
 	}
  
 	public IScManagerImplem IScManagersImp

@@ -233,15 +233,13 @@ namespace PrilaZo.SingleClocks
        /// </summary>
        public ScDesign01 GetDesign()
        {
-          ScDesign01 scd = new ScDesign01(
+          return new ScDesign01(
              clockVisualData,
              digiVisualData,
              dateVisualData,
              cityVisualData,
              amPmVisualData,
              anaVisualData);
-
-          return scd;
        }
 
        public void SetDesign(ScDesign01 scd)

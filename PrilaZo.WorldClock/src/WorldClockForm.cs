@@ -221,12 +221,10 @@ namespace PrilaZo.WorldClock
 				Size fsize = this.ClientSize;
 				Size csize = this.ic.Size;
 
-				int wd = fsize.Width - csize.Width;
-				int xx = wd / 2;
-				int hd = fsize.Height - csize.Height;
-				int yy = hd / 2;
+				int x = (fsize.Width - csize.Width) / 2;
+				int y = (fsize.Height - csize.Height) / 2;
 				this.ic.Visible = true;
-				this.ic.Location = new Point(xx, yy);
+				this.ic.Location = new Point(x, y);
 
 				this.Controls.Add(this.ic);
 				this.ic.BringToFront();
@@ -315,8 +313,7 @@ namespace PrilaZo.WorldClock
 
 		private void SetScaledControl()
 		{
-			MiddleBitmapData c = this.case01.MiddleBitmapData;
-			this.combinedClock.SetScaledControl(c, this.case01.TopLeftRect);
+			this.combinedClock.SetScaledControl(this.case01.MiddleBitmapData, this.case01.TopLeftRect);
 			this.combinedClock.MiddleBitmapData = this.case01.MiddleBitmapData;
 		}
 

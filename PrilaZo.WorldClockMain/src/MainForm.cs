@@ -738,12 +738,10 @@ namespace PrilaZo.WorldClockMain
 
 		protected override void WndProc(ref Message m) 
 		{
-			bool ttt=true;
 			switch(m.Msg)
 			{
 				case WM_USER: //Sound Completed Message
-					ttt=this.speech.IsSteamEndEvent();
-					if(ttt)
+					if(this.speech.IsSteamEndEvent())
 					{
 						AlarmSoundManager.s_alarmSoundManager.EvSpeechReady();
 						return;

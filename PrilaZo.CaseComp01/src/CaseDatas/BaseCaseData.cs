@@ -12,7 +12,6 @@ namespace PrilaZo.CaseComp01.CaseDatas
 	{
 		public override Type BindToType(string assemblyName, string typeName)
 		{
-			Type returnType = null;
 			string executingAssemblyName = System.Reflection.Assembly.GetExecutingAssembly().FullName; 
 			string testReferenceName = "Test01.CaseData";
 			// Files written under the type name "Test01.CaseData" are mapped onto BaseCaseData in
@@ -25,8 +24,7 @@ namespace PrilaZo.CaseComp01.CaseDatas
 			// is kept unless the remap above replaced it.
 			if (typeName != typeof(BaseCaseData).FullName)
 				throw new SerializationException("Unexpected type in case data file: " + typeName);
-			returnType = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-			return returnType;
+			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 		}
 	}
 

@@ -22,8 +22,7 @@ namespace PrilaZo.CaseComp01.CaseDatas
 		{
 			string caseDataFileName = caseDataDescriptor.GetBaseCaseDataFileName(materialName);
 			if (caseDataFileName == null || caseDataFileName.Length == 0) {
-				CaseData caseData2 = new CaseData(new BaseCaseData(""));
-				return caseData2;
+				return new CaseData(new BaseCaseData(""));
 			}
 			// Read saved BaseCaseData
 			BaseCaseData bcd;
@@ -37,8 +36,7 @@ namespace PrilaZo.CaseComp01.CaseDatas
 			bcd = (BaseCaseData)(formatter.Deserialize(stream));
 			// The stream is not closed if Deserialize throws.
 			stream.Close();
-			CaseData caseData = new CaseData(bcd);
-			return caseData;
+			return new CaseData(bcd);
 		}
 		
 		internal CaseData(BaseCaseData bcd)

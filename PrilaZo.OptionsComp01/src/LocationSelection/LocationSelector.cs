@@ -392,11 +392,10 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 				{
 					// A location node always sits two levels below its region, giving "Region /
 					// Country / Location".
-					string fullLocationName =
+					return
 						tn.Parent.Parent.Text + " / " +
 						tn.Parent.Text + " / " +
 						tn.Text;
-					return fullLocationName;
 				}
 				else
 				{

@@ -50,7 +50,6 @@ namespace PrilaZo.Sound01.Speech
 
 		internal bool Speak(AlarmDescriptor alarmDescriptor)
 		{
-			TimeComposer timeComposer = new TimeComposer();
 			string speakerString = speechComposer.SpeakString(alarmDescriptor);
 			try
 			{

@@ -722,7 +722,7 @@ namespace PrilaZo.WorldClock.Tour
 		private void btnAddClock_Click(object sender, System.EventArgs e)
 		{
 			// Adds a clock named "axa", and Remove Clock removes clocks by that same name.
-			ISingleClock singleClock = main.CombinedClock.ScManager.AddClock
+			main.CombinedClock.ScManager.AddClock
 				("axa", main.CombinedClock.SingleClockType);
 		}
 
