@@ -12,7 +12,7 @@ namespace PrilaZo.Uni02 {
     /// Kept until DoScale receives a non-zero unscaledWidthParam, after which it holds the last
     /// non-zero value passed.
     /// </summary>
-    private float unscaledWidth  = 100f;
+    private float unscaledWidth  = c_unscaledWidth;
     private bool autoScale = false;
 
     private int realClockWidth = 1;

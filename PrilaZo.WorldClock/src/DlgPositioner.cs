@@ -66,34 +66,34 @@ namespace PrilaZo.WorldClock
 			if (testWest)
 			{
 				pos.X = this.wcBounds.X - (rect.Width + xDist);
-				if (this.wcBounds.Y + rect.Height + 2 <= this.workingArea.Height)
+				if (this.wcBounds.Y + rect.Height + yDist <= this.workingArea.Height)
 					pos.Y = this.wcBounds.Y;
 				else
-					pos.Y = this.workingArea.Height - rect.Height - 2;
+					pos.Y = this.workingArea.Height - rect.Height - yDist;
 			}
 			else if (testEast)
 			{
 				pos.X = this.wcBounds.X + this.wcBounds.Width + xDist;
-				if (this.wcBounds.Y + rect.Height + 2 <= this.workingArea.Height)
+				if (this.wcBounds.Y + rect.Height + yDist <= this.workingArea.Height)
 					pos.Y = this.wcBounds.Y;
 				else
-					pos.Y = this.workingArea.Height - rect.Height - 2;
+					pos.Y = this.workingArea.Height - rect.Height - yDist;
 			}
 			else if (testNorth)
 			{
 				pos.Y = this.wcBounds.Y - (rect.Height + yDist);
-				if (this.wcBounds.X + rect.Width + 2 <= this.workingArea.Width)
+				if (this.wcBounds.X + rect.Width + xDist <= this.workingArea.Width)
 					pos.X = this.wcBounds.X;
 				else
-					pos.X = this.workingArea.Width - rect.Width - 2;
+					pos.X = this.workingArea.Width - rect.Width - xDist;
 			}
 			else if (testSouth)
 			{
 				pos.Y = this.wcBounds.Y + this.wcBounds.Height + yDist;
-				if (this.wcBounds.X + rect.Width + 2 <= this.workingArea.Width)
+				if (this.wcBounds.X + rect.Width + xDist <= this.workingArea.Width)
 					pos.X = this.wcBounds.X;
 				else
-					pos.X = this.workingArea.Width - rect.Width - 2;
+					pos.X = this.workingArea.Width - rect.Width - xDist;
 			}
 			else if (testWest02 && testNorth02)
 			{

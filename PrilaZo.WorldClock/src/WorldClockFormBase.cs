@@ -232,7 +232,7 @@ public class WorldClockFormBase : ClockBaseForm
                 uint nX2 = (uint)(ushort)nX;
                 nXY = nXY | nX2;
                 
-                m.Result = new IntPtr(SendMessage( this.Handle, WM_NCLBUTTONDOWN, (uint)2, nXY ));
+                m.Result = new IntPtr(SendMessage( this.Handle, WM_NCLBUTTONDOWN, (uint)HTCAPTION, nXY ));
             return;
        }
 
@@ -256,10 +256,9 @@ public class WorldClockFormBase : ClockBaseForm
             return;
         if (clockVisibleTemp)
             return;
-        // 0x00200000 is MouseButtons.Right. The point is packed like an lParam in the combined
-        // clock's client coordinates, so the single clock under the pointer is selected before the
-        // menu opens.
-        if ((int)e.Button == 0x00200000) // if Button = right
+        // The point is packed like an lParam in the combined clock's client coordinates, so the
+        // single clock under the pointer is selected before the menu opens.
+        if (e.Button == MouseButtons.Right)
         {
             if (CombinedClockIntern == null)
                 return;
