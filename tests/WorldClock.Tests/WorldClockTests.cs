@@ -76,7 +76,7 @@ namespace WorldClock.Tests
                 second.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false);
                 second.Show();
                 Application.DoEvents();
-                // Every dialog position comes back, the alarm dialog's too (S18), and showing the
+                // Every dialog position comes back, the alarm dialog's too, and showing the
                 // window (Mono scales and places it then) is no move that forgets them.
                 Assert.Equal(new Point(300, 200), ((DataDoc)second.Doc).TimerDlgStartPosition);
 
