@@ -26,22 +26,22 @@ namespace PrilaZo.CaseDataSelComp01
 			cdd = new CaseDataDescriptor("Clo1 Ca1 CaseData 01"); 
 			// Material names are later matched exactly, including the double space, so lookups
 			// must use this text verbatim.
-			cdd.AddCoBdF("Alu  Clo1 Ca1 Cd1", "case01Alu.pd1");
-			cdd.AddCoBdF("Plastic Clo1 Ca1 Cd1", "case01Plastic.pd1");
+			cdd.AddMaterial("Alu  Clo1 Ca1 Cd1", "case01Alu.pd1");
+			cdd.AddMaterial("Plastic Clo1 Ca1 Cd1", "case01Plastic.pd1");
 			caseDataDescriptors.Add(cdd);
 				
 			cdd = new CaseDataDescriptor("Clo1 Ca1 CaseData 02");
-			cdd.AddCoBdF("Alu  Clo1 Ca1 Cd2", "case02Alu.pd1");
-			cdd.AddCoBdF("Plastic Clo1 Ca1 Cd2", "case02Plastic.pd1");
+			cdd.AddMaterial("Alu  Clo1 Ca1 Cd2", "case02Alu.pd1");
+			cdd.AddMaterial("Plastic Clo1 Ca1 Cd2", "case02Plastic.pd1");
 			caseDataDescriptors.Add(cdd);
 
 			cdd = new CaseDataDescriptor("Clo1 Ca1 CaseData 03"); 
-			cdd.AddCoBdF("Alu  Clo1 Ca1 Cd3", "case03Alu.pd1"); 
-			cdd.AddCoBdF("Plastic Clo1 Ca1 Cd3", "case03Plastic.pd1");
+			cdd.AddMaterial("Alu  Clo1 Ca1 Cd3", "case03Alu.pd1"); 
+			cdd.AddMaterial("Plastic Clo1 Ca1 Cd3", "case03Plastic.pd1");
 			caseDataDescriptors.Add(cdd);
 				
 			cdd = new CaseDataDescriptor("Simple");
-			cdd.AddCoBdF("Simple Color", "");
+			cdd.AddMaterial("Simple Color", "");
 			caseDataDescriptors.Add(cdd);
 			
 			}

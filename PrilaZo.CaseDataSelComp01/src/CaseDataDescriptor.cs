@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 namespace PrilaZo.CaseDataSelComp01
 {
 	/// <summary>
-	/// Holds a style name plus two lists kept aligned by position. AddCoBdF is the only writer, so
+	/// Holds a style name plus two lists kept aligned by position. AddMaterial is the only writer, so
 	/// entry i of one always pairs with entry i of the other.
 	/// </summary>
 	public class CaseDataDescriptor
@@ -30,7 +30,7 @@ namespace PrilaZo.CaseDataSelComp01
 		}
 
 
-		internal void  AddCoBdF(string materialName, string baseDataFileName)
+		internal void  AddMaterial(string materialName, string baseDataFileName)
 		{
 			materialNames.Add(materialName);
 			baseCaseDataFileNames.Add(baseDataFileName);

@@ -144,7 +144,7 @@ namespace PrilaZo.ClockFacesComp.ClockFaces
 		/// Prefix joined with clsName to form the full type name; it must end with a dot. Example:
 		/// "CFragmentX01" becomes "...NSParts.CFragmentX01".
 		/// </summary>
-		private const string typeNameSuffix = "PrilaZo.ClockFacesComp.ClockFaces.NSParts.";
+		private const string typeNamePrefix = "PrilaZo.ClockFacesComp.ClockFaces.NSParts.";
 
 		/// <summary>
 		/// Both fields are serialized, so renaming them breaks restoring saved data.
@@ -168,7 +168,7 @@ namespace PrilaZo.ClockFacesComp.ClockFaces
 			
 			// The type is looked up only in this assembly, so part classes must live here. An
 			// unknown name throws when the part is created.
-			handle = Activator.CreateInstance(System.Reflection.Assembly.GetExecutingAssembly().FullName, typeNameSuffix + clsName);
+			handle = Activator.CreateInstance(System.Reflection.Assembly.GetExecutingAssembly().FullName, typeNamePrefix + clsName);
 
 			// The cast throws if the named class does not derive from Part.
 			return (Part) handle.Unwrap();

@@ -118,22 +118,22 @@ namespace PrilaZo.ClockFacesComp.ClockFaces
 		public void SetDateTime(DateTime dateTime)
 		{
 			// Scale Values
-			float valueTemp;
+			float hour;
 			int tmpVal;
 
 			// Hours
-			valueTemp = dateTime.Hour;
+			hour = dateTime.Hour;
 
 			// Folds 24-hour time onto the 12-hour dial, e.g. 15 becomes 3.
-			if (valueTemp > 11)
+			if (hour > 11)
 			{
-				valueTemp -= 12;
+				hour -= 12;
 			}
 
 			tmpVal = dateTime.Minute;
 			// Includes minutes so the hour hand moves between hours: 3:30 gives 3*60+30 = 210 of
 			// 720.
-			tmpVal = ((int)valueTemp) * 60 + tmpVal;
+			tmpVal = ((int)hour) * 60 + tmpVal;
 
 			hoursScaled = tmpVal;
 

@@ -618,8 +618,8 @@ namespace PrilaZo.Designer
                 cbxDecoration.Items.Add(pKey);
             if(cbxDecoration.Items.Count != 0)
                 cbxDecoration.SelectedIndex = 0;
-            string decoration = clockFaceManager.FragmentKey.Name;
-            int foundIndex = cbxDecoration.FindStringExact(decoration);
+            string keyName = clockFaceManager.FragmentKey.Name;
+            int foundIndex = cbxDecoration.FindStringExact(keyName);
             if(foundIndex != -1)
                 cbxDecoration.SelectedIndex = foundIndex;
 
@@ -628,8 +628,8 @@ namespace PrilaZo.Designer
                 cbxNumbers.Items.Add(pKey);
             if(cbxNumbers.Items.Count != 0)
                 cbxNumbers.SelectedIndex = 0;
-            decoration = clockFaceManager.NumbersKey.Name;
-            foundIndex = cbxNumbers.FindStringExact(decoration);
+            keyName = clockFaceManager.NumbersKey.Name;
+            foundIndex = cbxNumbers.FindStringExact(keyName);
             if(foundIndex != -1)
                 cbxNumbers.SelectedIndex = foundIndex;
 
@@ -638,8 +638,8 @@ namespace PrilaZo.Designer
                 cbxMainPointers.Items.Add(pKey);
             if(cbxMainPointers.Items.Count != 0)
                 cbxMainPointers.SelectedIndex = 0;
-            decoration = clockFaceManager.MainPointersKey.Name;
-            foundIndex = cbxMainPointers.FindStringExact(decoration);
+            keyName = clockFaceManager.MainPointersKey.Name;
+            foundIndex = cbxMainPointers.FindStringExact(keyName);
             if(foundIndex != -1)
                 cbxMainPointers.SelectedIndex = foundIndex;
 
@@ -648,8 +648,8 @@ namespace PrilaZo.Designer
                 cbxSecondPointer.Items.Add(pKey);
             if(cbxSecondPointer.Items.Count != 0)
                 cbxSecondPointer.SelectedIndex = 0;
-            decoration = clockFaceManager.SecondPointerKey.Name;
-            foundIndex = cbxSecondPointer.FindStringExact(decoration);
+            keyName = clockFaceManager.SecondPointerKey.Name;
+            foundIndex = cbxSecondPointer.FindStringExact(keyName);
             if(foundIndex != -1)
                 cbxSecondPointer.SelectedIndex = foundIndex;
         

@@ -193,20 +193,20 @@ namespace PrilaZo.Uni02 {
 
       // With unscaledWidth 100 and scale 1, this is 125. All heights and positions below are this
       // value times their norm factor.
-      float width  = unscaledWidth * scale / c_widthToHeightFac; 
-      anaHeight = normAnaFac * width;
-      anaTopDistHeight = normAnaTopDistFac * width;
-      anaBottomDistHeight = normAnaBottomDistFac * width;
-      anaFullHeight = normAnaFullFac * width;
+      float heightUnit  = unscaledWidth * scale / c_widthToHeightFac; 
+      anaHeight = normAnaFac * heightUnit;
+      anaTopDistHeight = normAnaTopDistFac * heightUnit;
+      anaBottomDistHeight = normAnaBottomDistFac * heightUnit;
+      anaFullHeight = normAnaFullFac * heightUnit;
 
-      nonAnaHeight = normNonAnaFac * width;
-      digiFieldHeight = normDigiFieldFac * width;
-      dateFieldHeigt = normDateFieldFac * width;
-      cityFieldHeight = normCityFieldFac * width;
-      textHeightCorr = normTextHeightCorrFac * width;
-      digiPos = normDigiPosFac * width;
-      datePos = normDatePosFac * width;
-      cityPos = normCityPosFac * width;
+      nonAnaHeight = normNonAnaFac * heightUnit;
+      digiFieldHeight = normDigiFieldFac * heightUnit;
+      dateFieldHeigt = normDateFieldFac * heightUnit;
+      cityFieldHeight = normCityFieldFac * heightUnit;
+      textHeightCorr = normTextHeightCorrFac * heightUnit;
+      digiPos = normDigiPosFac * heightUnit;
+      datePos = normDatePosFac * heightUnit;
+      cityPos = normCityPosFac * heightUnit;
       // A digital clock has no dial, so its full dial height is zero even though the dial factors
       // were computed.
       if (clockType == ClockType.Digital) 

@@ -159,21 +159,21 @@ namespace PrilaZo.CaseComp01.Cases
 				bmpMiddle = null;
 			} else { 
 				int dimensionFactor	= 35;
-				int newWidth01		= Math.Max(1, leftWidth01	/ dimensionFactor);
-				int newHeight01		= Math.Max(1, topHeight01	/ dimensionFactor);
-				int newBHeight01	= Math.Max(1, bottomHeight01/ dimensionFactor);
-				int newPicWidth		= Math.Max(1, picWidth		/ dimensionFactor);
-				int newRWidth01		= Math.Max(1, rightWidth01	/ dimensionFactor);
-				int newPicHeight	= Math.Max(1, picHeight		/ dimensionFactor);
-				bmpTopLeft			= new Bitmap(pcb.BmpTopLeft,	new Size (leftWidth01 + newWidth01, topHeight01 + newHeight01));
-				bmpLeft				= new Bitmap(pcb.BmpLeft,		new Size (leftWidth01 + newWidth01, picHeight + newPicHeight));
-				bmpBottomLeft		= new Bitmap(pcb.BmpBottomLeft,	new Size (leftWidth01 + newWidth01, bottomHeight01 + newBHeight01));
-				bmpTop				= new Bitmap(pcb.BmpTop,		new Size (picWidth + newPicWidth, topHeight01 + newHeight01));
-				bmpTopRight			= new Bitmap(pcb.BmpTopRight,	new Size (rightWidth01 + newRWidth01, topHeight01 + newHeight01));
-				bmpRight			= new Bitmap(pcb.BmpRight,		new Size (rightWidth01 + newRWidth01, picHeight + newPicHeight));
-				bmpBottomRight		= new Bitmap(pcb.BmpBottomRight, new Size(rightWidth01 + newRWidth01, bottomHeight01 + newBHeight01));
-				bmpBottom			= new Bitmap(pcb.BmpBottom,		new Size (picWidth + newPicWidth, bottomHeight01 + newBHeight01));
-				bmpMiddle			= new Bitmap(pcb.BmpMiddle,		new Size (picWidth + newPicWidth, picHeight + newPicHeight));
+				int leftOverlap		= Math.Max(1, leftWidth01	/ dimensionFactor);
+				int topOverlap		= Math.Max(1, topHeight01	/ dimensionFactor);
+				int bottomOverlap	= Math.Max(1, bottomHeight01/ dimensionFactor);
+				int middleOverlapWidth		= Math.Max(1, picWidth		/ dimensionFactor);
+				int rightOverlap		= Math.Max(1, rightWidth01	/ dimensionFactor);
+				int middleOverlapHeight	= Math.Max(1, picHeight		/ dimensionFactor);
+				bmpTopLeft			= new Bitmap(pcb.BmpTopLeft,	new Size (leftWidth01 + leftOverlap, topHeight01 + topOverlap));
+				bmpLeft				= new Bitmap(pcb.BmpLeft,		new Size (leftWidth01 + leftOverlap, picHeight + middleOverlapHeight));
+				bmpBottomLeft		= new Bitmap(pcb.BmpBottomLeft,	new Size (leftWidth01 + leftOverlap, bottomHeight01 + bottomOverlap));
+				bmpTop				= new Bitmap(pcb.BmpTop,		new Size (picWidth + middleOverlapWidth, topHeight01 + topOverlap));
+				bmpTopRight			= new Bitmap(pcb.BmpTopRight,	new Size (rightWidth01 + rightOverlap, topHeight01 + topOverlap));
+				bmpRight			= new Bitmap(pcb.BmpRight,		new Size (rightWidth01 + rightOverlap, picHeight + middleOverlapHeight));
+				bmpBottomRight		= new Bitmap(pcb.BmpBottomRight, new Size(rightWidth01 + rightOverlap, bottomHeight01 + bottomOverlap));
+				bmpBottom			= new Bitmap(pcb.BmpBottom,		new Size (picWidth + middleOverlapWidth, bottomHeight01 + bottomOverlap));
+				bmpMiddle			= new Bitmap(pcb.BmpMiddle,		new Size (picWidth + middleOverlapWidth, picHeight + middleOverlapHeight));
 			}
 		}
 		internal int TopStart01{

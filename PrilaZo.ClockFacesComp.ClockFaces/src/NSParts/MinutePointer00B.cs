@@ -33,7 +33,7 @@ namespace PrilaZo.ClockFacesComp.ClockFaces.NSParts
 			float y2 = -2f;
 			float y3 = 2f;
 
-			path.AddLine(new PointF(x2, y2), new PointF(x1, x2));
+			path.AddLine(new PointF(x2, y2), new PointF(x1, y1));
 			path.AddLine(new PointF(x1, y1), new PointF(x2, y3));
 		}
 

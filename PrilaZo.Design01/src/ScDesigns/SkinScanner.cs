@@ -21,28 +21,28 @@ namespace PrilaZo.Design01.ScDesigns
 			// a different type, set typeToDeserialize to the desired type.
 			String exeAssembly		=	Assembly.GetExecutingAssembly().FullName;			
 
-			string sAssembly01		=	"PrilaZo.Design01.ScDesigns.MainDesign01";
-			string sAssembly02		=	"PrilaZo.Design01.ScDesigns.CombindClockSkins";
-			string sAssembly03		=	"PrilaZo.Design01.ScDesigns.ScDesignCollection";
+			string mainDesignType		=	"PrilaZo.Design01.ScDesigns.MainDesign01";
+			string combinedClockSkinsType		=	"PrilaZo.Design01.ScDesigns.CombindClockSkins";
+			string scDesignCollectionType		=	"PrilaZo.Design01.ScDesigns.ScDesignCollection";
 
-			string dllCase			=	"PrilaZo.CaseComp01.VisualDatas.CaseVisualData";
-			string dllCase01		=	"PrilaZo.ColorSystem.ColorManipulator";
+			string caseVisualDataType			=	"PrilaZo.CaseComp01.VisualDatas.CaseVisualData";
+			string colorManipulatorType		=	"PrilaZo.ColorSystem.ColorManipulator";
 
-			string sAssembly05		=	"PrilaZo.Design01.ScDesigns.ScDesign01";
-  			string sAssembly06		=	"PrilaZo.Design01.VisualDatas.ColorManiVisualData";
-			string sAssembly07		=	"PrilaZo.Design01.VisualDatas.TextVisualData";
-			string sAssembly08		=	"PrilaZo.Design01.VisualDatas.ColorVisualData";
+			string scDesignType		=	"PrilaZo.Design01.ScDesigns.ScDesign01";
+  			string colorManiVisualDataType		=	"PrilaZo.Design01.VisualDatas.ColorManiVisualData";
+			string textVisualDataType		=	"PrilaZo.Design01.VisualDatas.TextVisualData";
+			string colorVisualDataType		=	"PrilaZo.Design01.VisualDatas.ColorVisualData";
 
-			if( typeName == sAssembly01 || typeName == sAssembly02 || typeName == sAssembly03
-				|| typeName == sAssembly05 || typeName == sAssembly06 || typeName == sAssembly07
-				|| typeName == sAssembly08)
+			if( typeName == mainDesignType || typeName == combinedClockSkinsType || typeName == scDesignCollectionType
+				|| typeName == scDesignType || typeName == colorManiVisualDataType || typeName == textVisualDataType
+				|| typeName == colorVisualDataType)
 				assemblyName		= exeAssembly;
-			else if(typeName == dllCase)
+			else if(typeName == caseVisualDataType)
 			{
 				string dllAssembly	=  AssemblyName.GetAssemblyName( "CaseComp01.dll" ).FullName;			
 				assemblyName		=	dllAssembly;
 			}
-			else if(typeName == dllCase01)
+			else if(typeName == colorManipulatorType)
 			{
 				string dllAssembly	= AssemblyName.GetAssemblyName( "ColorSystem.dll" ).FullName;
 				assemblyName		=	dllAssembly;
