@@ -102,17 +102,17 @@ namespace PrilaZo.CombinedClocks
 		#region Properties
 		public void SetScaledControl(MiddleBitmapData middleBitmapData, Rectangle topLeftRect)
 		{
-			Rectangle marker = middleBitmapData.CombinedClockActiveRect;
+			Rectangle activeRect = middleBitmapData.CombinedClockActiveRect;
 			int posX, posY, width, height;
 			// With a frame, the control sits inside the picture's active rectangle, offset by the
 			// top-left frame piece. Without a frame, it covers the whole picture, moved 10 pixels
 			// up and left.
 			if (showFrame)
 			{
-				posX   = topLeftRect.X + topLeftRect.Width  + marker.X;
-				posY   = topLeftRect.Y + topLeftRect.Height + marker.Y;
-				width  = middleBitmapData.PicWidth  - marker.X - marker.Width ;
-				height = middleBitmapData.PicHeight - marker.Y - marker.Height;
+				posX   = topLeftRect.X + topLeftRect.Width  + activeRect.X;
+				posY   = topLeftRect.Y + topLeftRect.Height + activeRect.Y;
+				width  = middleBitmapData.PicWidth  - activeRect.X - activeRect.Width ;
+				height = middleBitmapData.PicHeight - activeRect.Y - activeRect.Height;
 			}
 			else
 			{

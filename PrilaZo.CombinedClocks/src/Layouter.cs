@@ -20,7 +20,7 @@ namespace PrilaZo.CombinedClocks
 		private int      clocksInRow;
 		private ClockType clockTyp		  = ClockType.Analog;
 
-		private int	    [] clocks;
+		private int	    [] clocksPerRow;
 		private int			lineCount;
 
 		private ScaleManager	scaleManager;
@@ -39,30 +39,30 @@ namespace PrilaZo.CombinedClocks
 
 		private struct LayOutVals
 		{
-			public int cw;
-			public int ch;
+			public int columns;
+			public int rows;
 
-			public LayOutVals(int cw, int ch)
+			public LayOutVals(int columns, int rows)
 			{
-				this.cw = cw;
-				this.ch = ch;
+				this.columns = columns;
+				this.rows = rows;
 			}
 		}
 	
 	
 		/// <summary>
-		/// cw is the number of clocks per row and ch the number of rows. For example, 7 clocks at 3
-		/// per row give cw 3 and ch 3.
+		/// columns is the number of clocks per row and rows the number of rows. For example, 7
+		/// clocks at 3 per row give columns 3 and rows 3.
 		/// </summary>
 		private LayOutVals CalcClockPlaces(int clockCount, int clocksInOneRow)
 		{
 			if (clockCount <= clocksInOneRow)
 				return new LayOutVals(clockCount, 1);
 			// Here are more clocks in the combined clock as one line can contain
-			int cl = clockCount / clocksInOneRow;
+			int fullRows = clockCount / clocksInOneRow;
 			int rest = clockCount % clocksInOneRow;
-			int ch = (rest == 0) ? cl : cl + 1;
-			return new LayOutVals(clocksInOneRow, ch);
+			int rows = (rest == 0) ? fullRows : fullRows + 1;
+			return new LayOutVals(clocksInOneRow, rows);
 		}
 		
 
@@ -76,13 +76,13 @@ namespace PrilaZo.CombinedClocks
 				return retVal;
 			}
 			// Here are more clocks in the combined clock than one line can contain
-			int cl = clockCount / clocksInOneRow;
+			int fullRows = clockCount / clocksInOneRow;
 			int rest = clockCount % clocksInOneRow;
-			int ch = (rest == 0) ? cl : cl + 1;
-			int [] retVals = new int[ch];
-			for (int i = 0; i < ch - 1; i++)
+			int rows = (rest == 0) ? fullRows : fullRows + 1;
+			int [] retVals = new int[rows];
+			for (int i = 0; i < rows - 1; i++)
 				retVals[i] = clocksInOneRow;
-			retVals[ch - 1] = (rest == 0) ? clocksInOneRow : rest;
+			retVals[rows - 1] = (rest == 0) ? clocksInOneRow : rest;
 			return retVals;
 		}
 
@@ -97,13 +97,13 @@ namespace PrilaZo.CombinedClocks
 		/// <summary>
 		/// Also tells the owner the natural client size, so it can scale itself to fit.
 		/// </summary>
-		private void CalcIfClockCountChanged()
+		private void CalcClockGrid()
 		{
 			clockData = DefineClocks();
 			clockCount   = scManager.Count;
-			clocks    = CalcClocksOfRows(clockCount, clocksInLine);
-			lineCount    = clocks.Length;
-			clocksInRow  = CalcClockPlaces(clockCount, clocksInLine).cw;
+			clocksPerRow    = CalcClocksOfRows(clockCount, clocksInLine);
+			lineCount    = clocksPerRow.Length;
+			clocksInRow  = CalcClockPlaces(clockCount, clocksInLine).columns;
 
 			// Natural size of the grid: clocks plus one gap more than there are clocks. For
 			// example, 3 clocks 100 wide with gaps of 10 give 3*100 + 4*10 = 340.
@@ -140,9 +140,8 @@ namespace PrilaZo.CombinedClocks
 
 			DefineClocks();
 
-			// Calc on every layout: clockTyp is never updated and equals the analog type, so the
-			// test skipped analog clocks and a new case or size kept the old window size
-			CalcIfClockCountChanged();
+			// Calc on every layout, so that a new case or size also gives the new window size
+			CalcClockGrid();
 
 			LayoutClocksToRealSize();
 		}
@@ -153,8 +152,8 @@ namespace PrilaZo.CombinedClocks
 		// Either the client area is inflated to display a full clock or the clock size is reduced to full display the client area
 		private void LayoutClocksToRealSize()
 		{
-			int clocksInRow  = CalcClockPlaces(clockCount,	 clocksInLine).cw;
-			int clocksInCol  = CalcClockPlaces(clockCount,	 clocksInLine).ch;
+			int clocksInRow  = CalcClockPlaces(clockCount,	 clocksInLine).columns;
+			int clocksInCol  = CalcClockPlaces(clockCount,	 clocksInLine).rows;
 			int clientWidth	 = combinedClock.ClientSize.Width;
 			int clientHeight = combinedClock.ClientSize.Height;
 			// The factor shrinks each clock slightly below its scaled size, so rounding cannot
@@ -176,7 +175,7 @@ namespace PrilaZo.CombinedClocks
 			//Lay them out in client coordinats on the ClockControl (Combined clock)
 			combinedClock.SuspendLayout();
 			for (int i=1; i<=lineCount; i++)
-				for (int j=1; j<=clocks[i-1]; j++)
+				for (int j=1; j<=clocksPerRow[i-1]; j++)
 				{
 					// The index is counted row by row, which assumes every full row holds
 					// clocksInRow clocks.

@@ -736,12 +736,12 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 	private void CheckAllClocksForAttributes()
 	{
 		// read all present settings
-		bool b01 = allClocksNotAm,
-			b02 = allClocksNotSecAna,
-			b03 = allClocksNotSecDigi,
-			b04 = allClocksOnlySecDigiOrAm,
-			b05 = allClocksNotShowDayOfWeek,
-			b06 = allClocksNotShowDate;        
+		bool oldNotAm = allClocksNotAm,
+			oldNotSecAna = allClocksNotSecAna,
+			oldNotSecDigi = allClocksNotSecDigi,
+			oldOnlySecDigiOrAm = allClocksOnlySecDigiOrAm,
+			oldNotShowDayOfWeek = allClocksNotShowDayOfWeek,
+			oldNotShowDate = allClocksNotShowDate;        
 
 		// Reset to true first so that any single clock can clear a flag in the loop below.
 		allClocksNotAm = true;
@@ -765,12 +765,12 @@ public class ScManager01 : SingleClockCollection, IAlarmTickSource
 		if (evAllScPropChanged != null)
 		{
 			// this function considers the oldSettings for updating all with changes
-			if (allClocksNotAm != b01 ||
-				allClocksNotSecAna != b02 ||
-				allClocksNotSecDigi != b03 ||
-				allClocksOnlySecDigiOrAm != b04 ||
-				allClocksNotShowDayOfWeek != b05 ||
-				allClocksNotShowDate != b06) 
+			if (allClocksNotAm != oldNotAm ||
+				allClocksNotSecAna != oldNotSecAna ||
+				allClocksNotSecDigi != oldNotSecDigi ||
+				allClocksOnlySecDigiOrAm != oldOnlySecDigiOrAm ||
+				allClocksNotShowDayOfWeek != oldNotShowDayOfWeek ||
+				allClocksNotShowDate != oldNotShowDate) 
 
 				evAllScPropChanged(this, EventArgs.Empty);
 		}

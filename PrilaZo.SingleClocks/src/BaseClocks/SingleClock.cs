@@ -329,7 +329,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 		{
 			// The old model is kept to move the alarm state and is disposed after the new model is
 			// built from it.
-			SingleClock01 sCtemp = sc01;
+			SingleClock01 oldModel = sc01;
 			switch (clockType) 
 			{
 				case ClockType.Digital:
@@ -348,14 +348,14 @@ namespace PrilaZo.SingleClocks.BaseClocks
 			sc01.Init();
 			sc01.evUpateGui += new ColorManipulator.DelUpdateGui(sc01_evUpateGui);
 			// new cloth has alarm off,  if old had alarmOn, copy it to the new one
-			if (sCtemp.AlarmIsStarted)
+			if (oldModel.AlarmIsStarted)
 			{
 				// Switching the alarm off on the old model also removes its event handler before
 				// the new one takes it over.
-				sCtemp.SetAlarmOff();    //  damit auch der eventhandler entfernt wird
+				oldModel.SetAlarmOff();    //  damit auch der eventhandler entfernt wird
 				sc01.SetAlarmOn();
 			}
-			sCtemp.Dispose(true);
+			oldModel.Dispose(true);
 
 			SetToolTip();
 			if(!sc01.NoUpdate)    Invalidate(); 

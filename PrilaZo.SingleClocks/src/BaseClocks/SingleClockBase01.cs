@@ -239,12 +239,12 @@ namespace PrilaZo.SingleClocks.BaseClocks
             set
             {
 
-                bool newLod = false;
+                bool locationMoved = false;
                 // A clock counts as moved only when Region, Country or Location differs. When the
                 // location is the same and only other data changed, the custom name, the alarms
                 // and the timers are kept. On the very first assignment there is no previous data,
                 // so nothing is reset.
-                if (locationData != null) if (locationData.Region != value.Region || locationData.Country != value.Country || locationData.Location != value.Location) newLod = true;
+                if (locationData != null) if (locationData.Region != value.Region || locationData.Country != value.Country || locationData.Location != value.Location) locationMoved = true;
 
                 // A copy is stored, so later changes made by the caller do not reach this clock.
                 // The WorldTime object is rebuilt so that it follows the new data.
@@ -252,7 +252,7 @@ namespace PrilaZo.SingleClocks.BaseClocks
 
                 worldTime = new WorldTime(locationData);
 
-                if (newLod)
+                if (locationMoved)
                 {
                     ownLocationName = null;
                     // A ringing alarm is stopped before the timers are cleared. It belongs to the

@@ -229,9 +229,9 @@ namespace PrilaZo.SingleClocks.BaseClocks.VisualDatas
             // The font scales by whichever axis is tighter. For example, with a reference of 60x15
             // at 10 pt and bounds of 120x45, the height gives 30 and the width gives 20, so the
             // size is 20. The minimum size is 1.
-            float xx = 10.0f * this.bounds.Height / this.refFontSize.Height;
-            float yy = 10.0f * this.bounds.Width / this.refFontSize.Width;
-            float size = Math.Min(xx, yy);
+            float sizeByHeight = 10.0f * this.bounds.Height / this.refFontSize.Height;
+            float sizeByWidth = 10.0f * this.bounds.Width / this.refFontSize.Width;
+            float size = Math.Min(sizeByHeight, sizeByWidth);
             size = Math.Max(size, 1.0f);
 
             if (font != null) font.Dispose();
