@@ -597,31 +597,31 @@ namespace PrilaZo.ListClock
 				
 				// Packs the point as lParam for a mouse message: y in the high word, x in the low
 				// 16 bits. For example x=10, y=20 gives 0x0014000A.
-				uint hh = (uint)e.Y;
-				hh <<= 16;
-				uint llh = (uint)e.X;
-				llh &= 0xffff;
-				uint fakeMouseLen = hh + llh;
+				uint highWord = (uint)e.Y;
+				highWord <<= 16;
+				uint lowWord = (uint)e.X;
+				lowWord &= 0xffff;
+				uint clickLParam = highWord + lowWord;
 
 				// A left click is simulated at the right-click position so the grid moves its
 				// current cell to the row under the pointer before CurrentCell is read below.
-				SendMessage(myGrid011.Handle, WM_LBUTTONDOWN, MK_LBUTTON, fakeMouseLen);
-				SendMessage(myGrid011.Handle, WM_LBUTTONUP, MK_LBUTTON, fakeMouseLen);
+				SendMessage(myGrid011.Handle, WM_LBUTTONDOWN, MK_LBUTTON, clickLParam);
+				SendMessage(myGrid011.Handle, WM_LBUTTONUP, MK_LBUTTON, clickLParam);
 
 				System.Windows.Forms.DataGrid.HitTestInfo ti = myGrid011.HitTest(e.X, e.Y);
-				int colType = -1;
+				int hitArea = -1;
 				if(ti.Type == System.Windows.Forms.DataGrid.HitTestType.Cell || ti.Type == System.Windows.Forms.DataGrid.HitTestType.RowHeader)
-					colType = 0; //Document Cell or RowHeader
+					hitArea = 0; //Document Cell or RowHeader
 				if(ti.Type == System.Windows.Forms.DataGrid.HitTestType.None)
-					colType = 1;
-				if(colType == -1)return;
+					hitArea = 1;
+				if(hitArea == -1)return;
 
 				Point p = myGrid011.PointToScreen(new Point(e.X, e.Y));
 				// The handler gets the position relative to this control rather than to the grid.
 				p = base.PointToClient(p);
 
 				ISingleClock sc = null;
-				if(colType == 0)
+				if(hitArea == 0)
 				{
 					int row = myGrid011.CurrentCell.RowNumber;
 					// CurrentCell can point outside the list, so sc stays null unless the row is

@@ -164,9 +164,9 @@ namespace PrilaZo.Sound01
 				ClearAlarmDirect();
 		}
 
-		bool bkSpech;
-		int bkPause;
-		BeepTypes bkBeepType;
+		bool savedUseSpeech;
+		int savedPauseTime;
+		BeepTypes savedBeepType;
 
 		/// <summary>
 		/// A single test has finished: clears the test alarm, restores the settings saved before it
@@ -175,9 +175,9 @@ namespace PrilaZo.Sound01
 		private void alarmSound_evReadySingleTest(object sender, EventArgs e)
 		{
 			ClearAlarmDirect();
-			soundDescriptor.UseSpeech = bkSpech;
-			soundDescriptor.SingleAlarmPauseTime = bkPause;
-			soundDescriptor.BeepType = bkBeepType;
+			soundDescriptor.UseSpeech = savedUseSpeech;
+			soundDescriptor.SingleAlarmPauseTime = savedPauseTime;
+			soundDescriptor.BeepType = savedBeepType;
 			alarmSound.SingleTest = false;
 			if(evReadySingleTest != null)
 				evReadySingleTest(this, EventArgs.Empty);
@@ -194,9 +194,9 @@ namespace PrilaZo.Sound01
 		{
 			if(alarmDescriptor != null)
 			{
-				bkSpech = soundDescriptor.UseSpeech;
-				bkPause = soundDescriptor.SingleAlarmPauseTime;
-				bkBeepType = soundDescriptor.BeepType;
+				savedUseSpeech = soundDescriptor.UseSpeech;
+				savedPauseTime = soundDescriptor.SingleAlarmPauseTime;
+				savedBeepType = soundDescriptor.BeepType;
 				alarmSound.SingleTest = true;
 				AddAlarmDirect(alarmDescriptor);
 			}
@@ -213,9 +213,9 @@ namespace PrilaZo.Sound01
 		/// </summary>
 		public void TestBeep()
 		{
-			bkSpech = soundDescriptor.UseSpeech;
-			bkPause = soundDescriptor.SingleAlarmPauseTime;
-			bkBeepType = soundDescriptor.BeepType;
+			savedUseSpeech = soundDescriptor.UseSpeech;
+			savedPauseTime = soundDescriptor.SingleAlarmPauseTime;
+			savedBeepType = soundDescriptor.BeepType;
 			soundDescriptor.UseSpeech = false;
 			soundDescriptor.SingleAlarmPauseTime = 0;
 			alarmSound.SingleTest = true;
@@ -240,9 +240,9 @@ namespace PrilaZo.Sound01
 		/// </summary>
 		public void TestSpeech()
 		{
-			bkSpech = soundDescriptor.UseSpeech;
-			bkPause = soundDescriptor.SingleAlarmPauseTime;
-			bkBeepType = soundDescriptor.BeepType;
+			savedUseSpeech = soundDescriptor.UseSpeech;
+			savedPauseTime = soundDescriptor.SingleAlarmPauseTime;
+			savedBeepType = soundDescriptor.BeepType;
 			soundDescriptor.BeepType = BeepTypes.no;
 			soundDescriptor.SingleAlarmPauseTime = 0;
 			alarmSound.SingleTest = true;
@@ -265,10 +265,10 @@ namespace PrilaZo.Sound01
 		/// </summary>
 		public void TestAll()
 		{
-			bkSpech = soundDescriptor.UseSpeech;
-			bkPause = soundDescriptor.SingleAlarmPauseTime;
-			bkBeepType = soundDescriptor.BeepType;
-			bkPause = soundDescriptor.SingleAlarmPauseTime;
+			savedUseSpeech = soundDescriptor.UseSpeech;
+			savedPauseTime = soundDescriptor.SingleAlarmPauseTime;
+			savedBeepType = soundDescriptor.BeepType;
+			savedPauseTime = soundDescriptor.SingleAlarmPauseTime;
 			alarmSound.SingleTest = true;
 			AlarmDescriptor ad = new AlarmDescriptor(-1, 
 				new DateTime(1900, 1, 1, 9, 10, 1), 

@@ -42,7 +42,7 @@ namespace PrilaZo.Sound01
 				if(soundDescriptor.BeepType == BeepTypes.file)
 				{
 					if(!mciMain.Beep())
-						DoSpeechX();
+						DoSpeechOrPause();
 				}
 				else
 				{
@@ -50,18 +50,18 @@ namespace PrilaZo.Sound01
 				}
 			}
 			else
-				DoSpeechX();
+				DoSpeechOrPause();
 		}
 
-		private void DoSpeechX()
+		private void DoSpeechOrPause()
 		{
-			// A stopped alarm skips speech and, in DoPauseX, the pause too, ending the chain at
-			// once.
+			// A stopped alarm skips speech and, in DoPauseUnlessStopped, the pause too, ending the
+			// chain at once.
 			if(soundDescriptor.UseSpeech
 				&& !alarmDescriptor.Stopped)
 				DoSpeech();
 			else
-				DoPauseX();
+				DoPauseUnlessStopped();
 		}
 
 		public void EvMciReady()
@@ -80,7 +80,7 @@ namespace PrilaZo.Sound01
 				&& !alarmDescriptor.Stopped)
 				DoSpeech();
 			else
-				DoPauseX();
+				DoPauseUnlessStopped();
 		}
 
 		private void beepMain_evReady(object sender, EventArgs e)
@@ -89,14 +89,14 @@ namespace PrilaZo.Sound01
 				&& !alarmDescriptor.Stopped)
 				DoSpeech();
 			else
-				DoPauseX();
+				DoPauseUnlessStopped();
 		}
 
 		private void DoSpeech()
 		{
 			// If speaking fails, no speech completion will come, so the pause starts directly.
 			if(!speechMain.Speak(alarmDescriptor))
-				DoPauseX();
+				DoPauseUnlessStopped();
 		}
 
 		public SoundDescriptor SoundDescriptor
@@ -125,7 +125,7 @@ namespace PrilaZo.Sound01
 
 		private void speechMain_evReady(object sender, EventArgs e)
 		{
-			DoPauseX();
+			DoPauseUnlessStopped();
 		}
 
 		private void singleAlarmPause_evReady(object sender, EventArgs e)
@@ -133,7 +133,7 @@ namespace PrilaZo.Sound01
 			RaiseEventReady();
 		}
 
-		private void DoPauseX()
+		private void DoPauseUnlessStopped()
 		{
 			if(!alarmDescriptor.Stopped)
 				singleAlarmPause.DoPause();

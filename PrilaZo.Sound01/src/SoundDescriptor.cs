@@ -38,7 +38,7 @@ namespace PrilaZo.Sound01
         /// Holds the evValueChanged subscribers. It is not written by GetObjectData, so a restored
         /// object starts with no listeners and they must subscribe again.
         /// </summary>
-        private EventHandler h;
+        private EventHandler valueChangedHandlers;
         private bool soundOn = true;
         private int beepCount = 1;
         private bool useSpeech = true;
@@ -249,12 +249,12 @@ namespace PrilaZo.Sound01
         }
 
         /// <summary>
-        /// Does nothing while there are no subscribers, since h is then null.
+        /// Does nothing while there are no subscribers, since valueChangedHandlers is then null.
         /// </summary>
         private void RaiseEventValueChanged()
         {
-            if(h!=null)
-                h(this, new EventArgs());
+            if(valueChangedHandlers!=null)
+                valueChangedHandlers(this, new EventArgs());
         }
         public event EventHandler evValueChanged
         {
@@ -263,12 +263,12 @@ namespace PrilaZo.Sound01
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                valueChangedHandlers += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                valueChangedHandlers -= value;
             }
         }
     }

@@ -22,7 +22,7 @@ namespace PrilaZo.TZones
         private DateTime utcTime; // set property sets checked time also)
 		private DateTime time; // s.. property
 
-        private TimeSpan utcOffsetX; // unchecked result X for hours and minutes 
+        private TimeSpan currentUtcOffset;
         private string region;
         private string country;
         private string location;
@@ -51,11 +51,11 @@ namespace PrilaZo.TZones
 		public void Tick(DateTime utcTime, TickType tickType)
         {
             this.utcTime=utcTime;
-            // Other tick types reuse the cached utcOffsetX, so a daylight switch shows only from
-            // the next hour or all tick.
+            // Other tick types reuse the cached currentUtcOffset, so a daylight switch shows only
+            // from the next hour or all tick.
             if(tickType==TickType.hour || tickType==TickType.all) SetCheckedTime();
 			// On second and minute ticks this is the only update of time.
-			time = utcTime + utcOffsetX;
+			time = utcTime + currentUtcOffset;
 		}
 
         /// <summary>
@@ -64,11 +64,11 @@ namespace PrilaZo.TZones
         public void SetCheckedTime()
         {
             if(timeZone.IsDaylightSavingTime(utcTime, true))
-                utcOffsetX=timeZone.UtcOffset + timeZone.DaylightPeriod.Delta + timeCorrectionOffset;
+                currentUtcOffset=timeZone.UtcOffset + timeZone.DaylightPeriod.Delta + timeCorrectionOffset;
             else
-                utcOffsetX=timeZone.UtcOffset + timeCorrectionOffset;
+                currentUtcOffset=timeZone.UtcOffset + timeCorrectionOffset;
 
-            time = utcTime + utcOffsetX;
+            time = utcTime + currentUtcOffset;
         }
 
         //-----------------------------------

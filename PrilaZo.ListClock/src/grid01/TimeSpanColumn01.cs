@@ -53,24 +53,24 @@ namespace PrilaZo.ListClock.grid01	{
 		/// </summary>
 		protected override void DoPaint(Graphics grGraph, Rectangle bounds, CurrencyManager sResource, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight) {
 			Object val = GetColumnValueAtRow(sResource, rowNum);
-			string minusStr;
-			string plustext;
+			string signStr;
+			string hoursMinutesText;
 			if (val == null || val == DBNull.Value) {
-				minusStr = NullText;
-				plustext = NullText;
+				signStr = NullText;
+				hoursMinutesText = NullText;
 			} else {
-				IGridDataTimespan dateValue = (IGridDataTimespan)val;
-				TimeSpan timeSpan = dateValue.Value;
+				IGridDataTimespan spanValue = (IGridDataTimespan)val;
+				TimeSpan timeSpan = spanValue.Value;
 				
-				TimeSpan test = timeSpan;
+				TimeSpan absSpan = timeSpan;
 				// Takes the absolute value so a negative span such as -3:30 shows as "-" and
 				// "03:30" rather than negative numbers.
-				if (timeSpan.Ticks < 0) test = -timeSpan;
-				plustext="";
+				if (timeSpan.Ticks < 0) absSpan = -timeSpan;
+				hoursMinutesText="";
 				// Days are not shown, so a span of 24 hours or more loses its whole days.
-				plustext += Utils01.ToDoubleDigit(test.Hours) + ":" + Utils01.ToDoubleDigit(test.Minutes);
-				if (timeSpan.Ticks < 0) minusStr = "-";
-				else			 	    minusStr = "+";
+				hoursMinutesText += Utils01.ToDoubleDigit(absSpan.Hours) + ":" + Utils01.ToDoubleDigit(absSpan.Minutes);
+				if (timeSpan.Ticks < 0) signStr = "-";
+				else			 	    signStr = "+";
 			}
 
 
@@ -91,14 +91,14 @@ namespace PrilaZo.ListClock.grid01	{
 			drawingRect.Y += 2;
 
 			if (showLineMarker) {
-				grGraph.DrawString(minusStr, font, foreBrush, new Rectangle(0,0, timeDiffMinusWidth, drawingRect.Height), format);
+				grGraph.DrawString(signStr, font, foreBrush, new Rectangle(0,0, timeDiffMinusWidth, drawingRect.Height), format);
 			} else {
-				grGraph.DrawString(minusStr, font, myForeBrush, new Rectangle(0,0, timeDiffMinusWidth, drawingRect.Height), format);
+				grGraph.DrawString(signStr, font, myForeBrush, new Rectangle(0,0, timeDiffMinusWidth, drawingRect.Height), format);
 			}
 			if (showLineMarker) {
-				grGraph.DrawString(plustext, font, foreBrush, new Rectangle(timeDiffMinusWidth,0, timeDiffWidth, drawingRect.Height), format);
+				grGraph.DrawString(hoursMinutesText, font, foreBrush, new Rectangle(timeDiffMinusWidth,0, timeDiffWidth, drawingRect.Height), format);
 			} else {
-				grGraph.DrawString(plustext, font, myForeBrush, new Rectangle(timeDiffMinusWidth,0, timeDiffWidth, drawingRect.Height), format);
+				grGraph.DrawString(hoursMinutesText, font, myForeBrush, new Rectangle(timeDiffMinusWidth,0, timeDiffWidth, drawingRect.Height), format);
 			}
 		}
 	}

@@ -18,14 +18,14 @@ namespace PrilaZo.Sound01.ThreadBased
 			currentCount = soundDescriptor.SingleAlarmPauseTime;
 			// Each step sleeps 1000 ms, so a pause time of 5 waits about five seconds; zero
 			// reports ready at once.
-			pauseTimeTicks = 1000;
+			pauseStepMs = 1000;
 			Action();
 		}
 
-		int pauseTimeTicks = 10;
+		int pauseStepMs = 10;
 		protected override void ThreadAction()
 		{
-			Thread.Sleep(pauseTimeTicks);
+			Thread.Sleep(pauseStepMs);
 		}
 	}
 }

@@ -84,7 +84,7 @@ namespace PrilaZo.Sound01.ThreadBased
 		{
 			Interlocked.Decrement(ref currentCount);
 			if(Interlocked.CompareExchange(ref currentCount, 0, -1) <= 0)
-				RaiseEventReadyX();
+				InvokeEventReady();
 			else
 				resetEvent.Set();
 		}
@@ -116,7 +116,7 @@ namespace PrilaZo.Sound01.ThreadBased
 			set{soundDescriptor = value;}
 		}
 
-		private void RaiseEventReadyX()
+		private void InvokeEventReady()
 		{
 			// Invoke blocks the worker until the UI thread has handled the event, so handlers run
 			// on the control's thread.
