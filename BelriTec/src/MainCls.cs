@@ -12,12 +12,12 @@ namespace BelriTec
 		[STAThread]
 		static void Main()
 		{
-			string myExecDir = 
+			string appDataDir = 
 				System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
 
-			string execDir = myExecDir + @"\Caldevo Software";
+			string companyDir = appDataDir + @"\Caldevo Software";
 
-			string fname = execDir + @"\WcAutoPathFile.txt";
+			string fname = companyDir + @"\WcAutoPathFile.txt";
 			if (!File.Exists(fname)) return;
 
 			StreamReader reader = null;

@@ -27,45 +27,45 @@ namespace PrilaZo.SyriTor
 
         static System.IntPtr GetWindowFromTitle(string title)
         {
-            System.IntPtr hWnd_01 = GetDesktopWindow();
-            System.IntPtr hWnd_02 = GetWindow(hWnd_01, GW_CHILD);
-            if (hWnd_02 == System.IntPtr.Zero)
+            System.IntPtr desktop = GetDesktopWindow();
+            System.IntPtr hWnd = GetWindow(desktop, GW_CHILD);
+            if (hWnd == System.IntPtr.Zero)
             {
                 return System.IntPtr.Zero;
             }
-            string buf = null;
+            string windowTitle = null;
             System.Text.StringBuilder sb = new StringBuilder(999);
-            GetWindowText(hWnd_02, sb, sb.Capacity + 1);
-            buf = sb.ToString();
+            GetWindowText(hWnd, sb, sb.Capacity + 1);
+            windowTitle = sb.ToString();
             // Walks the desktop's top-level windows in order, comparing whole titles; the handle
             // is Zero when the list ends with no match.
-            while (buf != title)
+            while (windowTitle != title)
             {
-                hWnd_02 = GetWindow(hWnd_02, GW_HWNDNEXT);
-                if (hWnd_02 == System.IntPtr.Zero)
+                hWnd = GetWindow(hWnd, GW_HWNDNEXT);
+                if (hWnd == System.IntPtr.Zero)
                 {
                     break;
                 }
-                GetWindowText(hWnd_02, sb, sb.Capacity + 1);
-                buf = sb.ToString();
+                GetWindowText(hWnd, sb, sb.Capacity + 1);
+                windowTitle = sb.ToString();
             }
-            return hWnd_02;
+            return hWnd;
         }
 
         /// <summary>
         /// Windows Forms needs a single-threaded apartment thread.
         /// </summary>
         [STAThread]
-        static void Main(params string[] para)
+        static void Main(params string[] args)
         {
-            bool start = false;
+            bool autoStart = false;
             // Only the first argument is checked; the exact, case-sensitive "-s" marks an
             // automatic start, and anything else is ignored.
-            if (para.Length != 0)
+            if (args.Length != 0)
             {
-                if (para[0] == "-s")
+                if (args[0] == "-s")
                 {
-                    start = true;
+                    autoStart = true;
                 }
             }
 
@@ -92,7 +92,7 @@ namespace PrilaZo.SyriTor
                 System.Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 
                 PrilaZo.WorldClockMain.MainForm mainForm1 = new PrilaZo.WorldClockMain.MainForm();
-                mainForm1.Init(ver, start);
+                mainForm1.Init(ver, autoStart);
 
                 System.Windows.Forms.Application.Run(mainForm1);
             }

@@ -961,7 +961,7 @@ namespace PrilaZo.WorldClock
 			dataDoc.TimeCalculatorStartPositon = new Point(-100, -100);
 			dataDoc.TimerDlgStartPosition = new Point(-100,-100);
 		}
-		protected virtual void SetOpacity(bool onO)
+		protected virtual void SetOpacity(bool on)
 		{
 		}
 
@@ -972,7 +972,7 @@ namespace PrilaZo.WorldClock
 		private void miShowClock_Click(object sender, System.EventArgs e)
 		{
 
-			bool clockForm = this is WorldClockForm;
+			bool isGraphicClock = this is WorldClockForm;
 			// From a single view, this switches to both views. From both views, it closes this
 			// window and keeps the other one, which matches the "Close this Window" menu text.
 			switch (mainDoc.ClockModel)
@@ -984,7 +984,7 @@ namespace PrilaZo.WorldClock
 					ShowBoth();
 					break;
 				case PrilaZo.InterfSc.ClockModels.GraphicAndListMode:
-					if (clockForm)
+					if (isGraphicClock)
 						ShowListClock();
 					else
 						ShowGraphicClock();

@@ -445,9 +445,9 @@ namespace PrilaZo.WorldClock
                 // Saves the exact factor and restores it afterwards, so rounding from adding and
                 // subtracting cannot drift it; the brief change makes the case relayout with or
                 // without the frame.
-                double dd = main.Case.Scaler.ScaleFactor;
-				main.Case.Scaler.ScaleFactor = (dd+ 0.1f);
-                main.Case.Scaler.ScaleFactor = dd;
+                double savedScaleFactor = main.Case.Scaler.ScaleFactor;
+				main.Case.Scaler.ScaleFactor = (savedScaleFactor+ 0.1f);
+                main.Case.Scaler.ScaleFactor = savedScaleFactor;
 
                 if (evUpdateGui != null)
                     evUpdateGui(this, UpdateIds.DimensionChanged);

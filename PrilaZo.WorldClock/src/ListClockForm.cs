@@ -234,16 +234,16 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
         if( optionData == null )
             return  false;
 
-        int[] extraDataArray = new int[ optionData.scDatas.Length ];
+        int[] indices = new int[ optionData.scDatas.Length ];
             ISingleClock[] addedClocks = new ISingleClock[ optionData.scDatas.Length ];
         int i = 0;
         foreach( PrilaZo.ClockData.ScData sc in optionData.scDatas )
         {
-            int extraData;
-                addedClocks[i] = listCombinedClock1.ScManager.AddClock( sc.ClockName, Uni.SingleClockTypes.text, true, out extraData );
-            extraDataArray[i++] = extraData;
+            int index;
+                addedClocks[i] = listCombinedClock1.ScManager.AddClock( sc.ClockName, Uni.SingleClockTypes.text, true, out index );
+            indices[i++] = index;
         }
-        listCombinedClock1.ScManager.UpdateAddedClocks( addedClocks, extraDataArray );
+        listCombinedClock1.ScManager.UpdateAddedClocks( addedClocks, indices );
             return true;
     }
 

@@ -76,7 +76,7 @@ public class TimeCalculatorFormBase : System.Windows.Forms.Form, PrilaZo.InterfS
         dataDoc = new TimeCalculatorDoc();
             dlgPositioner = new DlgPositioner( this );
         dsnDoc = new ListClockDsnDoc( CombinedClockIntern.GridClockDesign, this, CombinedClockIntern.GridClock );        // in Init() wird DesignName definiert
-        timeCalculatorCtrl.evRightClick += new ListCombinedClockBase.DelRightClick( listCombinedClock1_evRightClick );
+        timeCalculatorCtrl.evRightClick += new ListCombinedClockBase.DelRightClick( timeCalculatorCtrl_evRightClick );
 	}
 
 	protected override void Dispose( bool disposing )
@@ -159,7 +159,7 @@ public class TimeCalculatorFormBase : System.Windows.Forms.Form, PrilaZo.InterfS
 	    }
     }
 
-    private void listCombinedClock1_evRightClick(  ISingleClock sc, int x, int y   )
+    private void timeCalculatorCtrl_evRightClick(  ISingleClock sc, int x, int y   )
     {
         selectedSingleClock = sc;
             Point point = timeCalculatorCtrl.PointToScreen( new Point(x, y) );

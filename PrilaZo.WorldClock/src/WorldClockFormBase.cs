@@ -263,10 +263,10 @@ public class WorldClockFormBase : ClockBaseForm
             if (CombinedClockIntern == null)
                 return;
             // get pointer position
-            Drawing.Point pOrg = PointToScreen(new Drawing.Point(e.X, e.Y));
-            Drawing.Point screen = CombinedClockIntern.PointToClient(pOrg);
-            int x = (short)screen.X;
-            int y = (short)screen.Y;
+            Drawing.Point screenPoint = PointToScreen(new Drawing.Point(e.X, e.Y));
+            Drawing.Point clockPoint = CombinedClockIntern.PointToClient(screenPoint);
+            int x = (short)clockPoint.X;
+            int y = (short)clockPoint.Y;
             uint lPar = (uint)y;
             lPar = lPar << 16;
             uint nX2 = (uint)(ushort)x;

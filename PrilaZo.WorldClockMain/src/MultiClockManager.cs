@@ -308,33 +308,33 @@ namespace PrilaZo.WorldClockMain
 		}
 		
 		// 22.11.20:
-		private void ShowClockTopMost(bool setVisible) { clocksVisible = true; _ShowClock(true, setVisible);}
+		private void ShowClockTopMost(bool setVisible) { clocksVisible = true; ShowClockForms(true, setVisible);}
 
-		private void _ShowClock(bool topMost, bool setVisible)
+		private void ShowClockForms(bool topMost, bool setVisible)
 		{
 			if(mainDoc.ShowInTrayBarX == true) // Kada je graphicClock prikazan u tray baru
 			{
-				if(graphicClock != null) __ShowClock(graphicClock, topMost, setVisible, false, true);
-				if(listClock != null) __ShowClock(listClock, topMost, setVisible, false, true);
-				if(listClockTemp != null) __ShowClock(listClockTemp, topMost, setVisible, false, true);
+				if(graphicClock != null) ShowClockForm(graphicClock, topMost, setVisible, false, true);
+				if(listClock != null) ShowClockForm(listClock, topMost, setVisible, false, true);
+				if(listClockTemp != null) ShowClockForm(listClockTemp, topMost, setVisible, false, true);
 			}
 			else
 			{
-				if(graphicClock != null && listClock == null) __ShowClock(graphicClock, topMost, setVisible, true, true);
+				if(graphicClock != null && listClock == null) ShowClockForm(graphicClock, topMost, setVisible, true, true);
 				else if(graphicClock != null && listClock != null)
 				{
-					__ShowClock(graphicClock, topMost, setVisible, true, true);
+					ShowClockForm(graphicClock, topMost, setVisible, true, true);
 					// The list clock is not activated here, so focus stays on the graphic clock
 					// that owns it.
-					__ShowClock(listClock, topMost, setVisible, true, false);
+					ShowClockForm(listClock, topMost, setVisible, true, false);
 				}
-				else if(graphicClock == null && listClock != null) __ShowClock(listClock, topMost, setVisible, true, true);
+				else if(graphicClock == null && listClock != null) ShowClockForm(listClock, topMost, setVisible, true, true);
 
-				if(listClockTemp != null) __ShowClock(listClockTemp, topMost, setVisible, true, false);
+				if(listClockTemp != null) ShowClockForm(listClockTemp, topMost, setVisible, true, false);
 			}
 		}
 
-		private void __ShowClock(Form clockForm, bool topMost, bool setVisible, bool useMinimize, bool activate)
+		private void ShowClockForm(Form clockForm, bool topMost, bool setVisible, bool useMinimize, bool activate)
 		{
 			// Without the tray option, windows may be minimized and are brought back with
 			// SW_RESTORE; with it they were only hidden, so setting Visible is enough.

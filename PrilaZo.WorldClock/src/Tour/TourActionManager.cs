@@ -25,9 +25,9 @@ namespace PrilaZo.WorldClock.Tour {
 		private float gclockOrigScal;
 		private float gclockOrigAnaScale;
 		private float gclockOrigFrameScale;
-		private bool down01 = false;
-		private bool down02 = false;
-		private bool down03 = false;
+		private bool passedDigi4 = false;
+		private bool passedDigi5 = false;
+		private bool passedListDesignB = false;
 		//----------------------- ctor ----------------------------
 		/// <summary>
 		/// The tour form owns the start and end forms. The sizes -1 and the colour Black mean
@@ -186,10 +186,10 @@ namespace PrilaZo.WorldClock.Tour {
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockDesignDigi4:
 					this.graphicDesignExternManager.MainPointerIndex = 1;
-					this.down01 = true;
+					this.passedDigi4 = true;
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockDesignDigi5:
-					if (!down01) {
+					if (!passedDigi4) {
 						this.CloseGClock();
 						this.OpenGraphicClock("tourGrDa01.dta", "tourGrDsn01.dta", dPos);
 						this.graphicDesignExternManager.SelectDesign(6,0);;
@@ -201,18 +201,18 @@ namespace PrilaZo.WorldClock.Tour {
 						dataDoc.FrameScale = 0.4f;
 					}
 					this.graphicDesignExternManager.MainPointerIndex = 2;
-					this.down02 = true;
+					this.passedDigi5 = true;
 					break;
 				case PrilaZo.InterfSc.TourIds.GraphicClockDesignLed:
-					this.down01 = false;
-					if (this.down02)
+					this.passedDigi4 = false;
+					if (this.passedDigi5)
 						this.CloseGClock();
 					else
 						this.CloseLClock();
 					this.OpenGraphicClock("tourGrDa02.dta", "tourGrDsn02.dta", dPos);
 					break;
 				case PrilaZo.InterfSc.TourIds.ListClockDesign:
-					down02 = false;
+					passedDigi5 = false;
 					CloseGClock();
 					OpenListClock("tourLiDa01.dta", "tourLiDsn01.dta", dPos);
 					if (this.lclockOrigSize.Width == -1) this.lclockOrigSize = ((System.Windows.Forms.Form)main).Size;
@@ -238,14 +238,14 @@ namespace PrilaZo.WorldClock.Tour {
 					gridClockDesign.ClockBackColor = Color.LightBlue;
 					gridClockDesign.ClockHeaderBackColor = Color.SkyBlue;
 					if (this.lclockOrigFont != null) gridClockDesign.ClockFont = lclockOrigFont;
-					this.down03 = true;
+					this.passedListDesignB = true;
 					break;
 				case PrilaZo.InterfSc.TourIds.ListClockDesignFont:
 					if (this.tff != null) {
 						this.tff.Close();
 						this.tff = null;
 					}
-					if (!this.down03) {
+					if (!this.passedListDesignB) {
 						this.OpenListClock("tourLiDa01.dta", "tourLiDsn01.dta", dPos);
 						((System.Windows.Forms.Form)main).Location = dPos;
 					}
@@ -258,7 +258,7 @@ namespace PrilaZo.WorldClock.Tour {
 					gridClockDesign.ClockFont = new Font("Arial", 22);
 					break;
 				case PrilaZo.InterfSc.TourIds.End:
-					this.down03 = false;
+					this.passedListDesignB = false;
 					CloseLClock();
 					this.tff = new TourFiniForm();
 					this.tff.Location = dPos;

@@ -73,15 +73,15 @@ namespace PrilaZo.WorldClock.Tour
 		IGridClockDesign gridClockDesign;
 
 		float sizeOld = -1;
-		Size sizeOldX = new Size(-1, -1);
+		Size listClockSizeOld = new Size(-1, -1);
 		float frameSizeOld = -1;
 		float anaSizeOld = -1;
 		int opacityOld = -1;
-		int cirIndex;
-		int[] cir = new int[]{1, 2, 5, 10};
-		bool b01;
-		bool b02;
-		bool b03;
+		int clocksInRowIndex;
+		int[] clocksInRowSteps = new int[]{1, 2, 5, 10};
+		bool gridBackIsGray;
+		bool gridAlternateIsGray;
+		bool gridFontIsSmall;
 
 		public TourDlgAuthor()
 		{
@@ -765,14 +765,14 @@ namespace PrilaZo.WorldClock.Tour
 			}
 			else
 			{
-				if(sizeOldX.Width != -1)
+				if(listClockSizeOld.Width != -1)
 				{
-					((Form)main).Size = sizeOldX;
-					sizeOldX = new Size(-1, -1);
+					((Form)main).Size = listClockSizeOld;
+					listClockSizeOld = new Size(-1, -1);
 				}
 				else
 				{
-					sizeOldX = ((Form)main).Size;
+					listClockSizeOld = ((Form)main).Size;
 					((Form)main).Size = new Size(800, 470);
 				}
 			}
@@ -834,16 +834,16 @@ namespace PrilaZo.WorldClock.Tour
 		}
 
 		/// <summary>
-		/// Cycles cirIndex through 0, 1, 2, 3 and back to 0 (after 3 comes 0), so cir needs at
-		/// least four entries.
+		/// Cycles clocksInRowIndex through 0, 1, 2, 3 and back to 0 (after 3 comes 0), so
+		/// clocksInRowSteps needs at least four entries.
 		/// </summary>
 		private void btnChangeClocksInRow_Click(object sender, System.EventArgs e)
 		{
-			if(cirIndex == 3)
-				cirIndex = 0;
+			if(clocksInRowIndex == 3)
+				clocksInRowIndex = 0;
 			else
-				cirIndex++;
-			dataDoc.ClocksInLine = cir[cirIndex];
+				clocksInRowIndex++;
+			dataDoc.ClocksInLine = clocksInRowSteps[clocksInRowIndex];
 		}
 
 		/// <summary>
@@ -933,48 +933,48 @@ namespace PrilaZo.WorldClock.Tour
 		/// </summary>
 		private void btnChangeGridBackColor_Click(object sender, System.EventArgs e)
 		{
-			if(b01)
+			if(gridBackIsGray)
 			{
-				b01 = false;
+				gridBackIsGray = false;
 				gridClockDesign.ClockBackColor = Color.Blue;
 			}
 			else
 			{
-				b01 = true;
+				gridBackIsGray = true;
 				gridClockDesign.ClockBackColor = Color.Gray;
 			}
 		}
 
 		private void btnChangeGridAlternateColor_Click(object sender, System.EventArgs e)
 		{
-			if(b02)
+			if(gridAlternateIsGray)
 			{
-				b02 = false;
+				gridAlternateIsGray = false;
 				gridClockDesign.ClockAlternatingBackColor = Color.LightBlue;
 			}
 			else
 			{
-				b02 = true;
+				gridAlternateIsGray = true;
 				gridClockDesign.ClockAlternatingBackColor = Color.LightGray;
 			}
 		}
 
 		/// <summary>
-		/// Keeps the font family and changes only the size. With b03 starting false, the first
-		/// click sets 10 and the next sets 20.
+		/// Keeps the font family and changes only the size. With gridFontIsSmall starting false, the
+		/// first click sets 10 and the next sets 20.
 		/// </summary>
 		private void btnChangeGridFontSize_Click(object sender, System.EventArgs e)
 		{
-			if(b03)
+			if(gridFontIsSmall)
 			{
-				b03 = false;
+				gridFontIsSmall = false;
 				Font font = gridClockDesign.ClockFont;
 				gridClockDesign.ClockFont = 
 					new Font(font.FontFamily.Name, 20);
 			}
 			else
 			{
-				b03 = true;
+				gridFontIsSmall = true;
 				Font font = gridClockDesign.ClockFont;
 				gridClockDesign.ClockFont = 
 					new Font(font.FontFamily.Name, 10);
@@ -988,27 +988,27 @@ namespace PrilaZo.WorldClock.Tour
 		/// </summary>
 		private void btnSetResetCountry_Click(object sender, System.EventArgs e)
 		{
-			bool found = false;
+			bool hidden = false;
 			DataGridColumnStyle dcs = null;
-			// Stops at the first column named either way. found records whether the underscore
+			// Stops at the first column named either way. hidden records whether the underscore
 			// form was the one hit.
 			foreach (DataGridColumnStyle dcs2 in gridTableStyle.GridColumnStyles)
 			{
 				if(dcs2.MappingName == "Country")
 				{
-					found = false;
+					hidden = false;
 					dcs = dcs2;
 					break;
 				}
 				if(dcs2.MappingName == "_Country")
 				{
-					found = true;
+					hidden = true;
 					dcs = dcs2;
 					break;
 				}
 			}
 			string s;
-			if(found)
+			if(hidden)
 				s = dcs.MappingName.Substring(1);
 			else
 				s = "_" + dcs.MappingName;
