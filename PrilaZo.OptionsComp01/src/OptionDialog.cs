@@ -223,8 +223,8 @@ namespace PrilaZo.OptionsComp01
             string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.EnLoad);
 
             Stream stream = File.Open(fPath, FileMode.Open, FileAccess.Read);
-            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter rfor = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            locationDb = (LocationDb)rfor.Deserialize(stream);
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            locationDb = (LocationDb)formatter.Deserialize(stream);
             stream.Close();
         }
 
@@ -233,8 +233,8 @@ namespace PrilaZo.OptionsComp01
             string fPath = mainForm.GetWorkPath("LocDb.ldb", EnFileLoadSave.EnSave);
 
             Stream stream = File.Open(fPath, FileMode.Create);
-            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter rfor = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            rfor.Serialize(stream, locationDb);
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Serialize(stream, locationDb);
             stream.Close();
         }
 

@@ -618,30 +618,30 @@ namespace PrilaZo.OptionsComp01.Alarm
 				this.txRemark.Enabled = true;
 				ListViewItem lvItem = selectedItems[0];
 				this.lastSelectedLvItem = lvItem;
-				ITimerTime timeTimer = (ITimerTime) lvItem.Tag;
+				ITimerTime timerTime = (ITimerTime) lvItem.Tag;
 				// The selected alarm is kept TempBlocked while it is being edited. Only one alarm
 				// is blocked at a time; it is released when the selection moves or the dialog
 				// closes.
-				timeTimer.TempBlocked = true;
+				timerTime.TempBlocked = true;
 				// Stop is only offered while the alarm is raised. guiTimer_Tick keeps this up to
 				// date afterwards.
-				this.btnStopAlarm.Enabled = timeTimer.Raised;
+				this.btnStopAlarm.Enabled = timerTime.Raised;
 
 				this.dtpDate.Enabled = true;
 				this.dtpTime.Enabled = true;
 				this.dtpDateUser.Enabled = true;
 				this.dtpTimeUser.Enabled = true;
-				DateTime dt = timeTimer.DateTime;
+				DateTime dt = timerTime.DateTime;
 				// Assigning these pickers raises their ValueChanged handlers. They write the same
 				// alarm time back to the selected item.
 				this.dtpDate.Value = dt;
 				this.dtpTime.Value = dt;
 				this.dtpDateUser.Value = this.ToUserTime(dt);
 				this.dtpTimeUser.Value = this.ToUserTime(dt);
-				this.chkbOn.Checked = timeTimer.On;
-				this.chkbSound.Checked = timeTimer.Sound;
+				this.chkbOn.Checked = timerTime.On;
+				this.chkbSound.Checked = timerTime.Sound;
 
-				switch (timeTimer.TimeType)
+				switch (timerTime.TimeType)
 					{
 					case TimerTimeTypes.SingleTime:
 						this.rdbSingleTime.Checked = true;
@@ -662,7 +662,7 @@ namespace PrilaZo.OptionsComp01.Alarm
 						this.rdbYearly.Checked = true;
 						break;
 					}
-				this.txRemark.Text = timeTimer.Remark;
+				this.txRemark.Text = timerTime.Remark;
 				// Runs last, once TimeType has been shown, so the pickers match the alarm's repeat
 				// pattern.
 				this.SetDtpDateFormat();
@@ -771,12 +771,12 @@ namespace PrilaZo.OptionsComp01.Alarm
 				return;
 				}
 			int index = indices[0];
-			ITimerTime timeTimer = (ITimerTime) this.lvAlarms.Items[index].Tag;
+			ITimerTime timerTime = (ITimerTime) this.lvAlarms.Items[index].Tag;
 			// The alarm is stopped and its Raised flag cleared before it is taken out of ScTimer
 			// and the list.
-			this.singleClock.StopAlarm(timeTimer);
-			timeTimer.Raised = false;
-			this.singleClock.ScTimer.RemoveTime(timeTimer);
+			this.singleClock.StopAlarm(timerTime);
+			timerTime.Raised = false;
+			this.singleClock.ScTimer.RemoveTime(timerTime);
 			this.lvAlarms.Items.RemoveAt(index);
 			// After a delete, the row above is selected, or the first row when the top one was
 			// deleted. An empty list leaves nothing selected.
@@ -801,10 +801,10 @@ namespace PrilaZo.OptionsComp01.Alarm
 				return;
 				}
 			int index = indices[0];
-			ITimerTime timeTimer = (ITimerTime) this.lvAlarms.Items[index].Tag;
-			this.singleClock.StopAlarm(timeTimer);
-			timeTimer.Raised = false;
-			if (timeTimer.TimeType == TimerTimeTypes.SingleTime)
+			ITimerTime timerTime = (ITimerTime) this.lvAlarms.Items[index].Tag;
+			this.singleClock.StopAlarm(timerTime);
+			timerTime.Raised = false;
+			if (timerTime.TimeType == TimerTimeTypes.SingleTime)
 				{
 				// A single-time alarm is switched off once stopped. Setting Checked raises
 				// chkbOn_CheckedChanged, which stores On=false and refreshes the row.
@@ -1085,8 +1085,8 @@ namespace PrilaZo.OptionsComp01.Alarm
 				return;
 				}
 			ListViewItem lvItem = selectedItems[0];
-			ITimerTime timeTimer = (ITimerTime) lvItem.Tag;
-			this.btnStopAlarm.Enabled = timeTimer.Raised;
+			ITimerTime timerTime = (ITimerTime) lvItem.Tag;
+			this.btnStopAlarm.Enabled = timerTime.Raised;
 			}
 		#endregion
 

@@ -52,8 +52,8 @@ namespace PrilaZo.OptionsComp01.Alarm
 
         private class LvItemData
         {
-            internal DateTime dt01;
-            internal DateTime dt02;
+            internal DateTime alarmTime;
+            internal DateTime userLocTime;
             internal string localDateStr;
             internal string localTimeStr;
             internal string userLocDateStr;
@@ -64,16 +64,16 @@ namespace PrilaZo.OptionsComp01.Alarm
         }
 
         /// <summary>
-        /// Builds the display strings for one alarm row. dt01 is the alarm's own time and dt02 the
-        /// same moment at the user's location. The format depends on the repeat type, and all of it
+        /// Builds the display strings for one alarm row. alarmTime is the alarm's own time and
+        /// userLocTime the same moment at the user's location. The format depends on the repeat type, and all of it
         /// uses Utils01.localCultureInfo.
         /// </summary>
         private LvItemData GetListViewData(ITimerTime tt, DateTime userTime)
         {
             LvItemData lvd = new LvItemData();
 
-            lvd.dt01 = tt.DateTime;
-            lvd.dt02 = userTime;
+            lvd.alarmTime = tt.DateTime;
+            lvd.userLocTime = userTime;
             lvd.onOffStr = tt.On ? "on" : "off";
             lvd.remark = tt.Remark;
 
@@ -83,54 +83,54 @@ namespace PrilaZo.OptionsComp01.Alarm
             {
                 case TimerTimeTypes.SingleTime:
                     lvd.timeTypeStr = "single time";
-                    lvd.localDateStr = lvd.dt01.ToString("ddd  ", Utils01.localCultureInfo) + lvd.dt01.ToString("d", Utils01.localCultureInfo);
-                    lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
-                    lvd.userLocDateStr = lvd.dt02.ToString("ddd  ", Utils01.localCultureInfo) + lvd.dt02.ToString("d", Utils01.localCultureInfo);
-                    lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
+                    lvd.localDateStr = lvd.alarmTime.ToString("ddd  ", Utils01.localCultureInfo) + lvd.alarmTime.ToString("d", Utils01.localCultureInfo);
+                    lvd.localTimeStr = lvd.alarmTime.ToString("T", Utils01.localCultureInfo);
+                    lvd.userLocDateStr = lvd.userLocTime.ToString("ddd  ", Utils01.localCultureInfo) + lvd.userLocTime.ToString("d", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("T", Utils01.localCultureInfo);
                     break;
 
                 case TimerTimeTypes.HourLy:
                     lvd.timeTypeStr = "every hour";
                     lvd.localDateStr = " --- ";
                     // Only minutes and seconds are shown because the alarm repeats every hour; the
-                    // hour part of dt01 and dt02 is not meaningful here.
-                    lvd.localTimeStr = lvd.dt01.ToString("  : mm:ss", Utils01.localCultureInfo);
+                    // hour part of alarmTime and userLocTime is not meaningful here.
+                    lvd.localTimeStr = lvd.alarmTime.ToString("  : mm:ss", Utils01.localCultureInfo);
                     lvd.userLocDateStr = " --- ";
-                    lvd.userLocTimeStr = lvd.dt02.ToString("  : mm:ss", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("  : mm:ss", Utils01.localCultureInfo);
                     break;
 
                 case TimerTimeTypes.Dayly:
                     lvd.timeTypeStr = "every day";
                     lvd.localDateStr = " --- ";
-                    lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
+                    lvd.localTimeStr = lvd.alarmTime.ToString("T", Utils01.localCultureInfo);
                     lvd.userLocDateStr = " --- ";
-                    lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("T", Utils01.localCultureInfo);
                     break;
 
                 case TimerTimeTypes.Weekly:
                     lvd.timeTypeStr = "every week";
-                    lvd.localDateStr = lvd.dt01.ToString("ddd ", Utils01.localCultureInfo);
-                    lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
-                    lvd.userLocDateStr = lvd.dt02.ToString("ddd ", Utils01.localCultureInfo);
-                    lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
+                    lvd.localDateStr = lvd.alarmTime.ToString("ddd ", Utils01.localCultureInfo);
+                    lvd.localTimeStr = lvd.alarmTime.ToString("T", Utils01.localCultureInfo);
+                    lvd.userLocDateStr = lvd.userLocTime.ToString("ddd ", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("T", Utils01.localCultureInfo);
                     break;
 
                 case TimerTimeTypes.Monthly:
                     lvd.timeTypeStr = "every month";
-                    lvd.localDateStr = lvd.dt01.ToString("dd ", Utils01.localCultureInfo);
-                    lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
-                    lvd.userLocDateStr = lvd.dt02.ToString("dd ", Utils01.localCultureInfo);
-                    lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
+                    lvd.localDateStr = lvd.alarmTime.ToString("dd ", Utils01.localCultureInfo);
+                    lvd.localTimeStr = lvd.alarmTime.ToString("T", Utils01.localCultureInfo);
+                    lvd.userLocDateStr = lvd.userLocTime.ToString("dd ", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("T", Utils01.localCultureInfo);
                     break;
 
                 case TimerTimeTypes.Yearly:
                     lvd.timeTypeStr = "every year";
                     // The backslash keeps the "f" from being read as a fraction-of-second
                     // specifier, so "of" prints literally between the day and the month name.
-                    lvd.localDateStr = lvd.dt01.ToString("dd    o\\f MMMM ", Utils01.localCultureInfo);
-                    lvd.localTimeStr = lvd.dt01.ToString("T", Utils01.localCultureInfo);
-                    lvd.userLocDateStr = lvd.dt02.ToString("dd    o\\f MMMM ", Utils01.localCultureInfo);
-                    lvd.userLocTimeStr = lvd.dt02.ToString("T", Utils01.localCultureInfo);
+                    lvd.localDateStr = lvd.alarmTime.ToString("dd    o\\f MMMM ", Utils01.localCultureInfo);
+                    lvd.localTimeStr = lvd.alarmTime.ToString("T", Utils01.localCultureInfo);
+                    lvd.userLocDateStr = lvd.userLocTime.ToString("dd    o\\f MMMM ", Utils01.localCultureInfo);
+                    lvd.userLocTimeStr = lvd.userLocTime.ToString("T", Utils01.localCultureInfo);
                     break;
             }
             return lvd;
@@ -150,9 +150,9 @@ namespace PrilaZo.OptionsComp01.Alarm
                 lvi.Selected = true;
         }
 
-        private ListViewItem NewListViewItem(ITimerTime tt, DateTime userTimer)
+        private ListViewItem NewListViewItem(ITimerTime tt, DateTime userTime)
         {
-            LvItemData lvd = GetListViewData(tt, userTimer);
+            LvItemData lvd = GetListViewData(tt, userTime);
             
             // The order of these sub-items fixes the column indexes 0 to 6 that ChangeListViewItem
             // writes to; reordering here means changing those indexes too.

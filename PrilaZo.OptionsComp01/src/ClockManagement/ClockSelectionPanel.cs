@@ -606,11 +606,11 @@ namespace PrilaZo.OptionsComp01.ClockManagement
       // select item
       if(useSelectedClockName)
       {
-        string SelectC;
+        string clockNameToSelect;
         if(clockName != null)
-          SelectC = clockName;
+          clockNameToSelect = clockName;
         else
-          SelectC = this.selectedClockName;
+          clockNameToSelect = this.selectedClockName;
 
         int    newSelIndex = -1;
         int    i=0;
@@ -619,7 +619,7 @@ namespace PrilaZo.OptionsComp01.ClockManagement
         foreach(ClockListBoxItem lbi in lbxClocks.Items)
         {
           // The first entry with a matching name wins; if none matches, nothing is selected.
-          if(lbi.Clock.ScProp.ClockName == SelectC)
+          if(lbi.Clock.ScProp.ClockName == clockNameToSelect)
           {
             newSelIndex = i;
             break;
@@ -768,11 +768,11 @@ namespace PrilaZo.OptionsComp01.ClockManagement
     /// </summary>
     private void clockAttrPanel1_evLocationChanged(string clockName)
     {
-      bool  boo = false;
+      bool  useClockName = false;
       if(clockName != null)
-        boo = true;
+        useClockName = true;
 
-      UpdateGui(null, boo, clockName);
+      UpdateGui(null, useClockName, clockName);
     }
 
     /// <summary>

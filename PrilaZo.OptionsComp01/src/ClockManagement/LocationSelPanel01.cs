@@ -440,10 +440,10 @@ namespace PrilaZo.OptionsComp01.ClockManagement
         // default LocationData instead of keeping data for a location that was deleted.
         TimeTableValue ttv = locationDb.TimeTable[key];
 
-        LocationData tz = null;
-        if (ttv == null) tz = new LocationData();
-        else tz = locationDb.LocationData(key);
-        sc.LocationData = tz;
+        LocationData locationData = null;
+        if (ttv == null) locationData = new LocationData();
+        else locationData = locationDb.LocationData(key);
+        sc.LocationData = locationData;
       }
     }
 
@@ -477,10 +477,10 @@ namespace PrilaZo.OptionsComp01.ClockManagement
         TimeTableKey key = new TimeTableKey(ld.Region, ld.Country, keyNew.Location);
         TimeTableValue ttv = locationDb.TimeTable[key];
 
-        LocationData tz = null;
-        if (ttv == null) tz = new LocationData();
-        else tz = locationDb.LocationData(key);
-        sc.LocationData = tz;
+        LocationData locationData = null;
+        if (ttv == null) locationData = new LocationData();
+        else locationData = locationDb.LocationData(key);
+        sc.LocationData = locationData;
       }
     }
 

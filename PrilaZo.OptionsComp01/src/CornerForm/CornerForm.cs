@@ -387,7 +387,7 @@ namespace PrilaZo.OptionsComp01.CornerForm
                 this.Visible = false;
         }
 
-        private EventHandler l = null;
+        private EventHandler visibleChangedHandlers = null;
         /// <summary>
         /// Custom accessors keep their own delegate and are synchronized so that adding and
         /// removing handlers are serialized.
@@ -395,9 +395,9 @@ namespace PrilaZo.OptionsComp01.CornerForm
         public event EventHandler evVisibleChanged
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add {l += value;}
+            add {visibleChangedHandlers += value;}
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove {l -= value;}
+            remove {visibleChangedHandlers -= value;}
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace PrilaZo.OptionsComp01.CornerForm
 
             // Subscribers get notified on both show and hide, after the controls have been
             // refreshed.
-            if(l != null) l(this, System.EventArgs.Empty);
+            if(visibleChangedHandlers != null) visibleChangedHandlers(this, System.EventArgs.Empty);
         }
 
 

@@ -434,8 +434,8 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 		{
 			miSetClock.Enabled = true;
 
-			EventHandler eh1 = new EventHandler(miSetClockXYZ_Click);
-			EventHandler eh2 = new EventHandler(miSetClockXYZ_Select);
+			EventHandler clickHandler = new EventHandler(miSetClockItem_Click);
+			EventHandler selectHandler = new EventHandler(miSetClockItem_Select);
 			// The items are copied to an array first because the collection cannot be changed
 			// while it is enumerated; handlers are detached and items disposed before Clear so old
 			// items do not keep firing.
@@ -443,8 +443,8 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 			miSetClock.MenuItems.CopyTo(arrMi, 0);
 			foreach(MenuItem mi in arrMi)
 			{
-				mi.Click -= eh1;
-				mi.Select -= eh2;
+				mi.Click -= clickHandler;
+				mi.Select -= selectHandler;
 				mi.Dispose();
 			}
 			miSetClock.MenuItems.Clear();
@@ -455,8 +455,8 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 			foreach(ISingleClock scItem in scMgr)
 			{
 				LocationMenuItem lmi = new LocationMenuItem(scItem.ScProp.ClockName);
-				lmi.Click += eh1;
-				lmi.Select += eh2;
+				lmi.Click += clickHandler;
+				lmi.Select += selectHandler;
 				miSetClock.MenuItems.Add(lmi);
 			}
 			// Toggling Enabled after rebuilding the submenu makes the menu item refresh so the
@@ -649,11 +649,11 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 			TimeSpan tsUtcCorr = tsTZ + tsCorr;
 
 			// these are the effective displayed values
-			double utcCorr = Utils01.UtcOffsetToDouble(tsUtcCorr);
-			double tz = Utils01.UtcOffsetToDouble(tsTZ);
+			double utcOffsetCorrected = Utils01.UtcOffsetToDouble(tsUtcCorr);
+			double utcOffsetNotCorrected = Utils01.UtcOffsetToDouble(tsTZ);
 
-			TimeCorrectionDlg dlg = new TimeCorrectionDlg(key, utcCorr,
-				tz, ldZero, ddoc);
+			TimeCorrectionDlg dlg = new TimeCorrectionDlg(key, utcOffsetCorrected,
+				utcOffsetNotCorrected, ldZero, ddoc);
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			dlg.ShowInTaskbar = false;
 			dlg.StandardLocation = standardLocation;
@@ -720,7 +720,7 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 			DeselectAllClocks();
 		}
 
-		private void miSetClockXYZ_Select(object sender, System.EventArgs e)
+		private void miSetClockItem_Select(object sender, System.EventArgs e)
 		{
 			DeselectAllClocks();
 			IScManager scMgr = main.CombinedClock.ScManager;
@@ -730,7 +730,7 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 			sc.ScProp.ShowMarkerBorder = true;
 		}
 
-		private void miSetClockXYZ_Click(object sender, System.EventArgs e)
+		private void miSetClockItem_Click(object sender, System.EventArgs e)
 		{
 			LocationTreeNode tn = (LocationTreeNode)tvLocation.SelectedNode;
 			if (tn == null)
@@ -780,7 +780,7 @@ namespace PrilaZo.OptionsComp01.LocationSelection
 		private void tvLocation_evUnInitMenuPopup(int wparam)
 		{
 			// wparam carries the handle of the menu being closed; when it is the "Set Clock"
-			// submenu, the hover highlighting set by miSetClockXYZ_Select is removed, and the
+			// submenu, the hover highlighting set by miSetClockItem_Select is removed, and the
 			// clock reported by evGetSelectedClock gets its marker back.
 			if (miSetClock.Handle == new IntPtr(wparam))  // "Set Clock" Menu deactivated
 				DeselectAllClocks();

@@ -637,13 +637,13 @@ namespace PrilaZo.OptionsComp01.Sound
 		/// <summary>
 		/// This Method enables the audio file controls and the test beep button 
 		/// </summary>
-		private void EnableAudio( bool onOff, bool onOff02 )
+		private void EnableAudio( bool onOff, bool fileOnOff )
 		{
-			lblAudioFile.Enabled       = onOff02;
-            txAudioFileName.Enabled    = onOff02;
-            btnSelectAudioFile.Enabled = onOff02;
-            btnStandardFile.Enabled    = onOff02;
-            btnWindowsAudioFiles.Enabled= onOff02;
+			lblAudioFile.Enabled       = fileOnOff;
+            txAudioFileName.Enabled    = fileOnOff;
+            btnSelectAudioFile.Enabled = fileOnOff;
+            btnStandardFile.Enabled    = fileOnOff;
+            btnWindowsAudioFiles.Enabled= fileOnOff;
 			btnTestBeep.Enabled        = onOff;
 
 			// When the beep is silenced, the cycle test button stays usable only while speech is
@@ -738,13 +738,13 @@ namespace PrilaZo.OptionsComp01.Sound
 			// The Media folder is looked for as a sibling of the common application data folder,
 			// formed by cutting at the last backslash. When there is no backslash, the dialog
 			// keeps its default directory.
-			string dirMedia = 	System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-			int index = dirMedia.LastIndexOf('\\');
+			string commonAppDataDir = 	System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+			int index = commonAppDataDir.LastIndexOf('\\');
 
 			if(index != -1)
 			{
-				string first = dirMedia.Substring( 0, index);
-				mediaDir  = first + "\\Media";
+				string parentDir = commonAppDataDir.Substring( 0, index);
+				mediaDir  = parentDir + "\\Media";
 			}
 
 			
