@@ -106,8 +106,9 @@ namespace PrilaZo.ColorSystem
 			hue= cm.hue;
 			saturation = cm.saturation;
 
-			// The matrix is not rebuilt here, so ColorMatrix keeps its previous value after the
-			// settings change.
+			// The matrix is rebuilt before listeners run so they see the copied settings.
+			InitColorMatrix();
+
 			if(d != null) 
 				d();
 		}

@@ -55,6 +55,7 @@ namespace PrilaZo.Designer {
 			if (filePath == null) return;
 			Stream stream = File.Open(filePath, FileMode.Open, FileAccess.Read); 
 			BinaryFormatter bf = new BinaryFormatter(); 
+			bf.Binder = new SkinDataDeserializationBinder();
 			doc = (Doc)bf.Deserialize(stream); 
 			stream.Close(); 
 

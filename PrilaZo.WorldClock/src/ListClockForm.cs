@@ -210,6 +210,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
 
         Stream stream = File.Open( path, FileMode.Open, FileAccess.Read );    
         BinaryFormatter bf = new BinaryFormatter();
+        bf.Binder = new PrilaZo.Design01.ScDesigns.SkinDataDeserializationBinder();
         optionData = (OptionData)bf.Deserialize( stream );
         stream.Close();   
         dataDoc = optionData.ddoc;
@@ -225,6 +226,7 @@ public class ListClockForm : ListClockFormBase, PrilaZo.InterfSc.IMain
 
         Stream stream1 = File.Open( path, FileMode.Open, FileAccess.Read );    
         BinaryFormatter bf1 = new BinaryFormatter();
+        bf1.Binder = new PrilaZo.Design01.ScDesigns.SkinDataDeserializationBinder();
         dsnDoc = (ListClockDsnDoc)bf1.Deserialize( stream1 );
         stream1.Close();   
     }

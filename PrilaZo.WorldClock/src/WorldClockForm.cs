@@ -413,6 +413,7 @@ namespace PrilaZo.WorldClock
 			if (path == null) return;
 			Stream s = File.Open(path, FileMode.Open, FileAccess.Read);
 			BinaryFormatter b = new BinaryFormatter();
+			b.Binder = new PrilaZo.Design01.ScDesigns.SkinDataDeserializationBinder();
 			this.optionData = (OptionData)b.Deserialize(s);
 			s.Close();
 

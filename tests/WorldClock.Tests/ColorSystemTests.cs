@@ -16,6 +16,13 @@ namespace WorldClock.Tests
                 Assert.Equal(0.6094f, cm.ColorMatrix[1, row], 3);
                 Assert.Equal(0.0820f, cm.ColorMatrix[2, row], 3);
             }
+
+            // Settings copied with SetData reach the matrix before the listeners draw with it.
+            ColorManipulator copy = new ColorManipulator();
+            float seen = -1;
+            copy.evUpdateGui += () => seen = copy.ColorMatrix[0, 1];
+            copy.SetData(cm);
+            Assert.Equal(0.3086f, seen, 3);
         }
 
         [Fact]

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using PrilaZo.ColorSystem;
 using PrilaZo.Designer;
@@ -137,11 +139,27 @@ namespace WorldClock.Tests
                 Assert.Equal(1, Find<ComboBox>(dlg, "cbxSubDesigns").SelectedIndex);
                 Assert.Equal(-40, Find<TrackBar>(dlg, "trbBrightness").Value);
                 dlg.Dispose();
+
+                // A design file that holds a type the designer doesn't store is refused before it is built.
+                using (Stream s = File.Create(Path.Combine(work.Dir, "currDsgn.cds"))) new BinaryFormatter().Serialize(s, new Version(1, 0));
+                Assert.Throws<SerializationException>(() => DesignerOf(second).LoadDesign());
             }
             finally
             {
                 second.Close();
                 second.Dispose();
+            }
+
+            // So is such a skin.
+            string foreignSkin = Path.Combine("Skins", "skin999.sk1");
+            using (Stream s = File.Create(foreignSkin)) new BinaryFormatter().Serialize(s, new Version(1, 0));
+            try
+            {
+                Assert.Throws<SerializationException>(() => PrilaZo.Design01.ScDesigns.SkinScanner.GetMainDesignDescriptors(null));
+            }
+            finally
+            {
+                File.Delete(foreignSkin);
             }
         }
     }

@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using PrilaZo.Interf02;
 using PrilaZo.InterfSc;
 using PrilaZo.TZones;
@@ -69,6 +72,14 @@ namespace WorldClock.Tests
             {
                 ((IMainForm)ListClockTests.Field(mcm, "mainForm")).CloseListClock(true);
             }
+
+            // A data file that holds a type the list clock doesn't store is refused before it is built.
+            WorkFolder work = new WorkFolder();
+            using (Stream s = File.Create(Path.Combine(work.Dir, "opdata_L.axp"))) new BinaryFormatter().Serialize(s, new Version(1, 0));
+            ListClockForm third = new ListClockForm();
+            Assert.Throws<SerializationException>(() => third.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false));
+            third.Dispose();
+            Directory.Delete(work.Dir, true);
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using PrilaZo.InterfSc;
 using PrilaZo.TZones;
@@ -97,8 +99,14 @@ namespace WorldClock.Tests
             {
                 second.Close();
                 second.Dispose();
-                Directory.Delete(work.Dir, true);
             }
+
+            // A data file that holds a type the clock doesn't store is refused before it is built.
+            using (Stream s = File.Create(Path.Combine(work.Dir, "opdata_G.axp"))) new BinaryFormatter().Serialize(s, new Version(1, 0));
+            WorldClockForm third = new WorldClockForm();
+            Assert.Throws<SerializationException>(() => third.Init(work, mainDoc, false, null, null, false, Utils01.undefinedPoint, false));
+            third.Dispose();
+            Directory.Delete(work.Dir, true);
         }
 
         [Fact]

@@ -13,6 +13,10 @@ namespace PrilaZo.Design01.ScDesigns
 {
 	public sealed class SkinDataDeserializationBinder : SerializationBinder 
 	{
+		static readonly Type[] storedFrameworkTypes = { typeof(ArrayList), typeof(System.Drawing.Color), typeof(System.Drawing.Font),
+			typeof(System.Drawing.FontStyle), typeof(System.Drawing.GraphicsUnit), typeof(System.Drawing.Size), typeof(System.Drawing.Point),
+			typeof(ButtonBorderStyle), typeof(BorderStyle), typeof(DataGridLineStyle) };
+
 		public override Type BindToType( string assemblyName, string typeName)
 		{
 		   Type typeToDeserialize = null;
@@ -49,6 +53,11 @@ namespace PrilaZo.Design01.ScDesigns
 
 			}
 			typeToDeserialize		= Type.GetType( String.Format( "{0}, {1}", typeName, assemblyName ) );
+
+			// Only the program's own types and the framework types they store are read; null would let
+			// the formatter load any type the file names.
+			if(typeToDeserialize == null || !(typeToDeserialize.FullName.StartsWith("PrilaZo.") || Array.IndexOf(storedFrameworkTypes, typeToDeserialize) >= 0))
+				throw new SerializationException("Type not allowed in this file: " + typeName);
 
 		   return typeToDeserialize;
 		}
